@@ -1,0 +1,77 @@
+/*
+ * A singleton that tweens an object's position, scale and rotation at the same time by starting
+ * three coroutines. Each coroutine activates the object, creates an Interpolate tween lasting
+ * delay seconds, waits that long, and then sets the object active or inactive according to
+ * visibleAfterTarget. Instance is set in OnEnable, so callers must run only after this component
+ * is enabled.
+ */
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class Animations : MonoBehaviour
+{
+	/// <summary>
+	/// Holds the most recently enabled instance.
+	/// </summary>
+	public static Animations Instance;
+
+	/// <summary>
+	/// Each call overwrites these, so they hold only the latest tweens.
+	/// </summary>
+	Interpolate.Position posAnim;
+	Interpolate.Scale scaleAnim;
+	Interpolate.Eulers eulersAnim;
+
+	void OnEnable()
+	{
+		Instance = this;
+	}
+
+	/// <summary>
+	/// delay is both the tween length and the wait before the final visibility is set; with delay
+	/// 0.5 and visibleAfterTarget false, the object shows at once and hides after 0.5 seconds.
+	/// </summary>
+	public void Animation(GameObject go, Vector3 source, Vector3 dest, Vector3 startScale, Vector3 endScale,Vector3 startAngle,Vector3 endAngle,float delay,bool visibleAfterTarget = false)
+	{
+		if (go != null) {
+			StopCoroutine (PositionTransform (go, source, dest, delay, visibleAfterTarget));
+			StopCoroutine (ScaleGameObject (go, startScale, endScale, delay, visibleAfterTarget));
+			StopCoroutine (EulerGameObject (go, startAngle, endAngle, delay, visibleAfterTarget));
+			StartCoroutine (PositionTransform (go, source, dest, delay, visibleAfterTarget));
+			StartCoroutine (ScaleGameObject (go, startScale, endScale, delay, visibleAfterTarget));
+			StartCoroutine (EulerGameObject (go, startAngle, endAngle, delay, visibleAfterTarget));
+		}
+	}
+
+
+	IEnumerator PositionTransform(GameObject GameObject,Vector3 SourcePosition, Vector3 TargetPosition, float delay,bool visibleAfterTarget) 
+	{
+		Debug.Log ("CardAnimations     -----    Animation.......");
+		GameObject.SetActive (true);
+		posAnim = new Interpolate.Position (GameObject.transform, SourcePosition, TargetPosition, delay, false);
+	
+		yield return new WaitForSeconds (delay);
+		// All three coroutines set the same final state, so their order of finishing does not
+		// matter.
+		GameObject.SetActive (visibleAfterTarget);
+	}
+
+	IEnumerator ScaleGameObject(GameObject GameObject,Vector3 SourcePosition, Vector3 TargetPosition, float delay,bool visibleAfterTarget) 
+	{
+		GameObject.SetActive (true);
+		scaleAnim = new Interpolate.Scale (GameObject.transform, SourcePosition, TargetPosition, delay);
+
+		yield return new WaitForSeconds (delay);
+		GameObject.SetActive (visibleAfterTarget);
+	}
+
+	IEnumerator EulerGameObject(GameObject GameObject,Vector3 SourcePosition, Vector3 TargetPosition, float delay,bool visibleAfterTarget) 
+	{
+		GameObject.SetActive (true);
+		eulersAnim = new Interpolate.Eulers (GameObject.transform, SourcePosition, TargetPosition, delay, false);
+
+		yield return new WaitForSeconds (delay);
+		GameObject.SetActive (visibleAfterTarget);
+	}
+}

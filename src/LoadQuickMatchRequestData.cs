@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LoadQuickMatchRequestData : MonoBehaviour
+{
+    public static double amount;
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class uNumber {
+
+	[SerializeField]
+	double m_value;
+	public bool formatWithCommas = false;
+	public bool formatWithK = false;
+	public	double min = -9999999;
+	public	double max = 9999999;
+
+	public	Text[] textComps = new Text[0];
+
+	public	double value
+	{
+		get										
+		{
+			return (double)Mathf.Clamp((float)m_value, (float)min,(float)max);
+		}
+		set 
+		{
+			m_value = (double)Mathf.Clamp((float)value,(float)min,(float)max);
+			if(textComps != null)
+			for(int i = 0; i < textComps.Length; i++)
+			{
+				if(textComps != null)
+					textComps[i].text = FormattedString.FromDouble(m_value, formatWithCommas, formatWithK);
+			}
+		}
+	}
+}
