@@ -2,7 +2,6 @@ using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using Sfs2X.Logging;
 using Sfs2X.Requests;
 using System;
 using System.Linq;
