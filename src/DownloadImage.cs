@@ -7,7 +7,7 @@ public class DownloadImage
 {
 	public class ToMaterial {
 
-		public Texture2D tex;
+		public Texture2D tex = new Texture2D(1,1);
 		public Material _mat;
 
 		public ToMaterial(string url,Material mat)

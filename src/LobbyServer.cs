@@ -1142,7 +1142,7 @@ public class LobbyServer : MonoBehaviour
             return;
         }
             SFSObject createGameTable = new SFSObject();
-            createGameTable.PutInt("userId", LoadLoginData.clientId);
+            createGameTable.PutInt("userId", LoadLoginData.userId);
             Debug.Log("moneyType---"+ x.moneyType);
             createGameTable.PutUtfString("moneyType", x.moneyType);
             createGameTable.PutDouble("bootAmt", x.bootAmt_Double);

@@ -1473,7 +1473,7 @@ public class Teen_Patti : MonoBehaviour
 		{
 			GamePlay.instance.ShowToast(dataObject.GetUtfString("message"));
 			Debug.Log("___________________________________________________1");
-			Invoke("Logout", 2f);
+			Delayed.Function(Logout, false, 2f);
 		}
 
 	}
@@ -1674,10 +1674,7 @@ public class Teen_Patti : MonoBehaviour
 		if (dataObject.ContainsKey("cards"))
 		{
 
-			for (int i = 0; i < dataObject.GetUtfStringArray("cards").Length; i++)
-			{
-				GamePlay.instance.PlayCardDistribution(dataObject.GetUtfStringArray("cards"), dataObject.GetUtfStringArray("playerNames"));
-			}
+			GamePlay.instance.PlayCardDistribution(dataObject.GetUtfStringArray("cards"), dataObject.GetUtfStringArray("playerNames"));
 
 		}
 	}
@@ -1827,7 +1824,7 @@ if (dataObject.GetInt("maintanance") == 1)
 				Loader.SetActive(false);
 				GamePlay.instance.ShowToast("You don't have sufficent amount to play game");
 				Debug.Log("___________________________________________________1");
-				Invoke("Logout", 2f);
+				Delayed.Function(Logout, false, 2f);
 			}
 			else
 			{
@@ -1852,7 +1849,7 @@ if (dataObject.GetInt("maintanance") == 1)
 			{
 				GamePlay.instance.ShowToast("You don't have sufficent amount to play game");
 				Debug.Log("___________________________________________________1");
-				Invoke("Logout", 2f);
+				Delayed.Function(Logout, false, 2f);
 				return;
 			}
 		}
