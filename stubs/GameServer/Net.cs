@@ -15,7 +15,8 @@ public class Session
 	static int nextId = 1;
 	public int Id = nextId++;
 	public Account Account;
-	public string Zone;
+	public string Zone, Name; // Name: the user name given at login, as the client knows itself
+
 	public ServerRoom Room;
 	public DateTime LastRequest = DateTime.Now;
 	public bool Closed;
@@ -27,8 +28,6 @@ public class Session
 		client = c;
 		writer = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
 	}
-
-	public string Name => Account?.Name;
 
 	public JsonObject UserJson() => new JsonObject { ["id"] = Id, ["name"] = Name };
 
@@ -102,6 +101,7 @@ public static class Rooms
 public static class Net
 {
 	public static readonly List<Session> Sessions = new List<Session>();
+	static Timer idleTimer;
 	static readonly string[] Zones = { "Jpatti_login", "Jpatti_Lobby", "Jpatti_Game", "Jpatti_pvt_Game" };
 
 	public static TcpListener Start(int port)
@@ -109,7 +109,7 @@ public static class Net
 		var l = new TcpListener(IPAddress.Loopback, port);
 		l.Start();
 		new Thread(() => { while (true) { var c = l.AcceptTcpClient(); new Thread(() => Serve(c)) { IsBackground = true }.Start(); } }) { IsBackground = true }.Start();
-		if (Opt.Idle > 0) new Timer(_ => CheckIdle(), null, 500, 500);
+		if (Opt.Idle > 0) idleTimer = new Timer(_ => CheckIdle(), null, 500, 500);
 		return l;
 	}
 
@@ -151,13 +151,13 @@ public static class Net
 	{
 		string t = (string)m["t"];
 		if (t == "login") { Login(s, (string)m["zone"], (string)m["user"], (string)m["pass"]); return; }
-		if (s.Account == null) return;
+		if (s.Zone == null) return;
 		switch (t)
 		{
 			case "logout":
-				if (s.Room != null) LeaveRoom(s, true);
+				if (s.Room != null) LeaveRoom(s, false);
 				var zone = s.Zone;
-				s.Account = null; s.Zone = null;
+				s.Account = null; s.Zone = s.Name = null;
 				s.Send(new JsonObject { ["t"] = "logout", ["zone"] = zone });
 				break;
 			case "join": Join(s, (string)m["room"]); break;
@@ -166,7 +166,7 @@ public static class Net
 				var p = m["params"] is JsonObject po ? SFSObject.FromJsonNode(po) : new SFSObject();
 				string cmd = (string)m["cmd"];
 				if (Lobby.Handle(s, cmd, p)) break;
-				if (s.Room != null && s.Room.IsGame) Tables.Handle(s, s.Room, cmd, p);
+				if (s.Account != null && s.Room != null && s.Room.IsGame) Tables.Handle(s, s.Room, cmd, p);
 				break;
 			case "pubmsg":
 				if (s.Room != null)
@@ -183,14 +183,15 @@ public static class Net
 	static void Login(Session s, string zone, string user, string pass)
 	{
 		string err = null;
-		var a = State.Find(user);
-		if (s.Account != null) err = "Already logged in";
+		var a = zone == "Jpatti_login" ? State.Find(user) : State.FindLogin(user);
+		if (s.Zone != null) err = "Already logged in";
 		else if (Array.IndexOf(Zones, zone) < 0) err = "Zone " + zone + " does not exist";
+		else if (zone == "Jpatti_login" && string.IsNullOrEmpty(user)) { } // a guest, who may only send the Login command
 		else if (a == null) err = "User name " + user + " is not registered";
 		else if (zone == "Jpatti_login" && State.Hash(pass) != a.PasswordHash) err = "Invalid password for user " + user;
 		else if (zone == "Jpatti_login" && !a.Confirmed) err = "User " + user + " is not confirmed";
 		if (err != null) { s.Send(new JsonObject { ["t"] = "login_error", ["error"] = err }); return; }
-		s.Account = a; s.Zone = zone;
+		s.Account = a; s.Zone = zone; s.Name = string.IsNullOrEmpty(user) ? "Guest#" + s.Id : user;
 		s.Send(new JsonObject { ["t"] = "login", ["user"] = s.UserJson(), ["zone"] = zone });
 	}
 
@@ -198,7 +199,12 @@ public static class Net
 	{
 		if (string.IsNullOrEmpty(name)) { s.Send(new JsonObject { ["t"] = "room_join_error", ["error"] = "No room name" }); return; }
 		if (name == "Lobby" && s.Zone != "Jpatti_Lobby") { s.Send(new JsonObject { ["t"] = "room_join_error", ["error"] = "Room Lobby is not in zone " + s.Zone }); return; }
-		if (s.Room != null) { if (s.Room.Name == name) return; LeaveRoom(s, true); }
+		if (s.Account == null) { s.Send(new JsonObject { ["t"] = "room_join_error", ["error"] = "Log in first" }); return; }
+		if (s.Room != null)
+		{
+			if (s.Room.Name == name) { s.Send(new JsonObject { ["t"] = "room_join_error", ["error"] = "User already joined in Room " + name }); return; }
+			LeaveRoom(s, false);
+		}
 		var r = Rooms.GetOrCreate(s.Zone, name);
 		r.Users.Add(s);
 		s.Room = r;
@@ -206,7 +212,7 @@ public static class Net
 		if (r.IsGame) Tables.OnJoin(s, r);
 	}
 
-	// Tells the room's users (the leaver included when told) and drops the session from the room.
+	// Tells the room's users (the leaver only on its own leave request) and drops the session from the room.
 	public static void LeaveRoom(Session s, bool tellSelf)
 	{
 		var r = s.Room;

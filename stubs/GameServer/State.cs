@@ -17,7 +17,7 @@ public class Account
 	public double TotalWinAmt, TotBetAmt;
 	public List<string> Themes = new List<string>(), Dealers = new List<string>();
 	public string ActiveTheme, ActiveDealer;
-	public Dictionary<string, double> Bonus = new Dictionary<string, double>();
+	public List<string> FormerNames = new List<string>();
 }
 
 public class Transfer
@@ -29,7 +29,7 @@ public class Transfer
 
 public class ChipRequest
 {
-	public int Id, UserId;
+	public int Id, UserId, Status; // Status 0 pending, 1 granted, 3 cancelled
 	public double Amount;
 	public DateTime Time = DateTime.Now;
 }
@@ -41,12 +41,23 @@ public static class State
 	public static readonly List<Transfer> Transfers = new List<Transfer>();
 	public static readonly List<ChipRequest> ChipRequests = new List<ChipRequest>();
 	static int nextId = 1;
+	public static double NewUserBalance = 10000, ThemePrice = 500, DealerPrice = 1000, TipAmount = 10;
+	public const int AvatarCount = 8;
+	// The bonus hand of each game mode (card ranks as the lobby shows them) and what it pays.
+	public static readonly Dictionary<string, string[]> BonusCards = new Dictionary<string, string[]>
+		{ { "classic", new[] { "A", "K", "Q" } }, { "phuti_kismat", new[] { "2", "3", "5" } } };
+	public static readonly Dictionary<string, double> BonusAmount = new Dictionary<string, double>
+		{ { "classic", 500 }, { "phuti_kismat", 1000 } };
 
 	public static Account Find(string name)
 	{
 		if (name == null) return null;
 		return Accounts.Find(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
 	}
+
+	// A known name, or the former name of a renamed account that nobody took since.
+	public static Account FindLogin(string name) =>
+		Find(name) ?? Accounts.Find(a => a.FormerNames.Exists(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase)));
 
 	public static Account FindById(int id) => Accounts.Find(a => a.Id == id);
 
