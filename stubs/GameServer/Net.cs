@@ -187,9 +187,8 @@ public static class Net
 		if (s.Zone != null) err = "Already logged in";
 		else if (Array.IndexOf(Zones, zone) < 0) err = "Zone " + zone + " does not exist";
 		else if (zone == "Jpatti_login" && string.IsNullOrEmpty(user)) { } // a guest, who may only send the Login command
-		else if (a == null) err = "User name " + user + " is not registered";
-		else if (zone == "Jpatti_login" && State.Hash(pass) != a.PasswordHash) err = "Invalid password for user " + user;
-		else if (zone == "Jpatti_login" && !a.Confirmed) err = "User " + user + " is not confirmed";
+		else if (a == null || zone == "Jpatti_login" && State.Hash(pass) != a.PasswordHash) err = "Invalid username or password";
+		else if (zone == "Jpatti_login" && !a.Confirmed) err = "Please confirm your mobile number first";
 		if (err != null) { s.Send(new JsonObject { ["t"] = "login_error", ["error"] = err }); return; }
 		s.Account = a; s.Zone = zone; s.Name = string.IsNullOrEmpty(user) ? "Guest#" + s.Id : user;
 		s.Send(new JsonObject { ["t"] = "login", ["user"] = s.UserJson(), ["zone"] = zone });
