@@ -97,17 +97,26 @@ namespace UnityEngine
     public static class Resources
     {
         // Nothing is packed with the stand-in: every load gives a blank asset named after the path.
-        public static T Load<T>(string path) where T : Object
+        public static T Load<T>(string path) where T : Object { return (T)Blank(typeof(T), path); }
+        internal static Object Blank(Type t, string path)
         {
-            string name = path.Substring(path.LastIndexOf('/') + 1);
-            Object o = typeof(T) == typeof(Sprite) ? Sprite.Create(new Texture2D(), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f))
-                : (Object)Activator.CreateInstance(typeof(T), true);
-            o.name = name;
-            return (T)o;
+            Object o = t == typeof(Sprite) ? Sprite.Create(new Texture2D(), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f))
+                : (Object)Activator.CreateInstance(t, true);
+            o.name = path.Substring(path.LastIndexOf('/') + 1);
+            return o;
         }
     }
 
     public class AssetBundleManifest : Object { }
     public class AssetBundleRequest : AsyncOperation { public Object asset { get; internal set; } }
-    public class AssetBundle : Object { }
+    public class AssetBundle : Object
+    {
+        // Bundles hold no art in the stand-in: the asset is a blank one of the type asked, ready at the next frame.
+        public AssetBundleRequest LoadAssetAsync(string name, Type type)
+        {
+            var r = new AssetBundleRequest { asset = Resources.Blank(type, name) };
+            PlayerLoop.Post(r.Complete);
+            return r;
+        }
+    }
 }

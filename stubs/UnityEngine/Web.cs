@@ -127,7 +127,8 @@ namespace UnityEngine.Networking
             return new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer(), body = new FormUrlEncodedContent(formFields) };
         }
 
-        public UnityWebRequestAsyncOperation Send()
+        public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
+        public UnityWebRequestAsyncOperation SendWebRequest()
         {
             var op = new UnityWebRequestAsyncOperation { webRequest = this };
             WebCall.Start(url, new HttpMethod(method), body, (code, bytes, reason, err) =>
