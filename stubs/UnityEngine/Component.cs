@@ -1,28 +1,28 @@
 // Plain stand-in for the Unity engine's Component and Behaviour (no rendering).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Component : Object
     {
+        internal bool dying;
         public GameObject gameObject { get; internal set; }
-        public Transform transform { get { return gameObject == null ? null : gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public Transform transform { get { return gameObject.transform; } }
+        public override string name { get { return gameObject != null ? gameObject.name : base.name; } set { if (gameObject != null) gameObject.name = value; else base.name = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-        public bool CompareTag(string t) { return gameObject.CompareTag(t); }
+
+        internal virtual void Fresh() { }  // a new component, or a copy made by Instantiate: nothing has run on it yet
+        internal virtual void Sync() { }   // catches up with its object's activity (MonoBehaviour messages)
     }
 
     public class Behaviour : Component
     {
-        public bool enabled { get; set; } = true;
-        public bool isActiveAndEnabled { get { return enabled && gameObject != null && gameObject.activeInHierarchy; } }
+        bool m_Enabled = true;
+        public bool enabled { get { return m_Enabled; } set { if (m_Enabled == value) return; m_Enabled = value; Sync(); } }
+        public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
     }
 }
