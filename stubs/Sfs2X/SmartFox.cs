@@ -208,6 +208,9 @@ namespace Sfs2X
                     p["user"] = user;
                     p["room"] = room;
                     break;
+                case "user_enter_room":
+                    JoinedRooms.Find(r => r.Id == (int)m["room"]["id"])?.AddUser(User.FromJsonNode(m["user"]));
+                    return;
                 case "ext":
                     type = SFSEvent.EXTENSION_RESPONSE;
                     p["cmd"] = (string)m["cmd"];
