@@ -155,7 +155,7 @@ public static class BackOffice
 			case "new_passwordency":
 				return new JsonObject { ["status"] = "1", ["pass_encript"] = State.Hash(F("password")) };
 			case "getprice":
-				return Status(a != null, a != null ? "" : "User not found", new JsonObject { ["theme_price"] = State.ThemePrice.ToString(CultureInfo.InvariantCulture),
+				return Status(a != null, a != null ? "" : "User not found", new JsonObject { ["theme_price"] = Tables.Price("theme", "places").ToString(CultureInfo.InvariantCulture),
 					["dealer_price"] = State.DealerPrice.ToString(CultureInfo.InvariantCulture) });
 			case "getprop":
 				if (a == null) return Status(false, "User not found");
@@ -205,13 +205,10 @@ public static class BackOffice
 		return Status(true, "OTP sent to " + mobile, new JsonObject { ["user_id"] = a.Id.ToString(), ["otp"] = a.Otp });
 	}
 
-	static readonly string[] Themes = { "festival", "places", "sports", "nature", "mood", "color" };
-
+	// Shared with the table's shop: charged once, owned already is no charge.
 	static JsonObject BuyTheme(Account a, string name)
 	{
-		string err = a == null ? "User not found" : Array.IndexOf(Themes, name.ToLowerInvariant()) < 0 ? "Unknown theme"
-			: a.Themes.Contains(name) ? "Theme already purchased" : a.Balance < State.ThemePrice ? "Insufficient balance" : null;
-		if (err == null) { a.Balance -= State.ThemePrice; a.Themes.Add(name); }
+		string err = a == null ? "User not found" : Tables.Buy(a, "theme", name);
 		return Status(err == null, err ?? "Theme purchased");
 	}
 

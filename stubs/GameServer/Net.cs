@@ -207,6 +207,8 @@ public static class Net
 		var r = Rooms.GetOrCreate(s.Zone, name);
 		r.Users.Add(s);
 		s.Room = r;
+		var enter = new JsonObject { ["t"] = "user_enter_room", ["user"] = s.UserJson(), ["room"] = r.ToJson() };
+		foreach (var u in r.Users) if (u != s) u.Send(enter.DeepClone().AsObject());
 		s.Send(new JsonObject { ["t"] = "room_join", ["room"] = r.ToJson() });
 		if (r.IsGame) Tables.OnJoin(s, r);
 	}
