@@ -44,17 +44,14 @@ namespace UnityEngine
         static double last;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float timeScale { get; set; } = 1f;
 
-        // Each frame: the real time since the last one (0 for the first), scaled by timeScale.
+        // Each frame: the real time since the last one (0 for the first).
         internal static void Tick()
         {
             if (clock == null) clock = Stopwatch.StartNew();
             double now = clock.Elapsed.TotalSeconds;
-            deltaTime = (float)(now - last) * timeScale;
+            deltaTime = (float)(now - last);
             last = now;
-            unscaledTime = (float)now;
             time += deltaTime;
         }
     }

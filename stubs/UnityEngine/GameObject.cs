@@ -40,11 +40,17 @@ namespace UnityEngine
             foreach (var g in Tree()) foreach (var c in g.components.ToArray()) c.Sync();
         }
 
+        // This object and everything under it, depth first.
         internal List<GameObject> Tree()
         {
-            var list = new List<GameObject> { this };
-            for (int i = 0; i < list.Count; i++) foreach (var t in list[i].transform.children) list.Add(t.gameObject);
+            var list = new List<GameObject>();
+            Walk(list);
             return list;
+        }
+        void Walk(List<GameObject> list)
+        {
+            list.Add(this);
+            foreach (var t in transform.children) t.gameObject.Walk(list);
         }
 
         public T GetComponent<T>()
@@ -52,25 +58,12 @@ namespace UnityEngine
             foreach (var c in components) if (c is T t) return t;
             return default(T);
         }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
+        // Depth first from this object, on objects active in the hierarchy only.
+        public T GetComponentInChildren<T>()
         {
-            var all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        // Depth first from this object; objects inactive in the hierarchy only when includeInactive.
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            var found = new List<T>();
-            Collect(found, includeInactive);
-            return found.ToArray();
-        }
-        void Collect<T>(List<T> found, bool includeInactive)
-        {
-            if (!includeInactive && !activeInHierarchy) return;
-            foreach (var c in components) if (c is T t) found.Add(t);
-            foreach (var ch in transform.children) ch.gameObject.Collect(found, includeInactive);
+            foreach (var g in Tree())
+                if (g.activeInHierarchy) foreach (var c in g.components) if (c is T t) return t;
+            return default(T);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         string m_Name = "";
         internal bool destroyed;
-        static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> doomed = new List<Object>();
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
 
@@ -27,14 +27,14 @@ namespace UnityEngine
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { if (obj != null) doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
+        public static void Destroy(Object obj) { if (obj != null) doomed.Add(obj); }
 
-        // End of frame: what Destroy named (when its delay has passed) goes now.
+        // End of frame: what Destroy named goes now.
         internal static void RunDestroys()
         {
-            foreach (var d in doomed.ToArray())
-                if (d.Value <= Time.time) { doomed.Remove(d); Kill(d.Key); }
+            var now = doomed.ToArray();
+            doomed.Clear();
+            foreach (var o in now) Kill(o);
         }
 
         internal static void Kill(Object obj)
@@ -54,7 +54,6 @@ namespace UnityEngine
             t.gameObject.keep = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
         // Components (or GameObjects) of active objects, in the order they were made; never inactive ones, as in Unity.
         public static Object[] FindObjectsOfType(Type type)
@@ -69,21 +68,15 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Copy(original, null, true); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Copy(original, parent, worldPositionStays);
-        }
-
         // The copy: every GameObject under the original and its components are cloned field by field; references
         // inside the copy to objects of the copy are re-pointed, arrays, lists and [Serializable] class values are
-        // copied, [NonSerialized] fields start empty. The copy is a root (or under parent) and runs Awake/OnEnable now.
-        static Object Copy(Object original, Transform parent, bool worldStays)
+        // copied, [NonSerialized] fields start empty. The copy is a root at the original's place and runs
+        // Awake/OnEnable now (when active).
+        public static T Instantiate<T>(T original) where T : Object
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null) { var o = (Object)clone(original); o.name = original.name + "(Clone)"; return o; }
+            if (src == null) { var o = (T)clone(original); o.name = original.name + "(Clone)"; return o; }
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var tree = src.Tree();
             foreach (var g in tree) { map[g] = clone(g); foreach (var c in g.components) map[c] = clone(c); }
@@ -99,13 +92,10 @@ namespace UnityEngine
             root.name = src.name + "(Clone)";
             Transform rt = root.transform, st = src.transform;
             rt.parentT = null;
-            if (parent == null) { rt.localPosition = st.position; rt.localRotation = st.rotation; root.Refresh(); }
-            else
-            {
-                if (worldStays) { rt.localPosition = st.position; rt.localRotation = st.rotation; }
-                rt.SetParent(parent, worldStays);
-            }
-            return (Object)map[original];
+            rt.localPosition = st.position;
+            rt.localRotation = st.rotation;
+            root.Refresh();
+            return (T)map[original];
         }
 
         static readonly Func<object, object> clone = (Func<object, object>)Delegate.CreateDelegate(typeof(Func<object, object>),
@@ -126,7 +116,7 @@ namespace UnityEngine
         {
             foreach (var f in Fields(copy.GetType()))
             {
-                if (f.IsNotSerialized) { f.SetValue(copy, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null); continue; }
+                if ((f.Attributes & FieldAttributes.NotSerialized) != 0) { f.SetValue(copy, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null); continue; }
                 if (f.FieldType.IsValueType) continue;
                 object v = f.GetValue(copy), n = Map(v, map);
                 if (!ReferenceEquals(v, n)) f.SetValue(copy, n);
@@ -146,7 +136,7 @@ namespace UnityEngine
                     for (int i = 0; i < c.Length; i++) c.SetValue(Map(a.GetValue(i), map), i);
                 return c;
             }
-            if (v.GetType().IsValueType || !v.GetType().IsSerializable) return v;
+            if (v.GetType().IsValueType || (v.GetType().Attributes & TypeAttributes.Serializable) == 0) return v;
             map[v] = m = clone(v);
             Remap(m, map);
             return m;

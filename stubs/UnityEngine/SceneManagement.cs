@@ -74,7 +74,7 @@ namespace UnityEngine.SceneManagement
             bool engine = target.GetType().Assembly == typeof(Object).Assembly;
             foreach (FieldInfo f in Object.Fields(target.GetType()))
             {
-                if (f.IsInitOnly || f.IsNotSerialized || !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
                 object v = f.GetValue(target);
                 if (v == null && (v = Make(f.FieldType, f.Name, queue, engine, depth)) != null) f.SetValue(target, v);
                 else if (v is IList list && !(v is Array && v.GetType().GetElementType().IsValueType))
@@ -93,7 +93,7 @@ namespace UnityEngine.SceneManagement
         // A [Serializable] class of the project or the engine (not a system type, not a delegate).
         static bool Plain(Type t)
         {
-            return t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t)
+            return t.IsClass && !t.IsAbstract && (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(t)
                 && !t.FullName.StartsWith("System.");
         }
 

@@ -1,12 +1,11 @@
 // Plain stand-in for the Unity engine's Transform and RectTransform (no rendering): the hierarchy, and positions
 // kept plainly (world position is the parent's world position plus the local one; rotations compose).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal List<Transform> children = new List<Transform>();
@@ -18,6 +17,7 @@ namespace UnityEngine
         // Moving under an inactive (or active) parent changes activeInHierarchy: messages follow.
         public void SetParent(Transform p, bool worldPositionStays)
         {
+            if (ReferenceEquals(p, parentT)) return;
             Vector3 wp = position;
             Quaternion wr = rotation;
             if (parentT != null) GameObject.RemoveRef(parentT.children, this);
@@ -41,7 +41,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Vector3 localPosition { get { return m_Position; } set { m_Position = value; } }
         public Vector3 position
