@@ -189,8 +189,8 @@ public class Table
 		p.PutIntArray("playersID", seats.Select(x => x?.Id ?? 0).ToArray());
 		p.PutIntArray("resevedSeats", seats.Select(x => x != null ? 1 : 0).ToArray());
 		p.PutBool("isPrivateTable", C.IsPrivate);
-		p.PutUtfString("gameType", C.GameType);
-		p.PutUtfString("tableType", C.TableType);
+		p.PutUtfString("gameType", C.GameType ?? "limit");
+		p.PutUtfString("tableType", C.TableType ?? "normal");
 		p.PutBool("gameStarted", running);
 		p.PutUtfString("dealer", dealerName);
 		p.PutUtfString("tableTheme", theme);
@@ -268,7 +268,7 @@ public class Table
 		switch (cmd)
 		{
 			case "JoinIn": JoinIn(s, Int(p, "seatNumber")); break;
-			case "BetPlaced": if (i >= 0) PlaceBet(i, V(p, "BetType") as string, V(p, "Bet") is double d ? d : 0); break;
+			case "BetPlaced": if (i >= 0) PlaceBet(i, V(p, "BetType") as string, Dbl(p, "Bet")); break;
 			case "SideShowRequest": if (i >= 0) PlaceBet(i, "sideShow", 0); break;
 			case "PlayerCards": See(i, s); break;
 			case "SideShowRequestAcceptOrReject":
@@ -289,7 +289,7 @@ public class Table
 			case "LogoutUser": Unseat(s, s); break;
 			case "UserHistory": To(s, cmd, History(V(p, "userName") as string)); break;
 			case "SendTip":
-				double tip = V(p, "amount") is double t ? t : 0;
+				double tip = Dbl(p, "amount");
 				bool tipped = tip > 0 && a.Balance >= tip;
 				if (tipped) a.Balance -= tip;
 				r.PutBool("dbResult", tipped);
@@ -313,6 +313,7 @@ public class Table
 
 	static object V(SFSObject p, string key) => p?.GetData(key)?.Data;
 	static int Int(SFSObject p, string key) => V(p, key) switch { int v => v, long v => (int)v, _ => -1 };
+	static double Dbl(SFSObject p, string key) => V(p, key) switch { double v => v, int v => v, long v => v, _ => 0 };
 
 	void JoinIn(Session s, int seatNumber)
 	{
@@ -702,7 +703,7 @@ public class Table
 		var p = new SFSObject();
 		p.PutBool("dbResult", ok);
 		p.PutUtfString("senderName", a.Name);
-		p.PutUtfStringArray("receivername", receivers);
+		p.PutUtfStringArray("receivername", receivers.Select(x => x ?? "").ToArray());
 		p.PutInt("giftIndex", ok ? index : -1);
 		if (!ok) { To(s, "GiftInfo", p); return; }
 		All("GiftInfo", p);
