@@ -59,7 +59,7 @@ namespace Interpolate
                 float t = elapsed / seconds;
                 if (curve != null)
                     t = curve.Evaluate(t);
-                Apply(Vector3.LerpUnclamped(from, to, t));
+                Apply(from + (to - from) * t);
                 yield return null;
                 elapsed += Time.deltaTime;
             }

@@ -57,7 +57,8 @@ public class LoginServer : MonoBehaviour
         // A session left from before is closed first, so the login is always the typed user's.
         SFS.Logout(() =>
         {
-            SFS_Online.sfs.RemoveEventListener(SFSEvent.LOGIN_ERROR, OnLoginError);
+            // OnLoginError only keeps the reason, so a second copy of it left from an earlier try
+            // does no harm.
             SFS_Online.sfs.AddEventListener(SFSEvent.LOGIN_ERROR, OnLoginError);
             SFS.Login(user, pin, zone, SendLoginRequest, () => StartCoroutine(ShowLoginRefused()));
         });
