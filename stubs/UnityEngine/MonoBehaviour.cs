@@ -30,7 +30,7 @@ namespace UnityEngine
             bool on = active && enabled;
             if (on && !onEnabled) { onEnabled = true; Send("OnEnable"); }
             else if (!on && onEnabled) { onEnabled = false; Send("OnDisable"); }
-            if (!active) StopAllCoroutines();
+            if (!active && Coroutine.running.Count > 0) StopAllCoroutines();
         }
 
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();

@@ -16,7 +16,7 @@ namespace UnityEngine
         public static void Post(Action a) { posted.Enqueue(a); }
 
         // One frame: posted actions, a pending scene switch, Start, Update, coroutines and Invoke timers,
-        // LateUpdate, end-of-frame coroutines, Destroy, a scene switch asked for this frame; after Application.Quit,
+        // end-of-frame coroutines, Destroy, a scene switch asked for this frame; after Application.Quit,
         // OnApplicationQuit and the destruction of every object.
         public static void Frame()
         {
@@ -34,7 +34,6 @@ namespace UnityEngine
             foreach (var m in mbs) if (m.onEnabled && m.started && !m.destroyed) m.Send("Update");
             Coroutine.Run(false);
             MonoBehaviour.RunInvokes();
-            foreach (var m in MonoBehaviour.live.ToArray()) if (m.onEnabled && m.started && !m.destroyed) m.Send("LateUpdate");
             endOfFrame = true;
             Coroutine.Run(true);
             endOfFrame = false;
