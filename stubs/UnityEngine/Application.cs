@@ -1,4 +1,5 @@
-// Plain stand-in for the Unity engine's Application, Time, Debug, PlayerPrefs and Screen (no rendering).
+// Plain stand-in for the Unity engine's Application, Time, Debug, PlayerPrefs, Screen, SleepTimeout and Handheld
+// (no rendering, no device).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -130,6 +131,16 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int sleepTimeout { get; set; } = -2; // SleepTimeout.SystemSetting
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1, SystemSetting = -2;
+    }
+
+    public static class Handheld
+    {
+        public static void Vibrate() { Debug.Log("Handheld.Vibrate"); }
     }
 }

@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> live = new List<GameObject>(); // every object not destroyed, in making order
         internal List<Component> components = new List<Component>();
-        internal bool activeSelfValue = true, keep, prefab;
+        internal bool activeSelfValue = true, keep;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -24,15 +24,7 @@ namespace UnityEngine
         public bool activeSelf { get { return activeSelfValue; } }
         public bool activeInHierarchy
         {
-            get { var p = transform.parentT; return activeSelfValue && (p == null ? !prefab : p.gameObject.activeInHierarchy); }
-        }
-
-        // Stand-in only: makes this root object a prefab asset, as a scene's prefab reference is: never active in the
-        // hierarchy (so no messages, not found), while Instantiate gives live copies that are active if it is.
-        public void MarkAsPrefab()
-        {
-            prefab = true;
-            Refresh();
+            get { var p = transform.parentT; return activeSelfValue && (p == null || p.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)

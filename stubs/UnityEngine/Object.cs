@@ -85,7 +85,7 @@ namespace UnityEngine
             foreach (var g in tree)
             {
                 var ng = (GameObject)map[g];
-                ng.keep = ng.prefab = false;
+                ng.keep = false;
                 GameObject.live.Add(ng);
                 foreach (var c in ng.components) c.Fresh();
             }
