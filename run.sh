@@ -8,7 +8,7 @@ cd "$(dirname "$0")"
 build() { # project folder, assembly name
   local dll=$1/bin/Release/net10.0/$2.dll
   if [ ! -f "$dll" ] || [ -n "$(find src stubs host -name '*.cs*' -not -path '*/obj/*' -not -path '*/bin/*' -newer "$dll" | head -1)" ]; then
-    dotnet build "$1/$2.csproj" -c Release -nologo -v q -clp:ErrorsOnly >&2
+    out=$(dotnet build "$1/$2.csproj" -c Release -nologo -v q 2>&1) || { echo "$out" >&2; exit 1; }
   fi
 }
 build stubs/GameServer GameServer

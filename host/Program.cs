@@ -67,7 +67,7 @@ static class Program
         catch (Exception e)
         {
             if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-            Console.WriteLine("Exception: " + e);
+            Debug.LogException(e);
         }
     }
 
@@ -94,14 +94,14 @@ static class Program
     static void Pause(bool pause)
     {
         paused = pause;
-        foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>())
-            mb.GetType().GetMethod("OnApplicationPause", Any, null, new[] { typeof(bool) }, null)?.Invoke(mb, new object[] { pause });
+        Application.RaisePause(pause);
     }
 
     static void Screen()
     {
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
-        foreach (Text t in Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy))
+        // Blank texts show nothing on a phone's screen either.
+        foreach (Text t in Object.FindObjectsOfType<Text>().Where(t => t.gameObject.activeInHierarchy && t.text.Length > 0))
             Console.WriteLine("text: " + t.gameObject.name + ": " + t.text.Replace("\n", "\\n"));
         foreach (InputField f in Object.FindObjectsOfType<InputField>().Where(f => f.gameObject.activeInHierarchy))
             Console.WriteLine("input: " + f.gameObject.name + ": " + f.text);

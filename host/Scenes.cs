@@ -175,7 +175,7 @@ static class Scenes
 
         Lobby l = Add<Lobby>("Lobby", root);
         l.menuManager = lobby;
-        GameObject bonus = Put(l, "bonusPanel", root);
+        GameObject bonus = Put(l, "bonusPanel", root, false); // shown by HandleBonusData
         foreach (string mode in new[] { "classic", "phutiKismat" })
         {
             Transform p = Put(l, mode + "BonusPanel", bonus.transform).transform;
