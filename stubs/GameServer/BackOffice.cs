@@ -57,6 +57,8 @@ public static class BackOffice
 				var form = Parse(q < 0 ? "" : target.Substring(q + 1));
 				headers.TryGetValue("Content-Type", out var ct);
 				foreach (var kv in ParseBody(body, ct ?? "")) form[kv.Key] = kv.Value;
+				// No internet yet: the check gets no HTTP answer (a dropped connection would be retried by the client).
+				if (path == "/" && Opt.Offline > 0 && Interlocked.Decrement(ref Opt.Offline) >= 0) { st.Write(Encoding.ASCII.GetBytes("offline\r\n\r\n")); return; }
 				int code = 200; string type = "application/json"; byte[] data;
 				lock (State.Lock) data = Route(path, form, ref code, ref type);
 				var resp = Encoding.ASCII.GetBytes("HTTP/1.1 " + code + (code == 200 ? " OK" : " Not Found") + "\r\nContent-Type: " + type +

@@ -2,6 +2,7 @@
 // back office), on loopback only. Program.cs: options; prints "READY http=PORT tcp=PORT" and runs until killed.
 //   --http PORT --tcp PORT (0 = any free)  --users name:password:balance[,...]  --app-version V  --maintenance TEXT
 //   --ai-join S  --turn S  --round-pause S  --idle S (0 = off; kicks a session with reason "idle")
+//   --offline N (the first N internet checks, GET /, find no internet)
 using System;
 using System.Globalization;
 using System.Net;
@@ -27,6 +28,7 @@ public static class Program
 				case "--turn": Opt.Turn = D(); break;
 				case "--round-pause": Opt.RoundPause = D(); break;
 				case "--idle": Opt.Idle = D(); break;
+				case "--offline": Opt.Offline = int.Parse(v); break;
 				default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 			}
 		}
