@@ -1,7 +1,7 @@
 // The start: does the engine's part of a player for the scripts. It builds the scene named on the command line
 // (Scenes.cs), runs frames in real time and passes the user's actions, read from standard input one a line:
 //   tap Component[i].Method [arg] | tap Component[i].buttonField | type Component[i].inputField text
-//   wait seconds | screen | pause | resume | quit
+//   wait seconds | screen | pause | resume | load scene | quit
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -47,7 +47,7 @@ static class Program
                 {
                     line = line.Trim();
                     if (line == "quit") break;
-                    if (line.StartsWith("wait ")) waitUntil = clock.Elapsed.TotalSeconds + Num(line.Substring(5));
+                    if (line.StartsWith("wait ")) Guard(() => waitUntil = clock.Elapsed.TotalSeconds + Num(line.Substring(5)));
                     else if (line.Length > 0 && !line.StartsWith("#")) Guard(() => Act(line));
                 }
                 else if (inputEnded) break;
@@ -56,7 +56,7 @@ static class Program
             if (rest > 0) Thread.Sleep(rest);
         }
         // Closing the app: Unity sends OnApplicationQuit, so the scripts log out.
-        Guard(Application.Quit);
+        if (!Application.quitRequested) Guard(Application.Quit);
         Guard(PlayerLoop.Frame);
         Console.Out.Flush();
     }
@@ -64,6 +64,7 @@ static class Program
     static void Guard(Action a)
     {
         try { a(); }
+        catch (ActionError e) { Debug.LogError(e.Message); }
         catch (Exception e)
         {
             if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
@@ -73,7 +74,18 @@ static class Program
 
     static double Num(string s)
     {
-        return double.Parse(s.Trim(), CultureInfo.InvariantCulture);
+        double d;
+        if (!double.TryParse(s.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) throw new ActionError("not a number: " + s);
+        return d;
+    }
+
+    static object Arg(string arg, System.Type type)
+    {
+        try { return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture); }
+        catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
+        {
+            throw new ActionError("cannot pass '" + arg + "' as " + type.Name);
+        }
     }
 
     static void Act(string line)
@@ -84,10 +96,11 @@ static class Program
             case "screen": Screen(); return;
             case "pause": Pause(true); return;
             case "resume": Pause(false); return;
+            case "load": if (w.Length > 1) { SceneManager.LoadScene(w[1]); return; } break; // a scene no code loads, as the editor opens it
             case "tap": if (w.Length > 1) { Tap(w[1], w.Length > 2 ? w[2] : null); return; } break;
             case "type": if (w.Length > 1) { Type(w[1], w.Length > 2 ? w[2] : ""); return; } break;
         }
-        Console.WriteLine("Unknown action: " + line);
+        throw new ActionError("unknown action: " + line);
     }
 
     // As a phone does when the app goes to the background and back: no frames meanwhile.
@@ -111,25 +124,26 @@ static class Program
     static Component Find(string target, out string member)
     {
         int dot = target.IndexOf('.');
-        if (dot < 0) throw new ArgumentException("expected Component.member: " + target);
+        if (dot < 0) throw new ActionError("expected Component.member: " + target);
         member = target.Substring(dot + 1);
         string typeName = target.Substring(0, dot);
         int index = -1;
         int br = typeName.IndexOf('[');
         if (br >= 0)
         {
-            index = int.Parse(typeName.Substring(br + 1).TrimEnd(']'));
+            index = (int)Num(typeName.Substring(br + 1).TrimEnd(']'));
             typeName = typeName.Substring(0, br);
         }
         System.Type type = new[] { typeof(GamePlay).Assembly, typeof(Text).Assembly }
             .SelectMany(a => a.GetTypes())
             .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t));
-        if (type == null) throw new ArgumentException("no component type " + typeName);
+        if (type == null) throw new ActionError("no component type " + typeName);
         Component[] found = Object.FindObjectsOfType(type).Cast<Component>().Where(c => c.gameObject.activeInHierarchy).ToArray();
-        if (index < 0 && found.Length != 1)
-            throw new ArgumentException(found.Length + " active " + typeName + " in the scene; pick one with " + typeName + "[i]");
+        if (found.Length == 0) throw new ActionError("no active " + typeName + " in the scene");
+        if (index < 0 && found.Length > 1)
+            throw new ActionError(found.Length + " active " + typeName + " in the scene; pick one with " + typeName + "[i]");
         if (index < 0) index = 0;
-        if (index >= found.Length) throw new ArgumentException("only " + found.Length + " active " + typeName);
+        if (index >= found.Length) throw new ActionError("only " + found.Length + " active " + typeName);
         return found[index];
     }
 
@@ -137,12 +151,14 @@ static class Program
     {
         string member;
         Component c = Find(target, out member);
-        MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-            .FirstOrDefault(x => x.Name == member && x.GetParameters().Length == (arg == null ? 0 : 1));
+        int given = arg == null ? 0 : 1;
+        MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(x => x.Name == member
+            && x.GetParameters().Count(p => !p.IsOptional) <= given && given <= x.GetParameters().Length);
         if (m != null)
         {
-            object[] args = arg == null ? new object[0]
-                : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
+            // Parameters left out take their defaults.
+            object[] args = m.GetParameters().Select((p, i) => i < given
+                ? Arg(arg, p.ParameterType) : p.DefaultValue).ToArray();
             m.Invoke(c, args);
             return;
         }
@@ -154,7 +170,7 @@ static class Program
         Toggle t = v as Toggle ?? go?.GetComponent<Toggle>();
         if (b != null) b.Press();
         else if (t != null) t.Press();
-        else throw new ArgumentException("no public method " + member + (arg == null ? "()" : "(arg)") + " nor button field on " + c.GetType().Name);
+        else throw new ActionError("no public method " + member + (arg == null ? "()" : "(arg)") + " nor button field on " + c.GetType().Name);
     }
 
     static void Type(string target, string text)
@@ -163,8 +179,14 @@ static class Program
         Component c = Find(target, out member);
         FieldInfo f = c.GetType().GetField(member, Any);
         InputField field = f?.GetValue(c) as InputField;
-        if (field == null) throw new ArgumentException("no InputField " + member + " on " + c.GetType().Name);
+        if (field == null) throw new ActionError("no InputField " + member + " on " + c.GetType().Name);
         field.text = text; // raises onValueChanged, as Unity's does
         field.onEndEdit.Invoke(text);
     }
+}
+
+// A typed action that names nothing in the scene: reported as an error, not as the game's exception.
+class ActionError : Exception
+{
+    public ActionError(string message) : base(message) { }
 }
