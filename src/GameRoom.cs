@@ -47,7 +47,7 @@ public class GameRoom : MonoBehaviour
                     Popup.Show("Something went wrong.\nPlease try again.", "Ok",
                         delegate
                         {
-                            SceneManager.LoadScene("LobbyDesktop");
+                            SceneManager.LoadScene("Lobby");
                         }
                     );
                 }
