@@ -361,12 +361,18 @@ static class Scenes
             if (i < 10)
             {
                 g.giftList[i].id = i + 1;
-                g.giftList[i].gift = New("Gift" + (i + 1), root, false, typeof(Image), typeof(GiftFiller)).transform;
+                g.giftList[i].gift = Label(New("Gift" + (i + 1), root, false, typeof(Image), typeof(GiftFiller)), "Gift " + (i + 1)).transform;
                 g.giftList[i].filler = g.giftList[i].gift.GetComponent<GiftFiller>();
             }
             g.dealerList[i] = new GamePlay.Dealers { dealeriImage = Resources.Load<Sprite>("dealer" + i) };
             g.themesList[i] = new GamePlay.Themes { themeAmtText = Add<Text>("ThemePrice" + i, g.ThemeContainer.GetChild(0)) };
         }
+        for (int i = 1; i <= 6; i++) Label(g.ThemeContainer.GetChild(i).gameObject, "Theme " + i); // the themes' panels
+        // Table settings: each on/off pair as the scene saves it (on shown); a label stands in for each picture.
+        string[] settings = { "OnEffects", "Effects on", "OffEffects", "Effects off", "OnPlayerTurnSound", "Turn sound on",
+            "OffPlayerTurnSound", "Turn sound off", "onVibrate", "Vibration on", "offVibrate", "Vibration off",
+            "disableOn", "Disable all: off", "disableOff", "Disable all: on" };
+        for (int i = 0; i < settings.Length; i += 2) Label(Put(g, settings[i], root, i % 4 == 0), settings[i + 1]);
         g.dealerNametext = Texts("DealerName", shop, Items);
         g.dealerPriceText = Texts("DealerPrice", shop, Items);
         g.setDealerPrice = Texts("SetDealerPrice", shop, 8);

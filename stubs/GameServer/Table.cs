@@ -225,10 +225,10 @@ public class Table
 		return p;
 	}
 
-	static SFSObject Buys(Account a)
+	// One product type a message: the client takes the first active entry of the reply as that type's own.
+	static SFSObject Buys(Account a, string type)
 	{
-		var items = a.Dealers.Select(n => (type: "dealer", name: n, on: n == a.ActiveDealer))
-			.Concat(a.Themes.Select(n => (type: "theme", name: n, on: n == a.ActiveTheme))).ToArray();
+		var items = (type == "dealer" ? a.Dealers : a.Themes).Select(n => (type, name: n, on: n == (type == "dealer" ? a.ActiveDealer : a.ActiveTheme))).ToArray();
 		var p = new SFSObject();
 		p.PutBool("dbResult", true);
 		p.PutUtfStringArray("proType", items.Select(x => x.type).ToArray());
@@ -337,7 +337,7 @@ public class Table
 		if (i < 0) { To(s, "PlayersInfo", Players(false)); return; }   // table full
 		if (running) To(s, "GameAndPlayersInfo", Players(true));
 		All("PlayersInfo", Players(true));
-		To(s, "GetPlayersBuys", Buys(s.Account));
+		foreach (var t in new[] { "dealer", "theme" }) To(s, "GetPlayersBuys", Buys(s.Account, t));
 		CheckStart();
 	}
 
@@ -746,7 +746,7 @@ public class Table
 			d.PutUtfString("tableTheme", theme);
 			All("ChangeDealer", d);
 		}
-		To(s, "GetPlayersBuys", Buys(a));
+		To(s, "GetPlayersBuys", Buys(a, type));
 		SendAmounts();
 	}
 }
