@@ -1,0 +1,96 @@
+using System.IO;
+using Xunit;
+
+public class StartupTests
+{
+    [Fact]
+    public void J1_SplashChecksTheVersionThenLoadsLogin()
+    {
+        using (var server = new Server())
+        {
+            string output = server.Play("Splash", new[] { "wait 3", "screen" });
+            Assert.Contains("\"app_version\":\"1.0\"", output);
+            Assert.StartsWith("scene: Login", Server.LastScreen(output));
+            Server.NoExceptions(output);
+        }
+    }
+
+    // No internet at first: the popup, then the retry goes on to the version check, which finds a newer version.
+    [Fact]
+    public void J1_SplashRetriesWithoutInternetAndOffersTheUpdate()
+    {
+        using (var server = new Server("--offline 1 --app-version 2.0"))
+        {
+            string output = server.Play("Splash", new[] { "wait 2", "screen", "tap SplashScreen.RetryInternet", "wait 2", "screen",
+                "tap SplashScreen.Download", "wait 0.5" });
+            string first = output.Substring(output.IndexOf("scene: "), output.LastIndexOf("scene: ") - output.IndexOf("scene: "));
+            Assert.Contains("text: noInternetPopupText: No internet connection", first);
+            Assert.DoesNotContain("popupMessageText", first);
+            string last = Server.LastScreen(output);
+            Assert.StartsWith("scene: Splash", last);
+            Assert.Contains("text: popupMessageText: We've made changes to the game that will improve your experience", last);
+            Assert.DoesNotContain("noInternetPopupText", last);
+            Assert.Contains("Application.OpenURL: http://127.0.0.1:" + server.Http + "/app/download", output);
+            Server.NoExceptions(output);
+        }
+    }
+
+    [Fact]
+    public void J2_LoadScenesDownloadsTheBundleOnceThenLoadsItsScene()
+    {
+        using (var server = new Server())
+        {
+            string data = Server.NewData();
+            string output = server.Play("LoadScenes", new[] { "wait 2", "screen", "tap LoadScenes.Download", "wait 2", "screen" }, data);
+            Assert.Contains("text: popupMessageText: Additional data needs to be downloaded to play the game. Continue?", output);
+            Assert.StartsWith("scene: Login", Server.LastScreen(output));
+            string again = server.Play("LoadScenes", new[] { "wait 2", "screen" }, data);
+            Assert.DoesNotContain("popupMessageText", again);
+            Assert.StartsWith("scene: Login", Server.LastScreen(again));
+            Server.NoExceptions(output + again);
+        }
+    }
+
+    [Fact]
+    public void J3_SplashServerShowsTwoSecondsThenLogin()
+    {
+        using (var server = new Server())
+        {
+            string output = server.Play("SplashServer", new[] { "wait 1", "screen", "wait 2", "screen" });
+            Assert.Contains("scene: SplashServer", output);
+            Assert.StartsWith("scene: Login", Server.LastScreen(output));
+        }
+    }
+
+    [Fact]
+    public void J4_CreateXMLFileWritesThenReadsBackTheServerConfig()
+    {
+        using (var server = new Server())
+        {
+            string data = Server.NewData();
+            string output = server.Play("Splash", new[] { "wait 2" }, data);
+            Assert.Contains("File written.", output);
+            string saved = File.ReadAllText(Path.Combine(data, "Android", "TeenPatti", "ServerCredetial"));
+            Assert.Contains("\"new_port\":\"" + server.Tcp + "\"", saved);
+            string again = server.Play("Splash", new[] { "wait 2" }, data);
+            Assert.Contains("data :: " + saved, again);
+            Assert.DoesNotContain("File written.", again);
+            Server.NoExceptions(output + again);
+        }
+    }
+
+    [Fact]
+    public void J5_GetPlayerLocationFindsTheStateOrAsksForGps()
+    {
+        using (var server = new Server())
+        {
+            string on = server.Play("Login", new[] { "wait 2", "screen" }, location: "19.0760,72.8777");
+            Assert.Contains("\"long_name\":\"Maharashtra\",\"short_name\":\"Maharashtra\",\"types\":[\"administrative_area_level_1\"", on);
+            Assert.DoesNotContain("GPS", on);
+            Server.NoExceptions(on);
+            string off = server.Play("Login", new[] { "wait 1", "screen" }, location: null);
+            Assert.Contains("text: ToastText: Please enable your GPS!", Server.LastScreen(off));
+            Assert.DoesNotContain("address_components", off);
+        }
+    }
+}
