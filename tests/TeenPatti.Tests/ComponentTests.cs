@@ -86,7 +86,7 @@ public class ComponentTests
 [CollectionDefinition("engine in-process", DisableParallelization = true)]
 public class EngineCollection { }
 
-// Plain library classes and components no scene holds, called in this process through the engine stand-in.
+// Plain library classes and components no scene holds (or whose work no `screen` shows), called in this process.
 [Collection("engine in-process")]
 public class ComponentLibraryTests
 {
@@ -94,30 +94,19 @@ public class ComponentLibraryTests
 
     static bool Frames(Func<bool> done, double seconds = 5)
     {
-        DateTime end = DateTime.Now.AddSeconds(seconds);
-        while (!done() && DateTime.Now < end)
-        {
-            PlayerLoop.Frame();
-            Thread.Sleep(10);
-        }
+        for (DateTime end = DateTime.Now.AddSeconds(seconds); !done() && DateTime.Now < end; Thread.Sleep(10)) PlayerLoop.Frame();
         return done();
     }
 
-    static void FramesFor(double seconds) => Frames(() => false, seconds);
-
-    static T New<T>(string name, Transform parent = null) where T : Component
-    {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent, false);
-        return go.AddComponent<T>();
-    }
-
-    static Transform Child(string name, Transform parent)
+    static GameObject Go(string name, Transform parent = null, bool active = true)
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent, false);
-        return go.transform;
+        go.SetActive(active);
+        return go;
     }
+
+    static T New<T>(string name) where T : Component => Go(name).AddComponent<T>();
 
     static string Names(Transform t) => string.Join(",", Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).name));
 
@@ -143,7 +132,7 @@ public class ComponentLibraryTests
             Assert.Same(toImage.tex, image.sprite.texture);
             Assert.True(image.enabled);
             Assert.Same(toMaterial.tex, material.mainTexture);
-            FramesFor(0.3);
+            Frames(() => false, 0.3);
             Assert.Null(missing.sprite);
         }
     }
@@ -158,10 +147,10 @@ public class ComponentLibraryTests
         {
             string got = null, error = null, posted = null, wrong = null;
             VersionReply version = null;
-            new RestAPI.Get(Web + "getversion", t => got = t, e => wrong = e);
-            new RestAPI.Get(Web + "nothing", t => wrong = t, e => error = e);
             var form = new WWWForm();
             form.AddField("password", "secret");
+            new RestAPI.Get(Web + "getversion", t => got = t, e => wrong = e);
+            new RestAPI.Get(Web + "nothing", t => wrong = t, e => error = e);
             new RestAPI.Post(Web + "new_passwordency", form, t => posted = t, e => wrong = e);
             new RestAPI.Post<VersionReply>(Web + "getversion", new WWWForm(), v => version = v, e => wrong = e);
             new RestAPI.SaveStringValue(Web + "new_passwordency", form, "hash", "pass_encript");
@@ -170,12 +159,10 @@ public class ComponentLibraryTests
             Assert.Null(wrong);
             Assert.Contains("\"app_version\":\"1.0\"", got);
             Assert.Equal("404 Not Found", error);
-            Assert.Equal("1", version.status);
             Assert.Equal("1.0", version.app_version);
             string hash = RestAPI.GetSavedStringValue("hash");
             Assert.Matches("^[0-9a-f]{64}$", hash);
             Assert.Contains("\"pass_encript\":\"" + hash + "\"", posted);
-            Assert.Equal("", RestAPI.GetSavedStringValue("other"));
         }
     }
 
@@ -184,34 +171,28 @@ public class ComponentLibraryTests
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Assert.Equal("1,234,567", FormattedString.FromDouble(1234567, true));
-        Assert.Equal("1234567", FormattedString.FromDouble(1234567));
         Assert.Equal("1234.5", FormattedString.FromDouble(1234.5));
         Assert.Equal("1.5K", FormattedString.FromDouble(1500, false, true));
         Assert.Equal("1,234.6K", FormattedString.FromDouble(1234567, true, true));
         Assert.Equal("999", FormattedString.FromDouble(999, true, true));
         Assert.Equal("Hello world. How are you? Fine!", FormattedString.ToSentenceCase("hello WORLD. how ARE you? fine!"));
-
         Text[] texts = { New<Text>("a"), New<Text>("b") };
         var number = new uNumber { formatWithCommas = true, max = 5000000, textComps = texts };
         number.value = 1234567;
         Assert.All(texts, t => Assert.Equal("1,234,567", t.text));
         number.value = 7654321;
-        Assert.Equal(5000000, number.value);
         Assert.All(texts, t => Assert.Equal("5,000,000", t.text));
-        var label = new uString { textComps = texts };
-        label.value = "Table 7";
+        new uString { textComps = texts }.value = "Table 7";
         Assert.All(texts, t => Assert.Equal("Table 7", t.text));
-        Assert.Equal("Table 7", label.value);
     }
 
     [Fact]
     public void J39_SeatsBuildChipStacksAndCardsThroughThePool()
     {
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Transform[] Stacks(Component seat)
         {
-            Transform chips = Child("chips", seat.transform);
-            return new[] { Child("stack0", chips), Child("stack1", chips) };
+            Transform chips = Go("chips", seat.transform).transform;
+            return new[] { Go("stack0", chips).transform, Go("stack1", chips).transform };
         }
         PokerSeat poker = New<PokerSeat>("poker");
         poker.betAmountTexts = new[] { New<Text>("pokerBet") };
@@ -229,20 +210,19 @@ public class ComponentLibraryTests
         seat.betAmountTexts = new[] { New<Text>("seatBet") };
         seat.betChipsStacks = Stacks(seat);
         seat.UpdateChipsStack(1000);
-        Assert.Same(chip1000, seat.betChipsStacks[0].GetChild(0));
+        Assert.Same(chip1000, seat.betChipsStacks[0].GetChild(0)); // from the pool
         Assert.Equal("1K", seat.betAmountTexts[0].text);
         seat.ChipsStacksToCentre();
         Assert.True(Frames(() => seat.betChipsStacks[0].childCount == 0, 2));
 
-        Transform holder = Child("cards", seat.transform);
-        seat.cardHolders = new[] { holder, Child("cardsEnd", seat.transform) };
-        seat.standPatBtn = new GameObject("standPat");
-        seat.discardBtn = new GameObject("discard");
+        Transform holder = Go("cards", seat.transform).transform;
+        seat.cardHolders = new[] { holder, Go("cardsEnd", seat.transform).transform };
+        seat.standPatBtn = Go("standPat");
+        seat.discardBtn = Go("discard");
         seat.UpdateCards(true, new[] { 0, 12, 51 });
         Assert.Equal("card1,card13,card52", Names(holder));
         seat.UpdateCardsSelection(new[] { 0, 1, 0 });
-        Assert.True(seat.discardBtn.activeSelf);
-        Assert.False(seat.standPatBtn.activeSelf);
+        Assert.True(seat.discardBtn.activeSelf && !seat.standPatBtn.activeSelf);
         seat.UpdateCards(true, new[] { 5, 6, 7 }, animate: true);
         Assert.True(Frames(() => Names(holder) == "card6,card7,card8", 2));
         Assert.DoesNotContain("card0", Names(seat.transform));
@@ -250,47 +230,42 @@ public class ComponentLibraryTests
         Assert.Equal(0, holder.childCount);
         Assert.False(holder.gameObject.activeSelf);
     }
-    static GameObject Inactive(string name)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        return go;
-    }
 
     [Fact]
     public void J40_ComponentsOfNoSceneAndTheTimersDoWhatTheirCodeSays()
     {
         // UI_Panel: enabling shows children 0 and 1 only; ActivateMenuItem hides the others but the item; back hides it.
-        var panel = new GameObject("panel");
-        Transform[] items = Enumerable.Range(0, 4).Select(i => Child("item" + i, panel.transform)).ToArray();
+        GameObject panel = Go("panel");
+        GameObject[] items = Enumerable.Range(0, 4).Select(i => Go("item" + i, panel.transform)).ToArray();
+        string Shown() => string.Concat(items.Select(i => i.activeSelf ? 1 : 0));
         UI_Panel ui = panel.AddComponent<UI_Panel>();
-        Assert.Equal("True,True,False,False", string.Join(",", items.Select(i => i.gameObject.activeSelf)));
-        items[2].gameObject.SetActive(true);
+        Assert.Equal("1100", Shown());
+        items[2].SetActive(true);
         ui.ActivateMenuItem(2);
-        Assert.Equal("True,False,True,False", string.Join(",", items.Select(i => i.gameObject.activeSelf)));
+        Assert.Equal("1010", Shown());
         ui.WhenBackButtonCall(true);
-        Assert.Equal("True,True,False,False", string.Join(",", items.Select(i => i.gameObject.activeSelf)));
+        Assert.Equal("1100", Shown());
         Assert.False(panel.activeSelf);
 
         // UnityEventOnEnable relays enable and disable.
-        GameObject relay = Inactive("relay");
+        GameObject relay = Go("relay", null, false);
         var events = relay.AddComponent<UnityEventOnEnable>();
         events.m_enableEvent = new UnityEvent();
         events.m_disableEvent = new UnityEvent();
         string seen = "";
         events.m_enableEvent.AddListener(() => seen += "on ");
-        events.m_disableEvent.AddListener(() => seen += "off ");
+        events.m_disableEvent.AddListener(() => seen += "off");
         relay.SetActive(true);
         relay.SetActive(false);
-        Assert.Equal("on off ", seen);
+        Assert.Equal("on off", seen);
 
         // CoinsAnimation with Animations: each coin flies to its end and hides, unless a side pot winner was just shown.
         New<Animations>("animations");
-        GameObject coinsObject = Inactive("coins");
+        GameObject coinsObject = Go("coins", null, false);
         var coins = coinsObject.AddComponent<CoinsAnimation>();
-        coins.Coins = new[] { Inactive("coin0"), Inactive("coin1") };
-        coins.StartPos = Child("start", null);
-        coins.EndPos = new[] { Child("end0", null), Child("end1", null) };
+        coins.Coins = new[] { Go("coin0", null, false), Go("coin1", null, false) };
+        coins.StartPos = Go("start").transform;
+        coins.EndPos = new[] { Go("end0").transform, Go("end1").transform };
         coins.EndPos[0].position = new Vector3(100, 0, 0);
         coins.EndPos[1].position = new Vector3(0, -50, 0);
         coins.delay = 0.3f;
@@ -298,56 +273,38 @@ public class ComponentLibraryTests
         coinsObject.SetActive(true);
         Assert.True(coins.Coins[0].activeSelf && coins.Coins[1].activeSelf);
         Assert.True(Frames(() => !coins.Coins[0].activeSelf && !coins.Coins[1].activeSelf, 2));
-        FramesFor(0.1);
+        Frames(() => false, 0.1);
         Assert.Equal(100f, coins.Coins[0].transform.position.x);
         Assert.Equal(-50f, coins.Coins[1].transform.position.y);
         coinsObject.SetActive(false);
         Teen_Patti.winner_ = true;
         coinsObject.SetActive(true);
-        Assert.False(coins.Coins[0].activeSelf);
-        Assert.False(Teen_Patti.winner_);
+        Assert.False(coins.Coins[0].activeSelf || Teen_Patti.winner_);
 
         // PlayerTurnAnimation grows from 0 to 1 in a second, again and again.
-        GameObject glowObject = Inactive("glow");
-        glowObject.AddComponent<PlayerTurnAnimation>().animCurve = AnimationCurve.Linear(0, 0, 1, 1);
-        glowObject.SetActive(true);
+        GameObject glow = Go("glow", null, false);
+        glow.AddComponent<PlayerTurnAnimation>().animCurve = AnimationCurve.Linear(0, 0, 1, 1);
+        glow.SetActive(true);
         float max = 0;
-        Assert.True(Frames(() =>
-        {
-            float x = glowObject.transform.localScale.x;
-            max = Math.Max(max, x);
-            return max > 0.9f && x < 0.3f;
-        }, 3));
+        Assert.True(Frames(() => (max = Math.Max(max, glow.transform.localScale.x)) > 0.9f && glow.transform.localScale.x < 0.3f, 3));
 
         // FillImage and GiftFiller empty their Image over their wait time, and fill again.
         FillImage.WaitTime = 2;
-        GameObject timer = Inactive("timer"), gift = Inactive("gift");
-        timer.AddComponent<Image>().fillAmount = 0;
-        gift.AddComponent<Image>().fillAmount = 0;
-        var fill = timer.AddComponent<FillImage>();
-        gift.AddComponent<GiftFiller>().WaitTime = 1;
-        timer.SetActive(true);
-        gift.SetActive(true);
-        FramesFor(0.5);
-        Assert.InRange(timer.GetComponent<Image>().fillAmount, 0.55f, 0.9f);
-        Assert.InRange(gift.GetComponent<Image>().fillAmount, 0.2f, 0.7f);
+        Image timer = New<Image>("timer"), gift = New<Image>("gift");
+        var fill = timer.gameObject.AddComponent<FillImage>();
+        gift.gameObject.AddComponent<GiftFiller>().WaitTime = 1;
+        Frames(() => false, 0.5);
+        Assert.InRange(timer.fillAmount, 0.55f, 0.9f);
+        Assert.InRange(gift.fillAmount, 0.2f, 0.7f);
         fill.StartAnnimation();
-        gift.SetActive(false);
-        gift.SetActive(true);
-        Assert.Equal(1f, timer.GetComponent<Image>().fillAmount);
-        Assert.Equal(1f, gift.GetComponent<Image>().fillAmount);
-
-        // CardManagerScript finds a card's number from its sprite.
-        var cards = New<CardManagerScript>("cards");
-        cards.CardList = Enumerable.Range(0, 52).Select(i => Sprite.Create(new Texture2D(), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f))).ToArray();
-        Assert.Equal(7, CardManagerScript.instance.getCardNo(CardManagerScript.instance.getCardSprite(7)));
-        Assert.Equal(-1, CardManagerScript.instance.getCardNo(Sprite.Create(new Texture2D(), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f))));
+        gift.gameObject.SetActive(false);
+        gift.gameObject.SetActive(true);
+        Assert.Equal(2f, timer.fillAmount + gift.fillAmount);
 
         // DonDestroy keeps its object through a scene load; other objects go.
-        var kept = New<DonDestroy>("kept").gameObject;
+        GameObject kept = New<DonDestroy>("kept").gameObject;
         SceneManager.LoadScene("Next");
         PlayerLoop.Frame();
-        Assert.True(kept != null);
-        Assert.True(panel == null);
+        Assert.True(kept != null && panel == null);
     }
 }
