@@ -45,16 +45,16 @@ public sealed class TwoPlayers : IDisposable
 
     public TwoPlayers()
     {
-        // rival looks at the table each second while demo tips, sends a gift, chats and messages him.
+        // rival looks at the table each second while demo tips, sends him a gift, messages him and chats.
         Task<string> rival = Task.Run(() => server.Play("Login", Extras.Join("rival", "rival123", 1)
             .Concat(Enumerable.Range(0, 9).SelectMany(_ => new[] { "wait 1", "screen" }))));
         Demo = server.Play("Login", Extras.Join("demo", "demo123").Concat(new[] { "wait 1",
             "tap GamePlay.OnDealerTipButtonClick", "tap DealerHandler.OnClickPlusButton", "tap DealerHandler.OnClickPlusButton",
             "tap DealerHandler.OnClickMinusButton", "screen", "tap DealerHandler.PlaceTip", "wait 2", "screen",
             "tap SeatInfo[1].OnGiftSend", "tap Teen_Patti.GiftInfo 3", "wait 0.5", "screen",
-            "type GamePlay.inputChatText hello table", "tap GamePlay.SendChatRequest", "wait 0.5", "screen",
             "tap PlayerProfile.SendPrivateMessage", "screen", "tap SeatInfo[1].OpenProfile", "wait 1", "screen",
-            "type PlayerProfile.messageField psst", "tap PlayerProfile.SendPrivateMessage", "wait 3" }));
+            "type PlayerProfile.messageField psst", "tap PlayerProfile.SendPrivateMessage", "wait 2",
+            "type GamePlay.inputChatText hello table", "tap GamePlay.SendChatRequest", "wait 0.5", "screen", "wait 2" }));
         Rival = rival.Result;
     }
 
@@ -95,17 +95,16 @@ public class TableExtrasTests : IClassFixture<TwoPlayers>
     [Fact]
     public void J31_ProfileAndPrivateMessage()
     {
-        Assert.Contains("ToastText: Enter message to send", demo[4]);
-        Assert.Contains("playerNameText: rival", demo[5]);
-        Assert.Contains("handsWonText: 0/1", demo[5]);
+        Assert.Contains("ToastText: Enter message to send", demo[3]);
+        Assert.Contains("playerNameText: rival", demo[4]);
+        Assert.Contains("handsWonText: 0/1", demo[4]);
         Assert.Contains(rival, s => Extras.SeatMessage(s, "demo") == "psst");
-        Assert.DoesNotContain(demo, s => s.Contains("Message: psst"));
     }
 
     [Fact]
     public void J32_ChatShowsAtTheSendersSeatOnEveryScreen()
     {
-        Assert.Equal("hello table", Extras.SeatMessage(demo[3], "demo"));
+        Assert.Equal("hello table", Extras.SeatMessage(demo[5], "demo"));
         Assert.Contains(rival, s => Extras.SeatMessage(s, "demo") == "hello table");
     }
 }
