@@ -264,6 +264,7 @@ public class Teen_Patti : MonoBehaviour
 	{
 		winner_ = false;
 		SFS.ExtensionResponseReceived += OnExtensionResponseReceived;
+		SFS.ConnectionToServerLost += OnConnectionLost;
 		Reconnection.OnApplicationResumed += OnApplicationResume;
 		Reconnection.OnInternetReconnected += OnInternetReconnection;
 
@@ -298,6 +299,7 @@ public class Teen_Patti : MonoBehaviour
 	void OnDisable()
 	{
 		SFS.ExtensionResponseReceived -= OnExtensionResponseReceived;
+		SFS.ConnectionToServerLost -= OnConnectionLost;
 		Reconnection.OnApplicationResumed -= OnApplicationResume;
 		Reconnection.OnInternetReconnected -= OnInternetReconnection;
 		GamePlay.instance.dealerBuyButton.GetComponent<Button>().onClick.RemoveListener(dealerBuyListener);
@@ -1760,7 +1762,7 @@ if (dataObject.GetInt("maintanance") == 1)
 			SFS.LeaveRoom(() =>
 			{
 				MyInfo.switched = true;
-				LeaveRoomForSwitchTable();
+				ReloadGame();
 			}, null);
 		}
 		else
