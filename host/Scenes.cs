@@ -287,11 +287,11 @@ static class Scenes
             g.PlayersPosition[i] = Seat(i, g.SeatContainer.transform).transform;
             g.sitHereImages[i] = New("SitHere" + i, root);
         }
-        g.sitHereImage = New("sitHereImage", root, false, typeof(Button));
+        g.sitHereImage = Label(New("sitHereImage", root, false, typeof(Button)), "Sit here");
         g.cards = Enumerable.Range(0, 3 * Seats).Select(i => New("Card" + i, root, false).transform).ToArray();
         g.PlayerShowCards = New("PlayerShowCards", root, false);
         for (int i = 0; i < 3; i++) Add<Image>("MyCard" + i, g.PlayerShowCards.transform);
-        g.Loader = tp.Loader = New("Loader", root);
+        g.Loader = tp.Loader = Label(New("Loader", root), "Loading");
         Put(tp, "waitTimerTxt", root, false).AddComponent<Text>();
 
         // My turn: the betting panel (TurnHandler) with its sound; Blind/Chaal show the amount at child 0/1/0.
