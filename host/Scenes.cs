@@ -183,12 +183,18 @@ static class Scenes
             Set(l, mode + "BonusCardsText", Texts(mode + "BonusCard", p, 3));
         }
 
+        // Panels carry their title, so a screen shows which one is open.
+        string[][] titles = { new[] { "Lobby", "Profile", "Help", "Private table", "Cashier", "Logout" },
+            new[] { "Settings", "Change password" }, new[] { "Profile", "Avatars" } };
+        MenuManager[] menus = { lobby, setting, profile };
+        for (int m = 0; m < menus.Length; m++)
+            for (int i = 1; i < menus[m].transform.childCount; i++) Label(menus[m].transform.GetChild(i).gameObject, titles[m][i - 1]);
         LobbyServer s = Add<LobbyServer>("LobbyServer", root);
         s.canvasManager = canvas;
         s.lobbymanager = lobby;
         s.settingMenuManager = setting;
         s.menuManagerPlayerProfile = profile;
-        s.Loader = New("Loader", root, false);
+        s.Loader = Label(New("Loader", root, false), "Loading");
         Put(s, "maintenanceText", Put(s, "maintenancePanel", root, false).transform);
         Label(Put(s, "otherdeviceLogin", root, false), "Logged in from another device");
         GameObject names = Put(s, "namePanel", root);
@@ -196,6 +202,8 @@ static class Scenes
         s.playerAmount = Texts("playerAmount", names.transform, 1);
         Put(s, "levelText", names.transform);
         s.playerAvatar = new[] { Add<Image>("playerAvatar", root) };
+        foreach (string f in new[] { "onSound", "offSound", "onVibreation", "offVibration", "onChatBtn", "offChatBtn" })
+            Label(Put(s, f, setting.transform.GetChild(1)), f);
         Put(s, "changedName", root);
         Put(s, "tableId", root);
         s.avatarImages = Sprites("avatar", Avatars);
