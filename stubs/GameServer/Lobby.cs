@@ -211,7 +211,7 @@ public static class Lobby
 		if (status)
 		{
 			var c = new TableConfig { Mode = mode, Zone = "Jpatti_Game", Boot = boot, MaxChaal = boot * 128, MaxPot = boot * 1024,
-				BettingType = mode, MoneyType = "Real Money", GameId = 1 };
+				BettingType = mode, GameType = mode, MoneyType = "Real Money", GameId = 1 };
 			if (fromTable && jackpotRooms.TryGetValue(s.Room.Name, out int row))
 			{
 				var j = Jackpot[row - 1];
