@@ -282,4 +282,22 @@ public class TableTests
             Server.NoExceptions(demo.Output);
         }
     }
+
+    // The server gone: no connection can be made again, so the table says so and goes back to Login.
+    [Fact]
+    public void J34_ServerGoneShowsNoConnectionThenLogin()
+    {
+        using (var server = new Server("--turn 30"))
+        using (var demo = new Live(server, "demo"))
+        {
+            demo.Join();
+            server.Dispose();
+            demo.Until("OnConnectionLost unknown");
+            demo.Until("[success, False]");
+            Assert.Contains("noServerConnectionPopupText: No connection to the server", demo.Screen());
+            Server.NoExceptions(demo.Output);
+            demo.Do("wait 2");
+            Assert.StartsWith("scene: Login", demo.Screen());
+        }
+    }
 }
