@@ -1,5 +1,5 @@
 // Plain stand-in for the game's server side (the SmartFox game server with this game's extension, and the PHP
-// back office), on loopback only. Net.cs: the game server over TCP, one JSON line a message (notes WIRE.md).
+// back office), on loopback only. Net.cs: the game server over TCP, one JSON line a message (stubs/Sfs2X/SmartFox.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,5 @@
 // A small working replacement of the SmartFox client library's requests, written from this project's
-// callers. Each request is one message of the wire contract (notes WIRE.md); SmartFox.Send writes it.
+// callers. Each request is one message of the wire contract (stubs/Sfs2X/SmartFox.cs); SmartFox.Send writes it.
 using System.Text.Json.Nodes;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;

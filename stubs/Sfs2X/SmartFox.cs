@@ -1,6 +1,14 @@
 // A small working replacement of the SmartFox client library's client class, written from this project's
-// callers. It speaks the wire contract of notes WIRE.md (one JSON object a line over TCP) with the server
-// stand-in. A background thread connects and reads; what it reads is queued, and ProcessEvents turns the
+// callers. It speaks this wire contract with the server stand-in (stubs/GameServer): one JSON object a line
+// over TCP, its kind in "t"; an SFSObject is {"key": ["TYPE_NAME", value]} (SFSObject.ToJsonNode), a user
+// {"id","name"}, a room {"id","name","group","users","maxUsers","isGame"}.
+//   client -> server: login {zone,user,pass}, logout, join {room}, leave {room|null}, ext {cmd,params,room|null},
+//                     pubmsg {msg,room|null}, privmsg {msg,to}
+//   server -> client: login {user,zone}, login_error {error}, logout {zone}, room_join {room}, room_join_error
+//                     {error}, user_exit_room {user,room}, user_enter_room {user,room}, ext {cmd,params,room|null},
+//                     pubmsg {sender,msg,room}, privmsg {sender,msg}, bye {reason} (then the server closes)
+// The client raises CONNECTION {success} itself, and CONNECTION_LOST {reason}: "manual" after its own
+// Disconnect(), the bye's reason, else "unknown". A background thread connects and reads; what it reads is queued, and ProcessEvents turns the
 // queue into events on the caller's thread. A host named in STANDIN_HOSTS (name=127.0.0.1:port,...) is
 // reached at the address and port given there.
 using System;
