@@ -86,20 +86,6 @@ public class LoginTests
         }
     }
 
-    [Fact]
-    public void J8_LogInReachesTheLobby()
-    {
-        using (var server = new Server())
-        {
-            string output = server.Play("Login", Server.Login("demo", "demo123").Concat(new[] { "screen" }));
-            string screen = Server.LastScreen(output);
-            Assert.StartsWith("scene: Lobby", screen);
-            Assert.Contains("playerName0: demo", screen);
-            Assert.Contains("playerAmount0: 100000.00", screen);
-            Server.NoExceptions(output);
-        }
-    }
-
     // Empty fields and a wrong password stay on the Login scene with a toast; the right password then goes through.
     [Fact]
     public void J8_EmptyFieldsAndWrongPasswordAreRefused()
