@@ -1018,6 +1018,7 @@ public class Teen_Patti : MonoBehaviour
 	//theme buy screen
 	public void HandleTheme(string themeName)
 	{
+		currentOpenTheme = themeName;
 		GamePlay.instance.buyThemeBool = true;
 		Debug.Log("Apply Button Hide From Here-------------------------------------------------------------------");
 		string price = string.Empty;

@@ -123,7 +123,7 @@ public sealed class ShopRuns : IDisposable
             "tap ThemeManager.ActivateMenuElement 3", "tap GamePlay.OnClickVibrationBtn", "tap GamePlay.OnClickEffects", "screen",
             "tap GamePlay.OnDisableAllButtonClick", "screen",
             "tap Teen_Patti.HandleDealerBuy dealer2", "tap GamePlay.dealerBuyButton", "wait 1", "screen",
-            "tap Teen_Patti.HandleTheme places", "tap Teen_Patti.themebuyButton", "wait 1",
+            "tap Teen_Patti.HandleTheme places", "tap Teen_Patti.themebuyButton", "wait 1", "tap Teen_Patti.OnThemeApplyButtonClick", "wait 1",
             "tap GamePlay.HandleThemeBuy sports", "tap GamePlay.themeBuyButton", "wait 1", "tap GamePlay.OnThemeApplyButtonClick",
             "tap Teen_Patti.HandleDealerBuy dealer2", "tap GamePlay.dealerBuyButton", "wait 1", "screen" }), data);
         Next = server.Play("Login", Extras.Join("demo", "demo123").Concat(new[] { "tap GamePlay.OnDealerTipButtonClick", "screen" }), data);
@@ -155,6 +155,7 @@ public class TableExtrasShopTests : IClassFixture<ShopRuns>
         Assert.Contains("dealerNameText: dealer2", first[3]);
         Assert.Equal(100000 - 1000, Extras.Amount(first[3]));
         Assert.Contains("message: places purchased", run.First);
+        Assert.Contains("message: places applied", run.First);                        // Teen_Patti's apply button
         Assert.Contains("{\"name\":\"places\"},{\"name\":\"sports\"}", run.First);   // getprop after the web purchase
         Assert.Contains("message: dealer2 applied", run.First);                       // owned: not charged again
         Assert.Equal(100000 - 1000 - 500 - 500, Extras.Amount(first[4]));
