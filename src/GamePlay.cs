@@ -1315,7 +1315,7 @@ public class GamePlay : MonoBehaviour
     }
     public void SendChatRequest()
     {
-        if (inputChatText.text != null)
+        if (!string.IsNullOrEmpty(inputChatText.text))
         {            
             PublicMessageRequest publicMessageRequest = new PublicMessageRequest(inputChatText.text);
             SFS_Online.sfs.Send(publicMessageRequest);

@@ -54,7 +54,7 @@ public sealed class TwoPlayers : IDisposable
             "tap SeatInfo[1].OnGiftSend", "tap Teen_Patti.GiftInfo 3", "wait 0.5", "screen",
             "tap PlayerProfile.SendPrivateMessage", "screen", "tap SeatInfo[1].OpenProfile", "wait 1", "screen",
             "type PlayerProfile.messageField psst", "tap PlayerProfile.SendPrivateMessage", "wait 2",
-            "type GamePlay.inputChatText hello table", "tap GamePlay.SendChatRequest", "wait 0.5", "screen", "wait 2" }));
+            "tap GamePlay.SendChatRequest", "screen", "type GamePlay.inputChatText hello table", "tap GamePlay.SendChatRequest", "wait 0.5", "screen", "wait 2" }));
         Rival = rival.Result;
     }
 
@@ -104,7 +104,8 @@ public class TableExtrasTests : IClassFixture<TwoPlayers>
     [Fact]
     public void J32_ChatShowsAtTheSendersSeatOnEveryScreen()
     {
-        Assert.Equal("hello table", Extras.SeatMessage(demo[5], "demo"));
+        Assert.Contains("ToastText: Please enter text", demo[5]);   // nothing typed: nothing sent
+        Assert.Equal("hello table", Extras.SeatMessage(demo[6], "demo"));
         Assert.Contains(rival, s => Extras.SeatMessage(s, "demo") == "hello table");
     }
 }
