@@ -611,6 +611,7 @@ public class LobbyServer : MonoBehaviour
         }
         if (dataResponse.GetBool("dbResult")){                
             LoadGetUserDetailData.userName = dataResponse.GetUtfString("updatedValue");
+            MyInfo.My_UserName = LoadGetUserDetailData.userName;
             for (int i = 0; i < playerName.Length; i++){
                 playerName[i].text = dataResponse.GetUtfString("updatedValue");
             }
@@ -902,6 +903,7 @@ public class LobbyServer : MonoBehaviour
             return;
         }if (dataObject.GetBool("dbResult")){
             LoadChangePasswordData.newPassword = dataObject.GetUtfString("newPassword");
+            MyInfo.Pin = newPassword.text;
             MessageManager.instance.ShowToastMessage("Password updated successfully");
             settingMenuManager.ActivateMenuManager(1);
         }else if(dataObject.GetUtfString("message") == "invalid_current_password"){

@@ -60,10 +60,12 @@ public class LobbyTests
             string output = server.Play("Login", In("demo", "tap MenuManager[2].ActivateMenuManager 2", T + "oldPassword demo123",
                 T + "newPassword demo123", tap + "!", T + "newPassword abc", tap + "!", T + "newPassword newpass1", T + "confirmPassword other", tap + "!",
                 T + "oldPassword", tap + "!", T + "oldPassword wrong1", T + "confirmPassword newpass1", tap, "wait 1", "screen", "wait 3",
-                T + "oldPassword demo123", tap, "wait 1", "screen"));
+                T + "oldPassword demo123", tap, "wait 1", "screen", Transfer("rival", "demo123", "10") + "!", "wait 3", Transfer("rival", "newpass1", "10"),
+                "wait 1", "screen"));
             Toasts(output, "Old password and new must be diffrent", "Password Length should be in between 4 to 12",
-                "Confirm password must be same as new", "Fields can't be empty", "invalid Old password", "Password updated successfully");
-            Assert.Contains("SettingMenu1Text: Settings", Last(output));
+                "Confirm password must be same as new", "Fields can't be empty", "invalid Old password", "Password updated successfully",
+                "Please Enter Valid Password.", "10 chips sent to rival, waiting for acceptance");
+            Assert.Contains("SettingMenu1Text: Settings", Screens(output)[5]);
             Server.NoExceptions(output);
             output = server.Play("Login", In("demo", "screen").Concat(Server.Login("demo", "newpass1", 2)).Append("screen"));
             Assert.StartsWith("Login", Screens(output)[0]);
@@ -78,11 +80,13 @@ public class LobbyTests
         {
             string output = server.Play("Login", In("demo", L + "getLevelRequest", "tap MenuManager[3].ActivateMenuManager 2", L + "getAllAvatars",
                 "wait 1", "screen", "tap Toggle[3].Press", L + "setProfilePicture", T + "changedName rival", L + "changeUserName", "wait 1", "screen",
-                T + "changedName demo2", L + "changeUserName", "wait 1", L + "GetUserInfo", "wait 1", "screen"));
+                T + "changedName demo2", L + "changeUserName", "wait 1", L + "GetUserInfo", "wait 1", "screen",
+                L + "TableMatchRequest", "wait 6", "tap Teen_Patti.OnClickSeeButton", "wait 1", "screen"));
             string[] screens = Screens(output);
             Has(screens[0], "levelText: 1", "ProfileMenu2Text: Avatars", "Text: 7");
             Has(screens[1], "ToastPlayerProfileText: Player name already exist!", "playerName0: demo\n");
             Assert.Contains("playerName0: demo2\n", screens[2]);
+            Has(screens[3], "Seat0.PlayerName_Text: demo2\n", "Seat0.Playerheader: Card Seen"); // the new name is mine at the table
             Assert.Contains("user_avtar:3", output); // the toggled avatar, kept by the server
             Server.NoExceptions(output);
         }
@@ -225,9 +229,11 @@ public class LobbyTests
     {
         using (var server = new Server())
         {
-            string output = server.Play("Login", In("demo", L + "Logout", "wait 1", "screen"));
-            Assert.StartsWith("Login", Last(output));
+            string output = server.Play("Login", In("demo", L + "Logout", "wait 1", "screen").Concat(Server.Login("rival", "rival123", 5)).Append("screen"));
+            Assert.StartsWith("Login", Screens(output)[0]);
             Assert.Contains("logoutStatus:True", output);
+            Assert.StartsWith("Lobby", Last(output)); // the logged-out lobby's fallback does not log the next user out
+            Assert.Contains("playerName0: rival\n", Last(output));
             Server.NoExceptions(output);
         }
     }
