@@ -172,7 +172,7 @@ public class SFS_Online : SFS
 
         DeassignListeners();
 
-        //Disconnect only if there is a connection.
+        //Disconnect only if there is a connection; an already disconnected client answers at once.
         if (sfs != null)
         {
             if (sfs.IsConnected)
@@ -187,6 +187,10 @@ public class SFS_Online : SFS
             else
             {
                 Debug.Log("Already Disconnected");
+                if (successCallBack != null)
+                {
+                    successCallBack();
+                }
             }
         }
         else

@@ -46,12 +46,13 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
 
-        // Each frame: the real time since the last one (0 for the first).
+        // Each frame: the real time since the last one (0 for the first), at most a third of a second as with Unity's
+        // Time.maximumDeltaTime, so the game time does not jump over a pause.
         internal static void Tick()
         {
             if (clock == null) clock = Stopwatch.StartNew();
             double now = clock.Elapsed.TotalSeconds;
-            deltaTime = (float)(now - last);
+            deltaTime = (float)Math.Min(now - last, 1.0 / 3);
             last = now;
             time += deltaTime;
         }

@@ -261,6 +261,7 @@ public class TableTests
     }
 
     // A resume while standing keeps the table; the server dropping the idle connection brings the Lobby back, logged in.
+    // Dropped while standing in the background, the resume says there is no connection and goes to Login.
     [Fact]
     public void J34_ReconnectsAfterALostConnectionAndOnAResume()
     {
@@ -279,6 +280,14 @@ public class TableTests
             s = demo.Screen();
             Assert.StartsWith("scene: Lobby", s);
             Assert.Contains("playerName0: demo", s);
+            demo.Join();
+            demo.Do("tap Teen_Patti.OnClickStandUp");
+            demo.Until("Response of StandUp");
+            demo.Do("pause", "wait 7", "resume");
+            demo.Until("NetAvailable called");
+            Assert.Contains("noServerConnectionPopupText: No connection to the server", demo.Screen());
+            demo.Do("wait 2");
+            Assert.StartsWith("scene: Login", demo.Screen());
             Server.NoExceptions(demo.Output);
         }
     }
