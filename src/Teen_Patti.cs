@@ -1022,7 +1022,7 @@ public class Teen_Patti : MonoBehaviour
 		GamePlay.instance.buyThemeBool = true;
 		Debug.Log("Apply Button Hide From Here-------------------------------------------------------------------");
 		string price = string.Empty;
-		bool check = false;
+		bool check = namePurchasedtheme.Contains(themeName);
 		for (int i = 0; i < GamePlay.instance.themesList.Length; i++)
 		{
 			if (themeName == GamePlay.instance.themesList[i].themeName)
@@ -1110,6 +1110,7 @@ public class Teen_Patti : MonoBehaviour
 					namePurchasedtheme.Clear();
 					for (int j = 0; j < name.Length; j++)
 					{
+						namePurchasedtheme.Add(name[j]);
 					}
 
 				}
@@ -1130,6 +1131,7 @@ public class Teen_Patti : MonoBehaviour
 					namePurchasedDealer.Clear();
 					for (int j = 0; j < name.Length; j++)
 					{
+						namePurchasedDealer.Add(name[j]);
 					}
 					SetPurchagedDealer(LoadLoginData.dealerPrice.ToString("F0"), namePurchasedDealer);
 				}
@@ -1578,6 +1580,11 @@ public class Teen_Patti : MonoBehaviour
 
 	public void GetPlayersBuysForTheme(string product)
 	{
+		SFSObject sfsobj = new SFSObject();
+		sfsobj.PutInt("userId", LoadLoginData.userId);
+		sfsobj.PutUtfString("proType", product);
+		SFS.SendExtensionRequest(GET_PLAYERS_BUYS, sfsobj);
+		Debug.Log("Request for GetPlayersBuys :\n" + sfsobj.GetDump());
 	}
 
 	//request buy dealer

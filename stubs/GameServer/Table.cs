@@ -300,6 +300,7 @@ public class Table
 				SendAmounts();
 				break;
 			case "GiftInfo": Gift(s, V(p, "receiverName") as string[] ?? new string[0], Int(p, "giftIndex")); break;
+			case "GetPlayersBuys": To(s, cmd, Buys(s.Account, V(p, "proType") as string)); break;
 			case "ItemListGame": To(s, cmd, Items(V(p, "category") as string)); break;
 			case "PlayerItemsPurchase": Purchase(s, V(p, "propType") as string ?? V(p, "itemCat") as string, V(p, "propName") as string ?? V(p, "itemName") as string); break;
 			case "GetItemsPrice":
@@ -745,8 +746,8 @@ public class Table
 			d.PutUtfString("currentDealer", name);
 			d.PutUtfString("tableTheme", theme);
 			All("ChangeDealer", d);
+			To(s, "GetPlayersBuys", Buys(a, type));   // after any purchase the client asks for its themes alone
 		}
-		To(s, "GetPlayersBuys", Buys(a, type));
 		SendAmounts();
 	}
 }

@@ -126,7 +126,7 @@ public sealed class ShopRuns : IDisposable
             "tap Teen_Patti.HandleDealerBuy dealer2", "tap GamePlay.dealerBuyButton", "wait 1", "screen",
             "tap Teen_Patti.HandleTheme places", "tap Teen_Patti.themebuyButton", "wait 1", "tap Teen_Patti.OnThemeApplyButtonClick", "wait 1",
             "tap GamePlay.HandleThemeBuy sports", "tap GamePlay.themeBuyButton", "wait 1", "tap GamePlay.OnThemeApplyButtonClick",
-            "tap Teen_Patti.HandleDealerBuy dealer2", "tap GamePlay.dealerBuyButton", "wait 1", "screen" }), data);
+            "tap Teen_Patti.HandleDealerBuy dealer1", "tap GamePlay.dealerBuyButton", "wait 3", "tap Teen_Patti.HandleDealerBuy dealer2", "wait 1", "screen" }), data);
         Next = server.Play("Login", Extras.Join("demo", "demo123").Concat(new[] { "tap GamePlay.OnDealerTipButtonClick", "screen" }), data);
         Prefs = File.ReadAllText(Directory.GetFiles(data, "playerprefs.txt", SearchOption.AllDirectories).Single());
     }
@@ -158,7 +158,9 @@ public class TableExtrasShopTests : IClassFixture<ShopRuns>
         Assert.Contains("message: places purchased", run.First);
         Assert.Contains("message: places applied", run.First);                        // Teen_Patti's apply button
         Assert.Contains("{\"name\":\"places\"},{\"name\":\"sports\"}", run.First);   // getprop after the web purchase
-        Assert.Contains("message: dealer2 applied", run.First);                       // owned: not charged again
+        Assert.Contains("message: dealer2 applied", run.First);                       // owned: changed with no buy screen, not charged again
+        Assert.Contains("ToastText: Dealer changed", first[4]);
+        Assert.Contains("dealerNameText: dealer2", first[4]);
         Assert.Equal(100000 - 1000 - 500 - 500, Extras.Amount(first[4]));
         Assert.Contains("ThemeClassic\tsports", run.Prefs);
         // Next join: the dealer bought is the player's.
