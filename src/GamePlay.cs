@@ -2599,6 +2599,7 @@ public class GamePlay : MonoBehaviour
         if (myIndex == 0 && (isAssigned == false))
         {
             myIndex = 1;
+            seatIndex = 0;
         }
         for (int i = 0; i < myIndex; i++)
         {

@@ -207,7 +207,7 @@ public static class Lobby
 		if (mode != "classic" && mode != "phuti_kismat") mode = fromTable && mode == "" ? "jackpot" : "classic";
 		double boot = fromTable && Num(p, "bootAmt") > 0 ? Num(p, "bootAmt") : QuickBoot;
 		bool status = a.Balance >= Math.Max(QuickMinBalance, boot * 10);
-		string name = "";
+		string name = fromTable ? s.Room.Name : "";   // a refused switch names the current table: the client stays there
 		if (status)
 		{
 			var c = new TableConfig { Mode = mode, Zone = "Jpatti_Game", Boot = boot, MaxChaal = boot * 128, MaxPot = boot * 1024,

@@ -23,17 +23,18 @@ public class Session
 	TcpClient client;
 	StreamWriter writer;
 
+	// No client: a user with no connection (a table's AI player), to whom nothing is sent.
 	public Session(TcpClient c)
 	{
 		client = c;
-		writer = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
+		if (c != null) writer = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
 	}
 
 	public JsonObject UserJson() => new JsonObject { ["id"] = Id, ["name"] = Name };
 
 	public void Send(JsonObject msg)
 	{
-		if (Closed) return;
+		if (Closed || writer == null) return;
 		try { lock (writer) writer.WriteLine(msg.ToJsonString()); }
 		catch (Exception) { }
 	}
@@ -205,12 +206,18 @@ public static class Net
 			LeaveRoom(s, false);
 		}
 		var r = Rooms.GetOrCreate(s.Zone, name);
+		Enter(s, r);
+		s.Send(new JsonObject { ["t"] = "room_join", ["room"] = r.ToJson() });
+		if (r.IsGame) Tables.OnJoin(s, r);
+	}
+
+	// Adds the user to the room and tells its other users.
+	public static void Enter(Session s, ServerRoom r)
+	{
 		r.Users.Add(s);
 		s.Room = r;
 		var enter = new JsonObject { ["t"] = "user_enter_room", ["user"] = s.UserJson(), ["room"] = r.ToJson() };
 		foreach (var u in r.Users) if (u != s) u.Send(enter.DeepClone().AsObject());
-		s.Send(new JsonObject { ["t"] = "room_join", ["room"] = r.ToJson() });
-		if (r.IsGame) Tables.OnJoin(s, r);
 	}
 
 	// Tells the room's users (the leaver only on its own leave request) and drops the session from the room.

@@ -128,6 +128,7 @@ public class Table
 	double pot, stake;
 	int turn = -1, dealer = -1, ssFrom = -1, ssTo = -1, ssId, round, gen, aiGen;
 	Timer phase, aiTimer;
+	Session aiUser;   // the AI player is a user of the room too, as the game server's bots are
 	string dealerName = "dealer1", theme = "festival";
 	DateTime dealerTime = DateTime.Now;
 	static int aiCount;
@@ -148,7 +149,7 @@ public class Table
 	IEnumerable<Seat> Active => seats.Where(x => x != null && x.InRound && !x.Packed);
 	IEnumerable<Seat> Eligible => Seated.Where(x => !x.LeaveNext && x.Balance >= C.Boot);
 	int Index(Session s) => Array.FindIndex(seats, x => x != null && x.S == s);
-	public int Crowd() => Math.Max(Seated.Count(), (Room?.Users.Count ?? 0) + Seated.Count(x => x.Ai));
+	public int Crowd() => Math.Max(Seated.Count(), Room?.Users.Count ?? 0);
 	string[] Names() => seats.Select(x => x?.Name ?? "").ToArray();
 	double[] Amounts() => seats.Select(x => x?.Balance ?? 0).ToArray();
 
@@ -350,7 +351,7 @@ public class Table
 		{
 			Pack(i, false);
 			seats[i] = null;
-			if (!running && !ending && !Seated.Any(x => !x.Ai)) Array.Clear(seats);   // the AI leaves with the last player
+			if (!running && !ending && !Seated.Any(x => !x.Ai)) { Array.Clear(seats); AiLeaves(); }   // the AI leaves with the last player
 		}
 		told?.Invoke();
 		if (i < 0) return;
@@ -381,6 +382,7 @@ public class Table
 			string name;
 			do name = "Guest" + Random.Shared.Next(1000, 10000); while (State.Find(name) != null);
 			seats[i] = new Seat { Name = name, Id = 900000 + ++aiCount, AiBalance = C.Boot * 1000 };
+			Net.Enter(aiUser = new Session(null) { Name = name, Zone = Room.Zone }, Room);
 			var p = new SFSObject();
 			p.PutUtfString("message", name + " joins the table");
 			All("AIPlayerMessage", p);
@@ -650,9 +652,15 @@ public class Table
 			if (x.LeaveNext) seats[i] = null;
 		}
 		for (int i = 0; i < 5; i++)
-			if (seats[i] != null && seats[i].Ai && (Eligible.Count(x => !x.Ai) != 1 || seats[i].Balance < C.Boot)) seats[i] = null;
+			if (seats[i] != null && seats[i].Ai && (Eligible.Count(x => !x.Ai) != 1 || seats[i].Balance < C.Boot)) { seats[i] = null; AiLeaves(); }
 		All("PlayersInfo", Players(true));
 		CheckStart();
+	}
+
+	void AiLeaves()
+	{
+		if (aiUser?.Room != null) Net.LeaveRoom(aiUser, false);
+		aiUser = null;
 	}
 
 	// Simple legal play: sometimes see, pack a weak seen hand now and then, show when two remain and the pot has

@@ -40,11 +40,14 @@ public static class Extras
 
 public sealed class TwoPlayers : IDisposable
 {
-    public readonly string Demo, Rival;
-    readonly Server server = new Server("--ai-join 60 --turn 60");
+    public readonly string Demo, Rival, Third;
+    readonly Server server = new Server("--ai-join 8 --turn 60");
 
     public TwoPlayers()
     {
+        // third, alone at a phuti kismat table, messages the AI player who joins him.
+        Task<string> third = Task.Run(() => server.Play("Login", Extras.Join("third", "third123").Select(a => a.Replace("TableMatchRequest", "TableMatchRequestPhutiKismat"))
+            .Concat(new[] { "wait 8", "tap SeatInfo[1].OpenProfile", "wait 1", "screen", "type PlayerProfile.messageField hi", "tap PlayerProfile.SendPrivateMessage", "wait 1" })));
         // rival looks at the table each second while demo tips, sends him a gift, messages him and chats.
         Task<string> rival = Task.Run(() => server.Play("Login", Extras.Join("rival", "rival123", 1)
             .Concat(Enumerable.Range(0, 9).SelectMany(_ => new[] { "wait 1", "screen" }))));
@@ -56,6 +59,7 @@ public sealed class TwoPlayers : IDisposable
             "type PlayerProfile.messageField psst", "tap PlayerProfile.SendPrivateMessage", "wait 2",
             "tap GamePlay.SendChatRequest", "screen", "type GamePlay.inputChatText hello table", "tap GamePlay.SendChatRequest", "wait 0.5", "screen", "wait 2" }));
         Rival = rival.Result;
+        Third = third.Result;
     }
 
     public void Dispose() { server.Dispose(); }
@@ -99,6 +103,8 @@ public class TableExtrasTests : IClassFixture<TwoPlayers>
         Assert.Contains("playerNameText: rival", demo[4]);
         Assert.Contains("handsWonText: 0/1", demo[4]);
         Assert.Contains(rival, s => Extras.SeatMessage(s, "demo") == "psst");
+        Assert.Contains("playerNameText: Guest", Extras.Screens(run.Third)[0]);   // the AI player, a user of the room too
+        Server.NoExceptions(run.Third);
     }
 
     [Fact]

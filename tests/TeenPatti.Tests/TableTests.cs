@@ -191,12 +191,14 @@ public class TableTests
         }
     }
 
-    // Stand up in a round, sit here again, then stand up next: the seat stays until the round is over.
+    // Stand up in a round, watch rival take the first seat, sit here again, then stand up next: the seat stays until
+    // the round is over.
     [Fact]
     public void J25_StandUpSitHereAndStandUpNext()
     {
         using (var server = new Server("--turn 4"))
         using (var demo = new Live(server, "demo"))
+        using (var rival = new Live(server, "rival"))
         {
             demo.Join();
             demo.Until("Response of BootDeducted");
@@ -205,6 +207,11 @@ public class TableTests
             string s = demo.Screen();
             Assert.Contains("sitHereImageText: Sit here", s);
             Assert.DoesNotContain("PlayerName_Text: demo", s);
+            demo.Until("playersName: [, , , , ]");
+            rival.Join();
+            demo.Until("playersName: [rival, ");
+            s = demo.Screen();
+            Assert.Contains("Seat0.PlayerName_Text: rival", s);
             demo.Do("tap Teen_Patti.OnClickSitHereJoinRequest");
             demo.Until("Response of JoinIn");
             s = demo.Screen();
@@ -224,11 +231,13 @@ public class TableTests
         }
     }
 
+    // poor, down to 90 chips after the boot, is refused a switch and stays at his table.
     [Fact]
     public void J26_SwitchTableEndsOnAnotherTable()
     {
-        using (var server = new Server())
+        using (var server = new Server("--users demo:demo123:100000,poor:poor123:100"))
         using (var demo = new Live(server, "demo"))
+        using (var poor = new Live(server, "poor"))
         {
             demo.Join();
             demo.Until("currentSession:classic_1-1");
@@ -240,6 +249,14 @@ public class TableTests
             Assert.Contains("sessionId_txt: Hand ID :classic_2-1", s);
             Assert.DoesNotContain("LoaderText", s);
             Server.NoExceptions(demo.Output);
+            poor.Join();
+            poor.Until("Response of BootDeducted");
+            poor.Do("tap Teen_Patti.OnClickSwitchTable");
+            poor.Until("Already in same table");
+            s = poor.Screen();
+            Assert.Contains("Seat0.PlayerName_Text: poor", s);
+            Assert.Contains("ToastText: Already in same table", s);
+            Assert.DoesNotContain("LoaderText", s);
         }
     }
 
