@@ -218,7 +218,7 @@ static class Scenes
             Toggle t = Add<Toggle>("avatar" + i, s.containor.transform);
             t.group = s.avatarGroup;
             Add<Image>("Background", t.transform).sprite = s.avatarImages[i];
-            Add<Text>("Text", t.transform).text = i.ToString();
+            Add<Text>("Text", t.transform);
         }
 
         // Change password (settings panel 2), cleared by ChnagePassScreen when it opens.

@@ -402,7 +402,7 @@ public class GameSeat : MonoBehaviour
         {
             if (set != null)
             {
-                selectedCardsToDiscard = new int[4];
+                selectedCardsToDiscard = new int[5];
                 for (int i = 0; i < selectedCardsToDiscard.Length; i++)
                     if (i < set.Length)
                         selectedCardsToDiscard[i] = set[i];

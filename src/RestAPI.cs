@@ -94,9 +94,8 @@ public class RestAPI
 			WWW req = new WWW(url,form);
 			yield return req;
 
-			T response = JsonUtility.FromJson<T> (req.text);
 			if (successCallback != null && string.IsNullOrEmpty (req.error)) {
-				successCallback (response);
+				successCallback (JsonUtility.FromJson<T> (req.text));
 			}
 
 			if (failureCallback != null && !string.IsNullOrEmpty (req.error)) {

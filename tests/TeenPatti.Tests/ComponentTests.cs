@@ -145,7 +145,7 @@ public class ComponentLibraryTests
     {
         using (Serve())
         {
-            string got = null, error = null, posted = null, wrong = null;
+            string got = null, error = null, posted = null, postError = null, wrong = null;
             VersionReply version = null;
             var form = new WWWForm();
             form.AddField("password", "secret");
@@ -153,12 +153,14 @@ public class ComponentLibraryTests
             new RestAPI.Get(Web + "nothing", t => wrong = t, e => error = e);
             new RestAPI.Post(Web + "new_passwordency", form, t => posted = t, e => wrong = e);
             new RestAPI.Post<VersionReply>(Web + "getversion", new WWWForm(), v => version = v, e => wrong = e);
+            new RestAPI.Post<VersionReply>(Web + "nothing", new WWWForm(), v => wrong = "parsed", e => postError = e);
             new RestAPI.SaveStringValue(Web + "new_passwordency", form, "hash", "pass_encript");
             Assert.Equal("", RestAPI.GetSavedStringValue("hash"));
-            Assert.True(Frames(() => got != null && error != null && posted != null && version != null && RestAPI.GetSavedStringValue("hash") != ""));
+            Assert.True(Frames(() => got != null && error != null && posted != null && version != null && postError != null && RestAPI.GetSavedStringValue("hash") != ""));
             Assert.Null(wrong);
             Assert.Contains("\"app_version\":\"1.0\"", got);
             Assert.Equal("404 Not Found", error);
+            Assert.Equal("404 Not Found", postError);
             Assert.Equal("1.0", version.app_version);
             string hash = RestAPI.GetSavedStringValue("hash");
             Assert.Matches("^[0-9a-f]{64}$", hash);
@@ -219,10 +221,12 @@ public class ComponentLibraryTests
         seat.cardHolders = new[] { holder, Go("cardsEnd", seat.transform).transform };
         seat.standPatBtn = Go("standPat");
         seat.discardBtn = Go("discard");
-        seat.UpdateCards(true, new[] { 0, 12, 51 });
-        Assert.Equal("card1,card13,card52", Names(holder));
-        seat.UpdateCardsSelection(new[] { 0, 1, 0 });
+        seat.UpdateCards(true, new[] { 0, 12, 51, 1, 2 });
+        Assert.Equal("card1,card13,card52,card2,card3", Names(holder));
+        seat.UpdateCardsSelection(new[] { 0, 0, 0, 0, 1 });
         Assert.True(seat.discardBtn.activeSelf && !seat.standPatBtn.activeSelf);
+        seat.UpdateCardsSelection(null, 4);
+        Assert.True(seat.standPatBtn.activeSelf && !seat.discardBtn.activeSelf);
         seat.UpdateCards(true, new[] { 5, 6, 7 }, animate: true);
         Assert.True(Frames(() => Names(holder) == "card6,card7,card8", 2));
         Assert.DoesNotContain("card0", Names(seat.transform));
