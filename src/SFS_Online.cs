@@ -170,8 +170,6 @@ public class SFS_Online : SFS
     {
         waitingForCallback = false;
 
-        DeassignListeners();
-
         //Disconnect only if there is a connection; an already disconnected client answers at once.
         if (sfs != null)
         {
@@ -181,12 +179,13 @@ public class SFS_Online : SFS
                 sfs.Disconnect();
                 waitingForCallback = true;
                 // The disconnect callback is kept in connectionFailureAction, the slot that
-                // OnConnectionLost invokes and then clears.
+                // OnConnectionLost invokes and then clears; the listeners stay until then.
                 connectionFailureAction = successCallBack;
             }
             else
             {
                 Debug.Log("Already Disconnected");
+                DeassignListeners();
                 if (successCallBack != null)
                 {
                     successCallBack();
@@ -417,8 +416,10 @@ public class SFS_Online : SFS
         }
         else
         {
-            // Dropping the client makes the sfs getter build a new SmartFox on next use.
+            // Dropping the client makes the sfs getter build a new SmartFox on next use, and
+            // AssignListeners add the listeners to it.
             _sfs = null;
+            listenersAssigned = false;
             if (connectionFailureAction != null)
             {
                 connectionFailureAction();
@@ -491,6 +492,8 @@ public class SFS_Online : SFS
     void OnLogout(BaseEvent evt)
     {
         loggedIn = false;
+        // Logging out leaves every room.
+        currentRoom = null;
 
         if (logoutAction != null)
         {
@@ -611,7 +614,7 @@ public class SFS_Online : SFS
 
             //...All other types can use a string conversion
             else
-                sb.Append(dataKey.Data.ToString());
+                sb.Append(dataKey.Data);
 
             sb.Append("\n");
         }
@@ -630,7 +633,7 @@ public class SFS_Online : SFS
         iter.Reset();
 
         while (iter.MoveNext())
-            dump.Append("\n" + iter.Current.ToString());
+            dump.Append("\n" + iter.Current);
 
         return dump.ToString();
     }

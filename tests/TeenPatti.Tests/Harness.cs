@@ -42,7 +42,8 @@ public sealed class Server : IDisposable
         }
     }
 
-    // Runs the host with the scene and the actions (a "quit" is added) and returns its output. `data` is the
+    // Runs the host with the scene and the actions (a "quit" is added) and returns its output. The actions are taken one
+    // at a time, so code between two of them runs when the first has been typed. `data` is the
     // folder of the Android-style data folder (PlayerPrefs, files): pass the same one to run again on the same phone.
     public string Play(string scene, IEnumerable<string> actions, string data = null, string location = "26.9124,75.7870", string hosts = null)
     {
@@ -57,6 +58,12 @@ public sealed class Server : IDisposable
         double waits = 0;
         foreach (string a in actions)
         {
+            // "until TEXT" types nothing: the next action waits until the host has printed TEXT.
+            if (a.StartsWith("until "))
+            {
+                for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(50)) lock (output) if (output.ToString().Contains(a.Substring(6))) break;
+                continue;
+            }
             host.StandardInput.WriteLine(a);
             if (a.StartsWith("wait ")) waits += double.Parse(a.Substring(5), System.Globalization.CultureInfo.InvariantCulture);
         }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -87,19 +89,35 @@ public class LoginTests
     }
 
     // Empty fields and a wrong password stay on the Login scene with a toast; the right password then goes through.
+    // The game server down at the first try: the next try, once it is up, connects.
     [Fact]
     public void J8_EmptyFieldsAndWrongPasswordAreRefused()
     {
+        Server up = null;
         using (var server = new Server())
         {
-            string output = server.Play("Login", new[] { "wait 1", "tap LoginServer.OnClickLogin", "screen",
-                "type LoginServer.userName demo", "tap LoginServer.OnClickLogin", "screen", "wait 2" }
-                .Concat(Server.Login("demo", "wrong", 2)).Concat(new[] { "screen" })
-                .Concat(Server.Login("demo", "demo123", 3)).Concat(new[] { "screen" }));
-            Assert.Equal(new[] { "Please Enter User Name", "Please Enter Password", "Invalid username or password" }, Toasts(output).Take(3));
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            IEnumerable<string> Actions()
+            {
+                foreach (string a in new[] { "wait 1", "tap LoginServer.OnClickLogin", "screen", "type LoginServer.userName demo",
+                    "tap LoginServer.OnClickLogin", "screen", "wait 2" }.Concat(Server.Login("demo", "demo123", 2)))
+                    yield return a;
+                yield return "until (bool)e.Params : False";
+                up = new Server("--tcp " + port);
+                foreach (string a in new[] { "screen" }.Concat(Server.Login("demo", "wrong", 2)).Concat(new[] { "screen" })
+                    .Concat(Server.Login("demo", "demo123", 3)).Concat(new[] { "screen" }))
+                    yield return a;
+            }
+            string output = server.Play("Login", Actions(), hosts: server.Hosts.Replace("gameserver.example=127.0.0.1:" + server.Tcp, "gameserver.example=127.0.0.1:" + port));
+            up?.Dispose();
+            Assert.Equal(new[] { "Please Enter User Name", "Please Enter Password", "Unable to connect to server", "Invalid username or password" },
+                Toasts(output).Take(4));
             string[] screens = output.Split("scene: ");
-            Assert.StartsWith("Login", screens[3]);
-            Assert.StartsWith("Lobby", screens[4]);
+            Assert.StartsWith("Login", screens[4]);
+            Assert.StartsWith("Lobby", screens[5]);
             Server.NoExceptions(output);
         }
     }
