@@ -30,9 +30,19 @@ public class MainSFS : MonoBehaviour
 
     public Room currentRoom; // Player currently playing room
 
+    private bool listenersAssigned;
+
+    // The callbacks of the pending connect, login and logout, run by their event handlers.
+    private Action connectionSuccessAction;
+    private Action connectionFailureAction;
+    private Action loginSuccessAction;
+    private Action loginFailureAction;
+    private Action logoutAction;
+
     void Awake()
     {
         instance = this;
+        sfs = new SmartFox(false);
     }
 
     void OnEnable()
@@ -45,8 +55,17 @@ public class MainSFS : MonoBehaviour
         DeassignListeners();
     }
 
+    void Update()
+    {
+        // The client queues its events; this dispatches them to the listeners on the main thread.
+        sfs.ProcessEvents();
+    }
+
     void AssignListeners()
     {
+        if (listenersAssigned)
+            return;
+        listenersAssigned = true;
         sfs.AddEventListener(SFSEvent.CONNECTION, OnConnection);
         sfs.AddEventListener(SFSEvent.CONNECTION_LOST, OnConnectionLost);
         sfs.AddEventListener(SFSEvent.LOGIN, OnLogin);
@@ -61,6 +80,7 @@ public class MainSFS : MonoBehaviour
     void DeassignListeners()
     {
         sfs.RemoveAllEventListeners();
+        listenersAssigned = false;
     }
 
     public void Connect(Action successCallBack = null, Action failureCallback = null)
@@ -69,7 +89,10 @@ public class MainSFS : MonoBehaviour
         {
             if (successCallBack != null)
                 successCallBack.Invoke();
+            return;
         }
+        connectionSuccessAction = successCallBack;
+        connectionFailureAction = failureCallback;
         AssignListeners();
         Debug.Log("making Connection :" + ipAddress + "port : " + port);
         sfs.Connect(ipAddress, port);
@@ -79,12 +102,15 @@ public class MainSFS : MonoBehaviour
     {
         if (!connectedToServer)
         {
-            Connect(() => { Login(username, password, zone, () => { Debug.Log("UserSuccessfully Logged in"); }); }, () => { if (failureCallBack != null) { failureCallBack(); } else { Debug.Log("Unable to Login from user"); } });
+            Connect(() => { Login(username, password, zone, () => { Debug.Log("UserSuccessfully Logged in"); if (successCallback != null) { successCallback(); } }, failureCallBack); }, () => { if (failureCallBack != null) { failureCallBack(); } else { Debug.Log("Unable to Login from user"); } });
+            return;
         }
 
         this.loggedInUserName = username;
         this.loggedInPassword = password;
         this.currentZone = zone;
+        loginSuccessAction = successCallback;
+        loginFailureAction = failureCallBack;
 
         sfs.Send(new LoginRequest(username, password, zone));
     }
@@ -99,7 +125,9 @@ public class MainSFS : MonoBehaviour
         {
             if (SuccessCallBack != null)
                 SuccessCallBack();
+            return;
         }
+        logoutAction = SuccessCallBack;
         sfs.Send(new LogoutRequest());
     }
 
@@ -112,8 +140,8 @@ public class MainSFS : MonoBehaviour
             if (failureCallBack != null)
             {
                 failureCallBack();
-                return;
             }
+            return;
         }
         else if (currentZone == zone)
         {
@@ -121,16 +149,8 @@ public class MainSFS : MonoBehaviour
             if (successCallBack != null)
             {
                 successCallBack();
-                return;
             }
-        }
-        else
-        {
-            if (failureCallBack != null)
-            {
-                failureCallBack();
-                return;
-            }
+            return;
         }
         Logout(() => { Login(loggedInUserName, loggedInPassword, zone, successCallBack, failureCallBack); }, failureCallBack);
     }
@@ -165,11 +185,16 @@ public class MainSFS : MonoBehaviour
 
     public void OnConnection(BaseEvent evt)
     {
-        connectedToServer = true;
-        if (ConnectionEstablished != null)
+        connectedToServer = (bool)evt.Params["success"];
+        Action callback = connectedToServer ? connectionSuccessAction : connectionFailureAction;
+        connectionSuccessAction = null;
+        connectionFailureAction = null;
+        if (connectedToServer && ConnectionEstablished != null)
         {
             ConnectionEstablished();
         }
+        if (callback != null)
+            callback();
     }
 
     public void OnConnectionLost(BaseEvent evt)
@@ -183,16 +208,29 @@ public class MainSFS : MonoBehaviour
     public void OnLogin(BaseEvent evt)
     {
         isPlayerLogin = true;
+        Action callback = loginSuccessAction;
+        loginSuccessAction = loginFailureAction = null;
+        if (callback != null)
+            callback();
     }
 
     public void OnLoginError(BaseEvent evt)
     {
         isPlayerLogin = false;
+        Action callback = loginFailureAction;
+        loginSuccessAction = loginFailureAction = null;
+        if (callback != null)
+            callback();
     }
 
     public void OnLogout(BaseEvent evt)
     {
         isPlayerLogin = false;
+        currentRoom = null;
+        Action callback = logoutAction;
+        logoutAction = null;
+        if (callback != null)
+            callback();
     }
 
     public void OnRoomJoin(BaseEvent evt)
