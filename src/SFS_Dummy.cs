@@ -104,6 +104,11 @@ public class SFS_Dummy : SFS
     public override void LogoutDefinition(Action successCallBack = null, Action failureCallBack = null)
     {
         loggedIn = false;
+
+        if (successCallBack != null)
+        {
+            successCallBack();
+        }
     }
 
     public override void SwitchZoneDefinition(string zone, Action successCallBack = null, Action failureCallBack = null)
@@ -130,6 +135,11 @@ public class SFS_Dummy : SFS
 
         // No logout or login happens; the zone string is simply replaced.
         currentZone = zone;
+
+        if (successCallBack != null)
+        {
+            successCallBack();
+        }
     }
 
     public override void SwitchRoomDefinition(string room, Action successCallBack = null, Action failureCallBack = null)
@@ -147,11 +157,16 @@ public class SFS_Dummy : SFS
         // usable.
         currentRoom = new DummyRoom();
         currentRoom.Name = room;
+
+        if (successCallBack != null)
+        {
+            successCallBack();
+        }
     }
 
     public override void LeaveRoomDefinition(Action successCallBack = null, Action failureCallBack = null)
     {
-        // No room state is touched, so currentRoom keeps the last DummyRoom.
+        currentRoom = null;
         if (successCallBack != null)
         {
             successCallBack();
