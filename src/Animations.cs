@@ -3,7 +3,7 @@
  * three coroutines. Each coroutine activates the object, creates an Interpolate tween lasting
  * delay seconds, waits that long, and then sets the object active or inactive according to
  * visibleAfterTarget. Instance is set in OnEnable, so callers must run only after this component
- * is enabled.
+ * is enabled. A new call on an object stops the coroutines of its last call.
  */
 using UnityEngine;
 using System.Collections;
@@ -23,6 +23,11 @@ public class Animations : MonoBehaviour
 	Interpolate.Scale scaleAnim;
 	Interpolate.Eulers eulersAnim;
 
+	/// <summary>
+	/// The coroutines of the latest call on each object, which a new call on that object stops.
+	/// </summary>
+	Dictionary<GameObject, IEnumerator[]> running = new Dictionary<GameObject, IEnumerator[]>();
+
 	void OnEnable()
 	{
 		Instance = this;
@@ -35,12 +40,16 @@ public class Animations : MonoBehaviour
 	public void Animation(GameObject go, Vector3 source, Vector3 dest, Vector3 startScale, Vector3 endScale,Vector3 startAngle,Vector3 endAngle,float delay,bool visibleAfterTarget = false)
 	{
 		if (go != null) {
-			StopCoroutine (PositionTransform (go, source, dest, delay, visibleAfterTarget));
-			StopCoroutine (ScaleGameObject (go, startScale, endScale, delay, visibleAfterTarget));
-			StopCoroutine (EulerGameObject (go, startAngle, endAngle, delay, visibleAfterTarget));
-			StartCoroutine (PositionTransform (go, source, dest, delay, visibleAfterTarget));
-			StartCoroutine (ScaleGameObject (go, startScale, endScale, delay, visibleAfterTarget));
-			StartCoroutine (EulerGameObject (go, startAngle, endAngle, delay, visibleAfterTarget));
+			IEnumerator[] older;
+			if (running.TryGetValue (go, out older))
+				foreach (IEnumerator routine in older)
+					StopCoroutine (routine);
+			running [go] = new IEnumerator[] {
+				PositionTransform (go, source, dest, delay, visibleAfterTarget),
+				ScaleGameObject (go, startScale, endScale, delay, visibleAfterTarget),
+				EulerGameObject (go, startAngle, endAngle, delay, visibleAfterTarget) };
+			foreach (IEnumerator routine in running [go])
+				StartCoroutine (routine);
 		}
 	}
 

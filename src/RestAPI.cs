@@ -131,6 +131,11 @@ public class RestAPI
 
             yield return req;
 
+			// A failed or empty reply leaves nothing saved, so a later SaveStringValue asks again.
+			if (!string.IsNullOrEmpty (req.error) || string.IsNullOrEmpty (req.text)) {
+				savedStrings.Remove (keyToAccess);
+				yield break;
+			}
 			JSONNode response = JSON.Parse(req.text);
 			savedStrings [keyToAccess] = response[keyInResponse].ToString().Replace("\"",string.Empty);
 		}

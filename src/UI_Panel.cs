@@ -24,8 +24,7 @@ public class UI_Panel : MonoBehaviour
         {
             if (i == 0 || i == 1)
             {
-                transform.GetChild(0).gameObject.SetActive(true);
-                transform.GetChild(1).gameObject.SetActive(true);
+                transform.GetChild(i).gameObject.SetActive(true);
             }
             else
                if (i != 0 || i != 1)
@@ -42,6 +41,10 @@ public class UI_Panel : MonoBehaviour
             if (i != GetNumber)
             {
                 transform.GetChild(i).gameObject.SetActive(false);
+            }
+            else
+            {
+                transform.GetChild(i).gameObject.SetActive(true);
             }
         }
     }

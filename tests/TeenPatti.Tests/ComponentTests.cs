@@ -154,7 +154,9 @@ public class ComponentLibraryTests
             new RestAPI.Post(Web + "new_passwordency", form, t => posted = t, e => wrong = e);
             new RestAPI.Post<VersionReply>(Web + "getversion", new WWWForm(), v => version = v, e => wrong = e);
             new RestAPI.Post<VersionReply>(Web + "nothing", new WWWForm(), v => wrong = "parsed", e => postError = e);
-            new RestAPI.SaveStringValue(Web + "new_passwordency", form, "hash", "pass_encript");
+            new RestAPI.SaveStringValue(Web + "nothing", form, "hash", "pass_encript");
+            Frames(() => false, 1);
+            new RestAPI.SaveStringValue(Web + "new_passwordency", form, "hash", "pass_encript"); // the failed one is asked again
             Assert.Equal("", RestAPI.GetSavedStringValue("hash"));
             Assert.True(Frames(() => got != null && error != null && posted != null && version != null && postError != null && RestAPI.GetSavedStringValue("hash") != ""));
             Assert.Null(wrong);
@@ -238,13 +240,12 @@ public class ComponentLibraryTests
     [Fact]
     public void J40_ComponentsOfNoSceneAndTheTimersDoWhatTheirCodeSays()
     {
-        // UI_Panel: enabling shows children 0 and 1 only; ActivateMenuItem hides the others but the item; back hides it.
+        // UI_Panel: enabling shows children 0 and 1 only; ActivateMenuItem shows the item and hides the others; back hides it.
         GameObject panel = Go("panel");
         GameObject[] items = Enumerable.Range(0, 4).Select(i => Go("item" + i, panel.transform)).ToArray();
         string Shown() => string.Concat(items.Select(i => i.activeSelf ? 1 : 0));
         UI_Panel ui = panel.AddComponent<UI_Panel>();
         Assert.Equal("1100", Shown());
-        items[2].SetActive(true);
         ui.ActivateMenuItem(2);
         Assert.Equal("1010", Shown());
         ui.WhenBackButtonCall(true);
@@ -284,6 +285,16 @@ public class ComponentLibraryTests
         Teen_Patti.winner_ = true;
         coinsObject.SetActive(true);
         Assert.False(coins.Coins[0].activeSelf || Teen_Patti.winner_);
+        // Flown again before its flight ends, a coin stays shown until the new flight ends.
+        coins.delay = 1f;
+        coinsObject.SetActive(false);
+        coinsObject.SetActive(true);
+        Frames(() => false, 0.5);
+        coinsObject.SetActive(false);
+        coinsObject.SetActive(true);
+        Frames(() => false, 0.7);
+        Assert.True(coins.Coins[0].activeSelf);
+        Assert.True(Frames(() => !coins.Coins[0].activeSelf, 2));
 
         // PlayerTurnAnimation grows from 0 to 1 in a second, again and again.
         GameObject glow = Go("glow", null, false);
