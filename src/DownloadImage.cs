@@ -37,6 +37,7 @@ public class DownloadImage
 				req.LoadImageIntoTexture (tex);
 				Load ();
 			}
+			req.Dispose ();
 		}
 
 		void Load()
@@ -66,6 +67,7 @@ public class DownloadImage
 				req.LoadImageIntoTexture (tex);
 				Load ();
 			}
+			req.Dispose ();
 		}
 
 		void Load()

@@ -18,6 +18,8 @@ public class ToastAnimator : MonoBehaviour
         try
         {
             Toast.SetActive(true);
+            StopCoroutine("ShowToast");
+            CancelInvoke("HideToastAnimation");
             StartCoroutine("ShowToast");
         }
         catch (System.Exception e)

@@ -17,11 +17,11 @@ public class uNumber {
 	{
 		get										
 		{
-			return (double)Mathf.Clamp((float)m_value, (float)min,(float)max);
+			return System.Math.Clamp(m_value, min, max);
 		}
 		set 
 		{
-			m_value = (double)Mathf.Clamp((float)value,(float)min,(float)max);
+			m_value = System.Math.Clamp(value, min, max);
 			if(textComps != null)
 			for(int i = 0; i < textComps.Length; i++)
 			{
