@@ -10,7 +10,7 @@ public class WebServices : MonoBehaviour
     }
 
 
-    public static string baseUrl = "http://" + SFS.databaseAddress + "/index.php/Web_service/";
+    public static string baseUrl = "https://" + SFS.databaseAddress + "/index.php/Web_service/";
     public static string getPriceService = "getprice";
     public static string saveService = "buyproperty";
     public static string getPlayerProperty = "getprop";
