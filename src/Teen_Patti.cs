@@ -428,6 +428,7 @@ public class Teen_Patti : MonoBehaviour
 		case "WaitStatus":
 			Debug.Log("EXTENSION NAME---------" + _extName);
 			waitTimer = _dataObject.GetInt("wait");
+			StopCoroutine("Timer");
 			StartCoroutine("Timer");
 			break;
 
@@ -757,8 +758,8 @@ public class Teen_Patti : MonoBehaviour
 			else
 			{
 				Debug.Log("current dealer------------->>" + _dataObject.GetUtfString("currentDealer"));
+				MyInfo.CurrentDealer = _dataObject.GetUtfString("currentDealer");
 			}
-			MyInfo.CurrentDealer = _dataObject.GetUtfString("currentDealer");
 			GamePlay.instance.dealerNameText.text = _dataObject.GetUtfString("currentDealer");
 			GamePlay.instance.DealerManagerOnStart(MyInfo.CurrentDealer);
 			themeName_Info = _dataObject.GetUtfString("tableTheme");
@@ -2131,15 +2132,15 @@ if (dataObject.GetInt("maintanance") == 1)
 		dataWinnerLoad.distributedSidePotAmts = dataObject.GetUtfStringArray("distributedSidePotAmts");
 		winner_ = true;
 		List<Transform> distributingPositions = new List<Transform>();
-		distributingPositions.Clear();
+		distributingPositions.AddRange(new Transform[dataWinnerLoad.sidePotPlayers.Length]);
 		for (int i = 0; i < GamePlay.instance.SeatContainer.transform.childCount; i++)
 		{
 			for (int j = 0; j < dataWinnerLoad.sidePotPlayers.Length; j++)
 			{
 				if (GamePlay.instance.SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>().SetPlayerName == dataWinnerLoad.sidePotPlayers[j])
 				{
-					distributingPositions.Add(GamePlay.instance.SeatContainer.transform.GetChild(i).
-					GetComponent<SeatInfo>().BootCollectionSourcePoint);
+					distributingPositions[j] = GamePlay.instance.SeatContainer.transform.GetChild(i).
+					GetComponent<SeatInfo>().BootCollectionSourcePoint;
 				}
 			}
 		}
@@ -2147,7 +2148,7 @@ if (dataObject.GetInt("maintanance") == 1)
 		{
 			for (int j = 0; j < dataWinnerLoad.sidePotPlayers.Length; j++)
 			{
-				if (playerSidePotParent.transform.GetChild(i).GetComponent<SidePotItemList>().amount == dataWinnerLoad.gameSidePots[j])
+				if (playerSidePotParent.transform.GetChild(i).GetComponent<SidePotItemList>().amount == dataWinnerLoad.gameSidePots[j] && distributingPositions[j] != null)
 				{
 					playerSidePotParent.transform.GetChild(i).GetComponent<SidePotItemList>().amount = double.Parse(dataWinnerLoad.distributedSidePotAmts[j]);
 					posAnim = new Position(playerSidePotParent.transform.GetChild(i).transform, playerSidePotParent.transform.GetChild(i)
