@@ -498,7 +498,7 @@ public class GamePlay : MonoBehaviour
     }
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Debug.Log("Update in Game Play ");
             gameplayScreenMenuManager.ActivateMenuManager(5);
@@ -1223,9 +1223,9 @@ public class GamePlay : MonoBehaviour
 
             if (MyInfo.CurrentDealer == dealerList[i].dealerName)
             {
-                dealerImage_[i].sprite = dealerList[i].dealeriImage;
+                for (int j = 0; j < dealerImage_.Length; j++)
+                    dealerImage_[j].sprite = dealerList[i].dealeriImage;
             }
-            break;
         }
     }
 
@@ -1729,10 +1729,10 @@ public class GamePlay : MonoBehaviour
             {
                 return;
             }
-            if (isBonusApplicable)
-            {
-                BonusCards(winnerPlayer,bonusCards);
-            }
+        }
+        if (isBonusApplicable)
+        {
+            BonusCards(winnerPlayer,bonusCards);
         }
         for (int i = 0; i < SeatContainer.transform.childCount; i++)
         {
@@ -1776,6 +1776,8 @@ public class GamePlay : MonoBehaviour
         string[] playersCard = new string[3];
         for (int i = dealerPlayer + 1; i < cards.Length; i++)
         {
+            if (cards[i] == null)
+                continue;
             string temp = cards[i];
             playersCard = temp.Split(',');
             if (playersCard[0] != "-1" && !string.IsNullOrEmpty(playersCard[0]))

@@ -8,6 +8,7 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
         public static LocationService location { get; } = new LocationService();
     }
 
