@@ -132,6 +132,8 @@ public class TurnHandler : MonoBehaviour
                 this.MinBlindAllowed = minBlindAllowed;
                 this.MaxBlindAllowed = maxBlindAllowed;
                 BetAmt.text = CurrentAmt.ToString();
+                Blind.transform.GetChild(0).GetChild(1).GetChild(0).GetComponent<Text>().text = CurrentAmt.ToString();
+                Chaal.transform.GetChild(0).GetChild(1).GetChild(0).GetComponent<Text>().text = CurrentAmt.ToString();
                 GamePlay.instance.playerBet = true;
                 Minus.GetComponent<Button>().interactable = false;
                 Plus.GetComponent<Button>().interactable = maxBlindAllowed;
@@ -198,7 +200,7 @@ public class TurnHandler : MonoBehaviour
                 return;
             }
 
-            if (CurreentBetIndex < BlindArray.Length - 2)
+            if (CurreentBetIndex < BlindArray.Length - 1)
             {
                 if (BlindArray[CurreentBetIndex + 1] > PlayerCurrentAmt)
                 {
@@ -212,6 +214,8 @@ public class TurnHandler : MonoBehaviour
 
             CurrentAmt = BlindArray[CurreentBetIndex];
             BetAmt.text = CurrentAmt.ToString();
+            Blind.transform.GetChild(0).GetChild(1).GetChild(0).GetComponent<Text>().text = CurrentAmt.ToString();
+            Chaal.transform.GetChild(0).GetChild(1).GetChild(0).GetComponent<Text>().text = CurrentAmt.ToString();
 
             if (CurrentAmt == MaxAmt || CurrentAmt >= PlayerCurrentAmt)
             {
@@ -258,6 +262,8 @@ public class TurnHandler : MonoBehaviour
             }
             CurrentAmt = BlindArray[CurreentBetIndex];
             BetAmt.text = CurrentAmt.ToString();
+            Blind.transform.GetChild(0).GetChild(1).GetChild(0).GetComponent<Text>().text = CurrentAmt.ToString();
+            Chaal.transform.GetChild(0).GetChild(1).GetChild(0).GetComponent<Text>().text = CurrentAmt.ToString();
             if (CurrentAmt == MinAmt)
             {
                 Minus.GetComponent<Button>().interactable = false;
