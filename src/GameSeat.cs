@@ -127,6 +127,13 @@ public class GameSeat : MonoBehaviour
             betBtn.SetActive(false);
             raiseBtn.SetActive(false);
         }
+        else
+        {
+            checkBtn.SetActive(checkAllowed);
+            callBtn.SetActive(!checkAllowed);
+            betBtn.SetActive(raiseAllowed);
+            raiseBtn.SetActive(false);
+        }
 
         UpdateBetAmount(currentBet);
 
@@ -136,15 +143,16 @@ public class GameSeat : MonoBehaviour
     }
     public void RaiseInput (string val)
     {
-        if (string.IsNullOrEmpty(val))
+        double amt;
+        if (!double.TryParse(val, out amt))
             return;
 
-        UpdateRaiseAmount(double.Parse(val), true);
+        UpdateRaiseAmount(amt, true);
     }
     public void UpdateRaiseAmount (double amt, bool force = true)
     {
         if (force == false && amt < raiseAmount)
-            return;
+            amt = raiseAmount;
 
         raiseAmount = Mathf.Clamp((float)amt, (float)minRaiseReq, (float)maxRaiseAllowed);
         raiseAmountText.text = FormattedString.FromDouble(raiseAmount, true, true);

@@ -91,6 +91,12 @@ public class PokerSeat : MonoBehaviour {
             betBtn.SetActive(false);
             raiseBtn.SetActive(false);
         }
+        else {
+            checkBtn.SetActive(checkAllowed);
+            callBtn.SetActive(!checkAllowed);
+            betBtn.SetActive(raiseAllowed);
+            raiseBtn.SetActive(false);
+        }
         
         UpdateBetAmount(currentBet);
         minRaiseReq = minRaise;
@@ -99,12 +105,13 @@ public class PokerSeat : MonoBehaviour {
     }
 
     public void RaiseInput(string val) {
-        if (string.IsNullOrEmpty(val)) return;
-        UpdateRaiseAmount(double.Parse(val));
+        double amt;
+        if (!double.TryParse(val, out amt)) return;
+        UpdateRaiseAmount(amt);
     }
 
     public void UpdateRaiseAmount(double amt, bool force = true) {
-        if (!force && amt < raiseAmount) return;
+        if (!force && amt < raiseAmount) amt = raiseAmount;
 
         raiseAmount = Mathf.Clamp((float)amt, (float)minRaiseReq, (float)maxRaiseAllowed);
         raiseAmountText.text = FormattedString.FromDouble(raiseAmount);
