@@ -246,7 +246,7 @@ public class SeatInfo : MonoBehaviour
 		this.ShowAnimationObj.SetActive(true);
 		new Interpolate.Position(this.ShowAnimationObj.transform, this.turnObjectInitialPosition, targetPosition, 0.49f);
 		yield return new WaitForSeconds(0.5f);
-		new Interpolate.Position(this.ShowAnimationObj.transform, this.turnObjectInitialPosition, targetPosition, 0.49f);
+		new Interpolate.Position(this.ShowAnimationObj.transform, targetPosition, this.turnObjectInitialPosition, 0.49f);
 		yield return new WaitForSeconds(0.51f);
 		this.ShowAnimationObj.transform.position = this.turnObjectInitialPosition;
 		this.ShowAnimationObj.SetActive(false);
