@@ -314,6 +314,7 @@ static class Scenes
             Add<Text>(f + "Text", New(f + "Amount", button).transform);
         }
         foreach (string f in new[] { "Plus", "Minus", "forceSideShowBtn" }) Put(th, f, turn.transform).AddComponent<Button>();
+        th.Plus.GetComponent<Button>().onClick.AddListener(th.OnClickPlus); // as the scene wires it: a press heeds interactable
         Put(th, "BetAmt", turn.transform);
 
         GameObject info = Put(tp, "BottomTableInfo", root);

@@ -447,7 +447,7 @@ public class Table
 		double min = x.Seen ? 2 * stake : stake, cap = C.MaxChaal > 0 ? (x.Seen ? C.MaxChaal : C.MaxChaal / 2) : double.MaxValue;
 		var l = new List<double> { min };
 		if (C.GameType != "no_limit") { if (2 * min <= cap) l.Add(2 * min); }
-		else while (l.Count < 8 && 2 * l[^1] <= Math.Min(cap, x.Balance)) l.Add(2 * l[^1]);
+		else while (l.Count < 8 && 2 * l[^1] <= cap) l.Add(2 * l[^1]);   // raises past his chips too: the client checks them
 		return l.ToArray();
 	}
 

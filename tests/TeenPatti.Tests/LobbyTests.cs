@@ -131,10 +131,13 @@ public class LobbyTests
     [Fact]
     public void J14_JackpotTablesListAndJoin()
     {
-        using (var server = new Server())
+        using (var server = new Server("--ai-join 60 --turn 30"))
         {
             string list = "tap Lobby.OnClickGamePlayButton\nwait 1\ntap JackPotLobbyItemList[";
-            Task<string> join = Task.Run(() => server.Play("Login", In("rival", list + "4].itemClickButton", "wait 2", "screen")));
+            Task<string> join = Task.Run(() => server.Play("Login", In("rival", list + "4].itemClickButton", "wait 2", "screen", "wait 20")));
+            // demo, seen, has the first turn at the no-limit table: 99000 chips do not reach its top chaal of 128000.
+            Task<string> bet = Task.Run(() => server.Play("Login", In("demo", "wait 3", list + "4].itemClickButton", "wait 6",
+                "tap Teen_Patti.OnClickSeeButton", "wait 2").Concat(Enumerable.Repeat("tap TurnHandler.Plus", 6)).Append("screen")));
             string screen = Last(server.Play("Login", In("poor", list + "0].itemClickButton!")));
             Assert.Contains("ToastText: you don't have sufficient balance", screen);
             Assert.Equal(5, screen.Split("BuyAmountText: ").Length - 1);
@@ -144,6 +147,7 @@ public class LobbyTests
             Assert.Contains("BootValue_Text: 1000", Last(output));
             Assert.Contains("request CreateGameTable : CreateGameTable(int) userId: 2", output);
             Server.NoExceptions(output);
+            Assert.Contains("BetAmt: 64000\n", Last(bet.Result));
         }
     }
 
