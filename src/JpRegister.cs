@@ -69,6 +69,12 @@ public class JpRegister : MonoBehaviour
 
 		yield return sendUserRegister;
 
+		if (!string.IsNullOrEmpty (sendUserRegister.error))
+		{
+			MessageManager.instance.ShowToastMessage ("Please try later.");
+			yield break;
+		}
+
 		Debug.Log ("resposnse" + sendUserRegister.text);
 
 		JSONNode userRegisterResponse = JSON.Parse (sendUserRegister.text);
@@ -80,7 +86,7 @@ public class JpRegister : MonoBehaviour
 			MyInfo.r_UserId = userRegisterResponse ["user_id"].Value;
 			MyInfo.r_Otp = userRegisterResponse ["otp"].Value;
 			MessageManager.instance.ShowToastMessage (userRegisterResponse ["msg"].Value);
-			r_OTP.text = MyInfo.r_Otp;
+			r_OTP.text = string.Empty;
 			r_OTP.interactable = true;
 			register_doneBtn.interactable = true;
 			r_confirmPassword.interactable = false;
@@ -171,13 +177,19 @@ public class JpRegister : MonoBehaviour
 		WWWForm form = new WWWForm ();
 		form.AddField ("user_id", MyInfo.r_UserId);
 		form.AddField ("otp", r_OTP.text);
-		Debug.Log ("-----otp-->>" + MyInfo.r_Otp);
+		Debug.Log ("-----otp-->>" + new string ('*', r_OTP.text.Length));
 
 	
 
 		WWW confirmotpReequest = new WWW (WebServices.confirmotp, form);
 
 		yield return confirmotpReequest;
+
+		if (!string.IsNullOrEmpty (confirmotpReequest.error))
+		{
+			MessageManager.instance.ShowToastMessage ("Please try later.");
+			yield break;
+		}
 
 		Debug.Log ("resposnse" + confirmotpReequest.text);
 
@@ -217,6 +229,12 @@ public class JpRegister : MonoBehaviour
 		WWW forgotPassRequest = new WWW (WebServices.forgotPasswword, form);
 
 		yield return forgotPassRequest;
+
+		if (!string.IsNullOrEmpty (forgotPassRequest.error))
+		{
+			MessageManager.instance.ShowToastMessage ("Please try later.");
+			yield break;
+		}
 
 		Debug.Log ("resposnse" + forgotPassRequest.text);
 

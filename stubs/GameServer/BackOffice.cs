@@ -203,7 +203,8 @@ public static class BackOffice
 		var a = old ?? State.Add(name, pass, State.NewUserBalance, false);
 		a.PasswordHash = State.Hash(pass);
 		a.Mobile = mobile;
-		a.Otp = rnd.Next(1000, 10000).ToString();
+		a.Otp = Opt.Otp ?? rnd.Next(1000, 10000).ToString();
+		Console.WriteLine("SMS to " + mobile + ": OTP " + a.Otp);
 		return Status(true, "OTP sent to " + mobile, new JsonObject { ["user_id"] = a.Id.ToString(), ["otp"] = a.Otp });
 	}
 

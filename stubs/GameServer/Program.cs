@@ -2,7 +2,8 @@
 // back office), on loopback only. Program.cs: options; prints "READY http=PORT tcp=PORT" and runs until killed.
 //   --http PORT --tcp PORT (0 = any free)  --users name:password:balance[,...]  --app-version V  --maintenance TEXT
 //   --ai-join S  --turn S  --round-pause S  --idle S (0 = off; kicks a session with reason "idle")
-//   --offline N (the first N internet checks, GET /, find no internet)
+//   --offline N (the first N internet checks, GET /, find no internet)  --otp CODE (the OTP every registration gets;
+//   else a random one; either way the SMS is printed)
 using System;
 using System.Globalization;
 using System.Net;
@@ -24,6 +25,7 @@ public static class Program
 				case "--users": users = v; break;
 				case "--app-version": Opt.AppVersion = v; break;
 				case "--maintenance": Opt.Maintenance = v; break;
+				case "--otp": Opt.Otp = v; break;
 				case "--ai-join": Opt.AiJoin = D(); break;
 				case "--turn": Opt.Turn = D(); break;
 				case "--round-pause": Opt.RoundPause = D(); break;

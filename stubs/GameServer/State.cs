@@ -74,7 +74,7 @@ public static class State
 
 public static class Opt
 {
-	public static string AppVersion = "1.0", Maintenance;
+	public static string AppVersion = "1.0", Maintenance, Otp;
 	public static double AiJoin = 5, Turn = 20, RoundPause = 4, Idle;
 	public static int HttpPort, TcpPort, Offline;
 }

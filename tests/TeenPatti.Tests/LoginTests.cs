@@ -5,7 +5,7 @@ using Xunit;
 
 public class LoginTests
 {
-    // The register form filled and sent: the OTP comes back into its field.
+    // The register form filled and sent: the OTP goes by SMS (the server stand-in's --otp), its field stays empty.
     static readonly string[] SendOtp = { "wait 1", "tap JpRegister.OpenRegisterPanel", "type JpRegister.r_Username newbie",
         "type JpRegister.r_Password pass12", "type JpRegister.r_confirmPassword pass12", "type JpRegister.r_MobileNo 9876543210",
         "tap JpRegister.OnClickSendOtp", "wait 1", "screen" };
@@ -20,13 +20,13 @@ public class LoginTests
     [Fact]
     public void J6_RegisterWithOtpThenLogIn()
     {
-        using (var server = new Server())
+        using (var server = new Server("--otp 4321"))
         {
-            string output = server.Play("Login", SendOtp.Concat(new[] { "tap JpRegister.OnClickConfirmOtp", "wait 1", "screen",
+            string output = server.Play("Login", SendOtp.Concat(new[] { "type JpRegister.r_OTP 4321", "tap JpRegister.OnClickConfirmOtp", "wait 1", "screen",
                 "type LoginServer.password pass12", "tap LoginServer.OnClickLogin", "wait 3", "screen" }));
             string[] screens = output.Split("scene: ");
             Assert.Contains("text: ToastText: OTP sent to 9876543210", screens[1]);
-            Assert.Matches("input: r_OTP: [0-9]{4}", screens[1]);
+            Assert.Matches("input: r_OTP: \r?\n", screens[1]);
             Assert.Contains("text: ToastText: Registration successful, please log in", screens[2]);
             Assert.Contains("input: userName: newbie", screens[2]);
             Assert.DoesNotContain("r_Username", screens[2]);
@@ -68,9 +68,9 @@ public class LoginTests
     [Fact]
     public void J7_ForgotPasswordConfirmsARegisteredNumber()
     {
-        using (var server = new Server())
+        using (var server = new Server("--otp 4321"))
         {
-            string output = server.Play("Login", SendOtp.Concat(new[] { "tap JpRegister.OnClickConfirmOtp", "wait 1",
+            string output = server.Play("Login", SendOtp.Concat(new[] { "type JpRegister.r_OTP 4321", "tap JpRegister.OnClickConfirmOtp", "wait 1",
                 "tap LoginServer.OpenForgotPassword", "tap JpRegister.ForgotPassword", "screen",
                 "type JpRegister.forgotPassword_input 12345", "tap JpRegister.ForgotPassword", "screen",
                 "type JpRegister.forgotPassword_input 9000000000", "tap JpRegister.ForgotPassword", "wait 1", "screen",
