@@ -45,6 +45,7 @@ public class LoadScenes : MonoBehaviour {
                 StartCoroutine(coroutineToCall());
             }
         }
+        request.Dispose();
     }
 
     IEnumerator CheckVersion()
@@ -62,6 +63,7 @@ public class LoadScenes : MonoBehaviour {
         if (request.isNetworkError)
         {
             Debug.Log("Error connecting to server");
+            noInternetPopup.SetActive(true);
         }
         else
         {
@@ -83,6 +85,7 @@ public class LoadScenes : MonoBehaviour {
                 StartCoroutine(DownloadBundle());
             }
         }
+        request.Dispose();
     }
 
     IEnumerator DownloadBundle()
@@ -108,6 +111,13 @@ public class LoadScenes : MonoBehaviour {
             yield return null;
             loaderImg.fillAmount = www.progress;
         }
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            www.Dispose();
+            noInternetPopup.SetActive(true);
+            yield break;
+        }
+        www.Dispose();
         loadingText.text = "Loading...";
         PlayerPrefs.SetInt("Version", version);
         SceneManager.LoadScene(sceneName, LoadSceneMode.Single);

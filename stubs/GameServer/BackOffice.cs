@@ -59,6 +59,8 @@ public static class BackOffice
 				foreach (var kv in ParseBody(body, ct ?? "")) form[kv.Key] = kv.Value;
 				// No internet yet: the check gets no HTTP answer (a dropped connection would be retried by the client).
 				if (path == "/" && Opt.Offline > 0 && Interlocked.Decrement(ref Opt.Offline) >= 0) { st.Write(Encoding.ASCII.GetBytes("offline\r\n\r\n")); return; }
+				// A bundle download that breaks off (no HTTP answer, as for the internet check above).
+				if (path == "/app/AssetBundles/scene-bundle" && Opt.BundleFails > 0 && Interlocked.Decrement(ref Opt.BundleFails) >= 0) { st.Write(Encoding.ASCII.GetBytes("dropped\r\n\r\n")); return; }
 				int code = 200; string type = "application/json"; byte[] data;
 				lock (State.Lock) data = Route(path, form, ref code, ref type);
 				var resp = Encoding.ASCII.GetBytes("HTTP/1.1 " + code + (code == 200 ? " OK" : " Not Found") + "\r\nContent-Type: " + type +

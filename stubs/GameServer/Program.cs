@@ -3,7 +3,7 @@
 //   --http PORT --tcp PORT (0 = any free)  --users name:password:balance[,...]  --app-version V  --maintenance TEXT
 //   --ai-join S  --turn S  --round-pause S  --idle S (0 = off; kicks a session with reason "idle")
 //   --offline N (the first N internet checks, GET /, find no internet)  --otp CODE (the OTP every registration gets;
-//   else a random one; either way the SMS is printed)
+//   else a random one; either way the SMS is printed)  --bundle-fails N (the first N asset bundle downloads drop)
 using System;
 using System.Globalization;
 using System.Net;
@@ -31,6 +31,7 @@ public static class Program
 				case "--round-pause": Opt.RoundPause = D(); break;
 				case "--idle": Opt.Idle = D(); break;
 				case "--offline": Opt.Offline = int.Parse(v); break;
+				case "--bundle-fails": Opt.BundleFails = int.Parse(v); break;
 				default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 			}
 		}

@@ -76,5 +76,5 @@ public static class Opt
 {
 	public static string AppVersion = "1.0", Maintenance, Otp;
 	public static double AiJoin = 5, Turn = 20, RoundPause = 4, Idle;
-	public static int HttpPort, TcpPort, Offline;
+	public static int HttpPort, TcpPort, Offline, BundleFails;
 }

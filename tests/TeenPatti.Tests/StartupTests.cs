@@ -38,16 +38,24 @@ public class StartupTests
     [Fact]
     public void J2_LoadScenesDownloadsTheBundleOnceThenLoadsItsScene()
     {
-        using (var server = new Server())
+        using (var server = new Server("--bundle-fails 1"))
         {
             string data = Server.NewData();
-            string output = server.Play("LoadScenes", new[] { "wait 2", "screen", "tap LoadScenes.Download", "wait 2", "screen" }, data);
+            string output = server.Play("LoadScenes", new[] { "wait 2", "screen", "tap LoadScenes.Download", "wait 2", "screen",
+                "tap LoadScenes.RetryInternet", "wait 2", "screen" }, data);
             Assert.Contains("text: popupMessageText: Additional data needs to be downloaded to play the game. Continue?", output);
+            string[] screens = output.Split("scene: ");
+            Assert.StartsWith("LoadScenes", screens[2]); // the first download drops: the popup and its retry
+            Assert.Contains("text: noInternetPopupText: No internet connection", screens[2]);
             Assert.StartsWith("scene: Login", Server.LastScreen(output));
             string again = server.Play("LoadScenes", new[] { "wait 2", "screen" }, data);
             Assert.DoesNotContain("popupMessageText", again);
             Assert.StartsWith("scene: Login", Server.LastScreen(again));
-            Server.NoExceptions(output + again);
+            // The version service unreachable while the internet check passes: the popup and its retry, not a stuck screen.
+            string down = server.Play("LoadScenes", new[] { "wait 2", "screen" }, data,
+                hosts: server.Hosts.Replace("203.0.113.10=127.0.0.1:" + server.Http, "203.0.113.10=127.0.0.1:1"));
+            Assert.Contains("text: noInternetPopupText: No internet connection", Server.LastScreen(down));
+            Server.NoExceptions(output + again + down);
         }
     }
 
