@@ -87,6 +87,7 @@ public class SplashScreen : MonoBehaviour
             gotServerDetails = true;
             StartCoroutine(CheckVersion());
         }
+        request.Dispose();
     }
 
     public void ChangeScene()
@@ -121,7 +122,7 @@ public class SplashScreen : MonoBehaviour
                 }
             }
         }
-
+        request.Dispose();
     }
     /// <summary>
     /// Check the app version to latest Version Of the App.
@@ -169,9 +170,8 @@ public class SplashScreen : MonoBehaviour
             version = node["app_version"].AsFloat;
             appLink = node["app_link"].Value;
             Debug.Log("appversion->" + version);
-            float appversion = float.Parse(Application.version);
-            Debug.Log("appversion->" + appversion);
-            if ((appversion) < version)
+            Debug.Log("appversion->" + Application.version);
+            if (CompareVersions(Application.version, node["app_version"].Value) < 0)
             {
                 popupMessageText.text = "We've made changes to the game that will improve your experience";
                 downloadConfirmPopup.SetActive(true);
@@ -183,6 +183,22 @@ public class SplashScreen : MonoBehaviour
                 StartCoroutine(DownloadBundle());
             }
         }
+        request.Dispose();
+    }
+    /// <summary>
+    /// Compares two dotted versions part by part as whole numbers (1.10 is above 1.9; a missing part counts as 0).
+    /// </summary>
+    static int CompareVersions(string a, string b)
+    {
+        string[] x = a.Split('.'), y = b.Split('.');
+        for (int i = 0; i < System.Math.Max(x.Length, y.Length); i++)
+        {
+            int p = 0, q = 0;
+            if (i < x.Length) int.TryParse(x[i], out p);
+            if (i < y.Length) int.TryParse(y[i], out q);
+            if (p != q) return p < q ? -1 : 1;
+        }
+        return 0;
     }
     /// <summary>
     /// Going To Load Asset Bundle Screen.

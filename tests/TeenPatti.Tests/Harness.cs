@@ -44,10 +44,12 @@ public sealed class Server : IDisposable
 
     // Runs the host with the scene and the actions (a "quit" is added) and returns its output. `data` is the
     // folder of the Android-style data folder (PlayerPrefs, files): pass the same one to run again on the same phone.
-    public string Play(string scene, IEnumerable<string> actions, string data = null, string location = "26.9124,75.7870", string hosts = null)
+    public string Play(string scene, IEnumerable<string> actions, string data = null, string location = "26.9124,75.7870", string hosts = null,
+        string locale = null)
     {
         data = data ?? NewData();
         var env = new Dictionary<string, string> { ["STANDIN_HOSTS"] = hosts ?? Hosts, ["STANDIN_DATA"] = data, ["STANDIN_LOCATION"] = location };
+        if (locale != null) env["LC_ALL"] = locale; // the phone's language and number format (de_DE.UTF-8: a comma for decimals)
         Process host = Start("Host.dll", scene, env);
         var output = new StringBuilder();
         host.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };

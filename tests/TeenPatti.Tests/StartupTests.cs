@@ -15,14 +15,15 @@ public class StartupTests
         }
     }
 
-    // No internet at first: the popup, then the retry goes on to the version check, which finds a newer version.
+    // No internet at first: the popup, then the retry goes on to the version check, which finds a newer version
+    // (1.0.1 above 1.0, on a phone that writes decimals with a comma).
     [Fact]
     public void J1_SplashRetriesWithoutInternetAndOffersTheUpdate()
     {
-        using (var server = new Server("--offline 1 --app-version 2.0"))
+        using (var server = new Server("--offline 1 --app-version 1.0.1"))
         {
             string output = server.Play("Splash", new[] { "wait 2", "screen", "tap SplashScreen.RetryInternet", "wait 2", "screen",
-                "tap SplashScreen.Download", "wait 0.5" });
+                "tap SplashScreen.Download", "wait 0.5" }, locale: "de_DE.UTF-8");
             string first = output.Substring(output.IndexOf("scene: "), output.LastIndexOf("scene: ") - output.IndexOf("scene: "));
             Assert.Contains("text: noInternetPopupText: No internet connection", first);
             Assert.DoesNotContain("popupMessageText", first);
