@@ -76,6 +76,7 @@ public class GetPlayerLocation : MonoBehaviour
         Debug.Log("inside");
         if (maxWait < 1)
         {
+            Input.location.Stop();
             if (loader != null)
             {
                 loader.SetActive(false);
@@ -117,12 +118,16 @@ public class GetPlayerLocation : MonoBehaviour
     {
         string getLocationService = "https://maps.googleapis.com/maps/api/geocode/json?latlng={0},{1}&key=YOUR_GOOGLE_MAPS_API_KEY";
 
-        string FinalService = string.Format(getLocationService, playerLatitude, playerLongitude);
+        string FinalService = string.Format(System.Globalization.CultureInfo.InvariantCulture, getLocationService, playerLatitude, playerLongitude);
         yield return null;
         WWW www = new WWW(FinalService);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield break;
+        }
         Debug.Log(" output" + www.text);
-        int cityIndex = 0, stateIndex = 0;
+        int cityIndex = -1, stateIndex = -1;
         Debug.Log("FinalService" + www.text);
         JSONNode r = JSON.Parse(www.text);
         JSONArray data = r["results"].AsArray;
@@ -148,8 +153,8 @@ public class GetPlayerLocation : MonoBehaviour
             }
         }
 
-        cityName_ = (string)getComponents[cityIndex]["long_name"];
-        stateName_ = (string)getComponents[stateIndex]["long_name"];
+        cityName_ = cityIndex < 0 ? string.Empty : (string)getComponents[cityIndex]["long_name"];
+        stateName_ = stateIndex < 0 ? string.Empty : (string)getComponents[stateIndex]["long_name"];
         if (loginButton != null)
         {
             loginButton.GetComponent<Button>().interactable = true;

@@ -93,7 +93,7 @@ public class StartupTests
     {
         using (var server = new Server())
         {
-            string on = server.Play("Login", new[] { "wait 2", "screen" }, location: "19.0760,72.8777");
+            string on = server.Play("Login", new[] { "wait 2", "screen" }, location: "19.0760,72.8777", locale: "de_DE.UTF-8");
             Assert.Contains("\"long_name\":\"Maharashtra\",\"short_name\":\"Maharashtra\",\"types\":[\"administrative_area_level_1\"", on);
             Assert.DoesNotContain("GPS", on);
             Server.NoExceptions(on);
