@@ -73,7 +73,7 @@ public class SplashServer : MonoBehaviour
         }
         else
         {
-            ConnectToSFS();
+            SceneManager.LoadScene("Login");
         }
     }
 
