@@ -292,9 +292,9 @@ public class LobbyServer : MonoBehaviour
         }
         var num = 0;
         if (int.TryParse(val.ToString(), out num) && num > 0 && num <= 999999999){
-            chaalLimitPrivateTable.text = (num * 128).ToString();
-            Debug.Log("chaalLimitPrivateTable------>>" + (num * 1024).ToString());
-            potLimitPrivateTable.text = (num * 1024).ToString();
+            chaalLimitPrivateTable.text = (num * 128L).ToString();
+            Debug.Log("chaalLimitPrivateTable------>>" + (num * 1024L).ToString());
+            potLimitPrivateTable.text = (num * 1024L).ToString();
             createPrivateTableButton.interactable = true;
         }else{
             chaalLimitPrivateTable.text = "N/A";
@@ -581,6 +581,8 @@ public class LobbyServer : MonoBehaviour
                     GetUserInfo();
                     PopulateReceiveListData();
                 }else{
+                    ReceivableTransferableStoreData.amount = new int[0];
+                    PopulateReceiveListData();
                 }
                 break;
         }
@@ -612,6 +614,7 @@ public class LobbyServer : MonoBehaviour
         if (dataResponse.GetBool("dbResult")){                
             LoadGetUserDetailData.userName = dataResponse.GetUtfString("updatedValue");
             MyInfo.My_UserName = LoadGetUserDetailData.userName;
+            userName = LoadGetUserDetailData.userName;
             for (int i = 0; i < playerName.Length; i++){
                 playerName[i].text = dataResponse.GetUtfString("updatedValue");
             }
@@ -801,6 +804,10 @@ public class LobbyServer : MonoBehaviour
             form.AddField("password", oldPassword.text);
             WWW sendFlagsRequest = new WWW(WebServices.baseUrl + WebServices.passEncrypt, form);
             yield return sendFlagsRequest;
+            if (!string.IsNullOrEmpty(sendFlagsRequest.error)){
+                MessageManager.instance.ShowToastMessage("Please try later.");
+                yield break;
+            }
             oldPassEncrypted = JSON.Parse(sendFlagsRequest.text)["pass_encript"].Value;
             StartCoroutine(newPasswordEncrypt());
         }
@@ -811,6 +818,10 @@ public class LobbyServer : MonoBehaviour
             Debug.Log("passEncrypt url : " + WebServices.baseUrl + WebServices.passEncrypt);
             WWW sendNewPassRequest = new WWW(WebServices.baseUrl + WebServices.passEncrypt, form);
             yield return sendNewPassRequest;
+            if (!string.IsNullOrEmpty(sendNewPassRequest.error)){
+                MessageManager.instance.ShowToastMessage("Please try later.");
+                yield break;
+            }
             newPassEncrypted = JSON.Parse(sendNewPassRequest.text)["pass_encript"].Value;
             SFSObject objOut = new SFSObject();
             objOut.PutInt("userId", LoadLoginData.userId);
@@ -868,6 +879,7 @@ public class LobbyServer : MonoBehaviour
     }
 
     private void HandleQuickMatchRequest(SFSObject dataObject) {
+        CancelInvoke("QuickMatchTimeout");
         if (dataObject.GetInt("maintanance") == 1){
             maintenanceText.text = dataObject.GetUtfString("message");
             maintenancePanel.SetActive(true);
