@@ -10,7 +10,7 @@ public class CreateXMLFile : MonoBehaviour {
     string ServerDetails;
     string data;
 
-    string GetServerDetailsURL = "http://" + SFS.databaseAddress + "/index.php/Web_service/serverconfire";
+    string GetServerDetailsURL = "https://" + SFS.databaseAddress + "/index.php/Web_service/serverconfire";
 
     string FileName = "ServerCredetial";
     // Use this for initialization

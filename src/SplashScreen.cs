@@ -56,11 +56,11 @@ public class SplashScreen : MonoBehaviour
 
         if (SFS.databaseAddress.Contains("demo"))
         {
-            WebServices.baseUrl = "http://demo.dorridor.example/index.php/Web_service/";
+            WebServices.baseUrl = "https://demo.dorridor.example/index.php/Web_service/";
         }
         else
         {
-            WebServices.baseUrl = "http://" + SFS.databaseAddress + "/index.php/Web_service/";
+            WebServices.baseUrl = "https://" + SFS.databaseAddress + "/index.php/Web_service/";
         }
 
         Debug.Log("--------web--------" + WebServices.baseUrl);
@@ -145,11 +145,11 @@ public class SplashScreen : MonoBehaviour
 
         if (SFS.databaseAddress.Contains("demo"))
         {
-            WebServices.baseUrl = "http://" + SFS.databaseAddress + "/index.php/Web_service/";
+            WebServices.baseUrl = "https://" + SFS.databaseAddress + "/index.php/Web_service/";
         }
         else
         {
-            WebServices.baseUrl = "http://" + SFS.databaseAddress + "/index.php/Web_service/";
+            WebServices.baseUrl = "https://" + SFS.databaseAddress + "/index.php/Web_service/";
         }
 
         Debug.Log("-----------web------------------------" + WebServices.getversion);
