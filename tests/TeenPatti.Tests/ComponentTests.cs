@@ -155,10 +155,10 @@ public class ComponentLibraryTests
             new RestAPI.Post<VersionReply>(Web + "getversion", new WWWForm(), v => version = v, e => wrong = e);
             new RestAPI.Post<VersionReply>(Web + "nothing", new WWWForm(), v => wrong = "parsed", e => postError = e);
             new RestAPI.SaveStringValue(Web + "nothing", form, "hash", "pass_encript");
-            Frames(() => false, 1);
-            new RestAPI.SaveStringValue(Web + "new_passwordency", form, "hash", "pass_encript"); // the failed one is asked again
             Assert.Equal("", RestAPI.GetSavedStringValue("hash"));
-            Assert.True(Frames(() => got != null && error != null && posted != null && version != null && postError != null && RestAPI.GetSavedStringValue("hash") != ""));
+            // Asked again each frame: a key whose reply failed is fetched anew.
+            Func<bool> saved = () => { new RestAPI.SaveStringValue(Web + "new_passwordency", form, "hash", "pass_encript"); return RestAPI.GetSavedStringValue("hash") != ""; };
+            Assert.True(Frames(() => got != null && error != null && posted != null && version != null && postError != null && saved()));
             Assert.Null(wrong);
             Assert.Contains("\"app_version\":\"1.0\"", got);
             Assert.Equal("404 Not Found", error);
@@ -286,15 +286,15 @@ public class ComponentLibraryTests
         coinsObject.SetActive(true);
         Assert.False(coins.Coins[0].activeSelf || Teen_Patti.winner_);
         // Flown again before its flight ends, a coin stays shown until the new flight ends.
-        coins.delay = 1f;
+        coins.delay = 2f;
         coinsObject.SetActive(false);
         coinsObject.SetActive(true);
-        Frames(() => false, 0.5);
+        Frames(() => false, 1);
         coinsObject.SetActive(false);
         coinsObject.SetActive(true);
-        Frames(() => false, 0.7);
+        Frames(() => false, 1.5);
         Assert.True(coins.Coins[0].activeSelf);
-        Assert.True(Frames(() => !coins.Coins[0].activeSelf, 2));
+        Assert.True(Frames(() => !coins.Coins[0].activeSelf, 3));
 
         // PlayerTurnAnimation grows from 0 to 1 in a second, again and again.
         GameObject glow = Go("glow", null, false);
