@@ -300,6 +300,7 @@ public class TableTests
             demo.Join();
             demo.Do("tap Teen_Patti.OnClickStandUp");
             demo.Until("Response of StandUp");
+            demo.Until("Response of PlayersInfo"); // the seat shows him gone before the app goes to the background
             demo.Do("pause", "wait 7", "resume");
             demo.Until("NetAvailable called");
             Assert.Contains("noServerConnectionPopupText: No connection to the server", demo.Screen());
