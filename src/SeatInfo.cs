@@ -133,7 +133,7 @@ public class SeatInfo : MonoBehaviour
 	{
 		get
 		{
-			return this.dealerIcon.activeSelf;
+			return dealerIcon.activeSelf;
 		}
 	}
 
@@ -141,12 +141,12 @@ public class SeatInfo : MonoBehaviour
 	{
 		get
 		{
-			return this.PlayerName;
+			return PlayerName;
 		}
 		set
 		{
-			this.PlayerName = value;
-			this.PlayerName_Text.text = this.PlayerName;
+			PlayerName = value;
+			PlayerName_Text.text = PlayerName;
 		}
 	}
 
@@ -154,13 +154,13 @@ public class SeatInfo : MonoBehaviour
 	{
 		get
 		{
-			return this.PlayerAmount;
+			return PlayerAmount;
 		}
 		set
 		{
 			LoadLoginData.currentBalance = value;
-			this.PlayerAmount = value;
-			this.UpdatePlayerAmount(this.PlayerAmount);
+			PlayerAmount = value;
+			UpdatePlayerAmount(PlayerAmount);
 		}
 	}
 
@@ -168,11 +168,11 @@ public class SeatInfo : MonoBehaviour
 	{
 		get
 		{
-			return this.counter_;
+			return counter_;
 		}
 		set
 		{
-			this.counter_ = value;
+			counter_ = value;
 		}
 	}
 
@@ -180,29 +180,29 @@ public class SeatInfo : MonoBehaviour
 	{
 		get
 		{
-			return this.Isfolded_;
+			return Isfolded_;
 		}
 		set
 		{
-			this.Isfolded_ = value;
+			Isfolded_ = value;
 		}
 	}
 
 	private void UpdatePlayerAmount(double amt)
 	{
-		this.PlayerAmount_Text.gameObject.SetActive(true);
-		this.PlayerAmount_Text.text = amt.ToString();
+		PlayerAmount_Text.gameObject.SetActive(true);
+		PlayerAmount_Text.text = amt.ToString();
 	}
 
 	public double SetPlayerAmountNotMe
 	{
 		get
 		{
-			return this.PlayerAmount;
+			return PlayerAmount;
 		}
 		set
 		{
-			this.PlayerAmount = value;
+			PlayerAmount = value;
 		}
 	}
 
@@ -210,102 +210,102 @@ public class SeatInfo : MonoBehaviour
 	{
 		get
 		{
-			return this.Playertype;
+			return Playertype;
 		}
 		set
 		{
-			this.Playertype = value;
+			Playertype = value;
 		}
 	}
 
 	public void onPlayerHideCardsShow()
 	{
-		this.CardsPair.SetActive(true);
-		this.scaleAnim = new Interpolate.Scale(this.CardsPair.transform, Vector3.one, Vector3.one, 0.2f);
+		CardsPair.SetActive(true);
+		scaleAnim = new Interpolate.Scale(CardsPair.transform, Vector3.one, Vector3.one, 0.2f);
 	}
 
 	private void Start()
 	{
 		SeatInfo.cradShownStatus = false;
-		this.turnObjectInitialPosition = this.ApponentTurnAnnimation.transform.position;
-		this.PlayerAmount_Text.gameObject.SetActive(true);
-		this.rupeeSign.gameObject.SetActive(true);
+		turnObjectInitialPosition = ApponentTurnAnnimation.transform.position;
+		PlayerAmount_Text.gameObject.SetActive(true);
+		rupeeSign.gameObject.SetActive(true);
 	}
 
 	public void ShowCards()
 	{
-		this.CardsPair.SetActive(true);
-		this.CardsPair.transform.GetChild(0).localScale = Vector3.one;
-		this.CardsPair.transform.GetChild(1).localScale = Vector3.one;
-		this.CardsPair.transform.GetChild(2).localScale = Vector3.one;
+		CardsPair.SetActive(true);
+		CardsPair.transform.GetChild(0).localScale = Vector3.one;
+		CardsPair.transform.GetChild(1).localScale = Vector3.one;
+		CardsPair.transform.GetChild(2).localScale = Vector3.one;
 	}
 
 	public IEnumerator PlayShowAnimation(Vector3 targetPosition)
 	{
 		Debug.Log("----------------PlayShowAnimation----------------------");
-		this.ShowAnimationObj.SetActive(true);
-		new Interpolate.Position(this.ShowAnimationObj.transform, this.turnObjectInitialPosition, targetPosition, 0.49f);
+		ShowAnimationObj.SetActive(true);
+		new Interpolate.Position(ShowAnimationObj.transform, turnObjectInitialPosition, targetPosition, 0.49f);
 		yield return new WaitForSeconds(0.5f);
-		new Interpolate.Position(this.ShowAnimationObj.transform, targetPosition, this.turnObjectInitialPosition, 0.49f);
+		new Interpolate.Position(ShowAnimationObj.transform, targetPosition, turnObjectInitialPosition, 0.49f);
 		yield return new WaitForSeconds(0.51f);
-		this.ShowAnimationObj.transform.position = this.turnObjectInitialPosition;
-		this.ShowAnimationObj.SetActive(false);
+		ShowAnimationObj.transform.position = turnObjectInitialPosition;
+		ShowAnimationObj.SetActive(false);
 		yield break;
 	}
 
 	public void setPlayerBet(double playerBet)
 	{
-		if (string.Compare(this.SetPlayerName, MyInfo.My_UserName, true) != 0 && playerBet != 0.0)
+		if (string.Compare(SetPlayerName, MyInfo.My_UserName, true) != 0 && playerBet != 0.0)
 		{
-			this.PlayerAmount_Text.gameObject.SetActive(true);
-			this.rupeeSign.gameObject.SetActive(true);
-			this.UpdatePlayerAmount(playerBet);
+			PlayerAmount_Text.gameObject.SetActive(true);
+			rupeeSign.gameObject.SetActive(true);
+			UpdatePlayerAmount(playerBet);
 		}
 	}
 
 	public void SetSeenPlayerText()
 	{
-		if (this.playerHeaderCover != null)
+		if (playerHeaderCover != null)
 		{
-			this.playerHeaderCover.SetActive(true);
+			playerHeaderCover.SetActive(true);
 		}
-		this.Playerheader.text = "Card Seen";
+		Playerheader.text = "Card Seen";
 	}
 
 	public void setPlayingPlayerAmount(double playerAmount)
 	{
 		Debug.Log("SettingAmount :: " + playerAmount);
-		if (this.SetPlayerName == MyInfo.My_UserName)
+		if (SetPlayerName == MyInfo.My_UserName)
 		{
-			this.PlayerAmount_Text.gameObject.SetActive(true);
-			this.rupeeSign.gameObject.SetActive(true);
+			PlayerAmount_Text.gameObject.SetActive(true);
+			rupeeSign.gameObject.SetActive(true);
 			Debug.Log("PlacedSettingAnount");
-			this.UpdatePlayerAmount(playerAmount);
+			UpdatePlayerAmount(playerAmount);
 			BottomTableInfoPanel.Instance.playerAmount(playerAmount);
 		}
 	}
 
 	public void SetPlayerProfileImage(int avatarId)
 	{
-		this.playerProfileImage.sprite = GamePlay.instance.playerAvatarImages[avatarId].sprite;
+		playerProfileImage.sprite = GamePlay.instance.playerAvatarImages[avatarId].sprite;
 	}
 
 	public void PlayBootCollectionAnim(Vector3 bootCollectionTargetPos, double bootAmt)
 	{
-		base.StartCoroutine(this.CollectingCoinsAnim(bootCollectionTargetPos, bootAmt));
-		this.setPlayerBet(bootAmt);
+		StartCoroutine(CollectingCoinsAnim(bootCollectionTargetPos, bootAmt));
+		setPlayerBet(bootAmt);
 	}
 
 	private IEnumerator CollectingCoinsAnim(Vector3 bootCollectionTargetPos, double bootAmt)
 	{
-		this.PlayerBootAmount.SetActive(true);
-		this.PlayerAmount_img.SetActive(true);
-		this.PlayerBootAmount_Text.text = bootAmt.ToString();
-		this.playerBootAmt.text = bootAmt.ToString();
+		PlayerBootAmount.SetActive(true);
+		PlayerAmount_img.SetActive(true);
+		PlayerBootAmount_Text.text = bootAmt.ToString();
+		playerBootAmt.text = bootAmt.ToString();
 		AudioPlayer.PlaySFX("BootCollection", 0f);
-		new Interpolate.Position(this.PlayerBootAmount.transform, this.BootCollectionSourcePoint.transform.position, bootCollectionTargetPos, 0.8f);
+		new Interpolate.Position(PlayerBootAmount.transform, BootCollectionSourcePoint.transform.position, bootCollectionTargetPos, 0.8f);
 		yield return new WaitForSeconds(0.8f);
-		this.PlayerBootAmount.SetActive(false);
+		PlayerBootAmount.SetActive(false);
 		yield break;
 	}
 
@@ -313,26 +313,26 @@ public class SeatInfo : MonoBehaviour
 	{
 		if (currentCycle == 1)
 		{
-			this.CardsPair.transform.GetChild(0).localScale = Vector3.zero;
-			this.CardsPair.transform.GetChild(1).localScale = Vector3.zero;
-			this.CardsPair.transform.GetChild(2).localScale = Vector3.zero;
+			CardsPair.transform.GetChild(0).localScale = Vector3.zero;
+			CardsPair.transform.GetChild(1).localScale = Vector3.zero;
+			CardsPair.transform.GetChild(2).localScale = Vector3.zero;
 		}
-		base.StartCoroutine(this.CardPairsAnim(currentCycle - 1));
+		StartCoroutine(CardPairsAnim(currentCycle - 1));
 	}
 
 	private IEnumerator CardPairsAnim(int i)
 	{
 		yield return new WaitForSeconds(0.05f);
-		this.CardsPair.SetActive(true);
-		new Interpolate.Scale(this.CardsPair.transform.GetChild(i), new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 1f), 0.15f);
-		if (i == 2 && this.PlayerName == MyInfo.My_UserName)
+		CardsPair.SetActive(true);
+		new Interpolate.Scale(CardsPair.transform.GetChild(i), new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 1f), 0.15f);
+		if (i == 2 && PlayerName == MyInfo.My_UserName)
 		{
 			yield return new WaitForSeconds(0.15f);
 			if (!(Teen_Patti.Instance.tableType != "VIP"))
 			{
 				GamePlay.instance.seeButton.SetActive(false);
 			}
-			else if (base.gameObject.activeSelf)
+			else if (gameObject.activeSelf)
 			{
 				Debug.Log("------------see----------------");
 			}
@@ -342,21 +342,21 @@ public class SeatInfo : MonoBehaviour
 
 	public void packAnimation()
 	{
-		this.packButton.gameObject.SetActive(true);
-		this.scaleAnim = new Interpolate.Scale(this.packButton, Vector3.zero, Vector3.one, 0.7f);
-		this.blackBg.gameObject.SetActive(true);
-		this.scaleAnim = new Interpolate.Scale(this.blackBg, Vector3.zero, Vector3.one, 0.7f);
-		this.CardsPair.SetActive(false);
+		packButton.gameObject.SetActive(true);
+		scaleAnim = new Interpolate.Scale(packButton, Vector3.zero, Vector3.one, 0.7f);
+		blackBg.gameObject.SetActive(true);
+		scaleAnim = new Interpolate.Scale(blackBg, Vector3.zero, Vector3.one, 0.7f);
+		CardsPair.SetActive(false);
 		SeatInfo.cradShownStatus = true;
-		for (int i = 0; i < this.playerShowcards.Length; i++)
+		for (int i = 0; i < playerShowcards.Length; i++)
 		{
-			this.playerShowcards[i].gameObject.SetActive(false);
+			playerShowcards[i].gameObject.SetActive(false);
 		}
-		if (this.SetPlayerName != LoadGetUserDetailData.userName)
+		if (SetPlayerName != LoadGetUserDetailData.userName)
 		{
-			this.rupeeSign.gameObject.SetActive(false);
-			this.PlayerAmount_img.SetActive(false);
-			this.PlayerAmount_Text.gameObject.SetActive(false);
+			rupeeSign.gameObject.SetActive(false);
+			PlayerAmount_img.SetActive(false);
+			PlayerAmount_Text.gameObject.SetActive(false);
 		}
 		else
 		{
@@ -366,12 +366,12 @@ public class SeatInfo : MonoBehaviour
 
 	public void SideShowCards(string loosePlayer, int[] cards)
 	{
-		base.StartCoroutine(this.sideShowAnim(loosePlayer, cards));
+		StartCoroutine(sideShowAnim(loosePlayer, cards));
 	}
 
 	public void setBetTextBool()
 	{
-		if (this.SetPlayerName != MyInfo.My_UserName)
+		if (SetPlayerName != MyInfo.My_UserName)
 		{
 			GamePlay.instance.betSet = true;
 		}
@@ -383,7 +383,7 @@ public class SeatInfo : MonoBehaviour
 
 	private IEnumerator sideShowAnim(string loosePlayer, int[] cards)
 	{
-		for (int i = 0; i < this.playerShowcards.Length; i++)
+		for (int i = 0; i < playerShowcards.Length; i++)
 		{
 			Debug.Log("-------MyInfo.My_UserName--------" + MyInfo.My_UserName);
 			Debug.Log("-------MyInfo.My_UserName--------" + GamePlay.instance.sendername);
@@ -393,11 +393,11 @@ public class SeatInfo : MonoBehaviour
 				Debug.Log("--------------------------if-----------------");
 				if (GamePlay.instance.sendername == MyInfo.My_UserName || GamePlay.instance.recieverName_ == MyInfo.My_UserName)
 				{
-					if (!this.playerShowcards[i].activeSelf)
+					if (!playerShowcards[i].activeSelf)
 					{
-						this.playerShowcards[i].gameObject.SetActive(true);
-						this.playerShowcards[i].GetComponent<Image>().sprite = CardManagerScript.instance.getCardSprite(cards[i]);
-						this.scaleAnim = new Interpolate.Scale(this.playerShowcards[i].transform, Vector3.zero, Vector3.one, 0.5f);
+						playerShowcards[i].gameObject.SetActive(true);
+						playerShowcards[i].GetComponent<Image>().sprite = CardManagerScript.instance.getCardSprite(cards[i]);
+						scaleAnim = new Interpolate.Scale(playerShowcards[i].transform, Vector3.zero, Vector3.one, 0.5f);
 						yield return new WaitForSeconds(0.5f);
 					}
 				}
@@ -405,13 +405,13 @@ public class SeatInfo : MonoBehaviour
 			else
 			{
 				Debug.Log("--------------------------else-----------------");
-				if (!this.playerShowcards[i].activeSelf)
+				if (!playerShowcards[i].activeSelf)
 				{
 					Debug.Log("--====================================================================================================================");
 				}
-				this.playerShowcards[i].gameObject.SetActive(true);
-				this.playerShowcards[i].GetComponent<Image>().sprite = CardManagerScript.instance.getCardSprite(cards[i]);
-				this.scaleAnim = new Interpolate.Scale(this.playerShowcards[i].transform, Vector3.zero, Vector3.one, 0.5f);
+				playerShowcards[i].gameObject.SetActive(true);
+				playerShowcards[i].GetComponent<Image>().sprite = CardManagerScript.instance.getCardSprite(cards[i]);
+				scaleAnim = new Interpolate.Scale(playerShowcards[i].transform, Vector3.zero, Vector3.one, 0.5f);
 				yield return new WaitForSeconds(0.5f);
 			}
 		}
@@ -421,16 +421,16 @@ public class SeatInfo : MonoBehaviour
 
 	private void hm()
 	{
-		new Interpolate.Position(this.playerMessageObject.transform, this.playerMessageObject.transform.position, this.playerMessageObject.transform.position - Vector3.up * 0.07f, 0.05f);
+		new Interpolate.Position(playerMessageObject.transform, playerMessageObject.transform.position, playerMessageObject.transform.position - Vector3.up * 0.07f, 0.05f);
 	}
 
 	public void SetHeader(string headerText)
 	{
-		if (this.playerHeaderCover != null)
+		if (playerHeaderCover != null)
 		{
-			this.playerHeaderCover.SetActive(true);
+			playerHeaderCover.SetActive(true);
 		}
-		this.Playerheader.text = headerText;
+		Playerheader.text = headerText;
 	}
 
 	public void GetInfoShowAnim(string[] cards)
@@ -454,20 +454,20 @@ public class SeatInfo : MonoBehaviour
 			}));
 			for (int j = 0; j < array.Length; j++)
 			{
-				this.playerShowcards[j].GetComponent<Image>().sprite = CardManagerScript.instance.getCardSprite(int.Parse(array[j]));
+				playerShowcards[j].GetComponent<Image>().sprite = CardManagerScript.instance.getCardSprite(int.Parse(array[j]));
 			}
-			base.StartCoroutine(this.showCardAnim());
+			StartCoroutine(showCardAnim());
 		}
 	}
 
 	public void getBonusCard(string card1, string card2, string card3)
 	{
-		if (this.finalBonusCard.Count == 0)
+		if (finalBonusCard.Count == 0)
 		{
 			Debug.Log("Yiepiee got the bonus");
-			MessageManager.instance.ShowToastMessage(string.Empty + this.SetPlayerName + "won bonus of " + GamePlay.instance.bonusAmount + " coins");
+			MessageManager.instance.ShowToastMessage(string.Empty + SetPlayerName + "won bonus of " + GamePlay.instance.bonusAmount + " coins");
 			GamePlay.instance.SendBonusCardResponse();
-			this.bonusEffect.gameObject.SetActive(true);
+			bonusEffect.gameObject.SetActive(true);
 		}
 		else
 		{
@@ -477,7 +477,7 @@ public class SeatInfo : MonoBehaviour
 
 	public void WinnerAnim(double winAmount)
 	{
-		base.StartCoroutine(this.wait1___(winAmount));
+		StartCoroutine(wait1___(winAmount));
 	}
 
 	private IEnumerator wait1___(double winAmount)
@@ -485,24 +485,24 @@ public class SeatInfo : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		Debug.Log("--------------LOOK AT ME--------------------");
 		AudioPlayer.PlaySFX("Winner", 0f);
-		this.particleSystem_.gameObject.SetActive(true);
-		this.Winner.SetActive(true);
-		this.PlayerBootAmount.SetActive(true);
-		this.PlayerBootAmount_Text.text = winAmount.ToString("F2");
-		new Interpolate.Position(this.PlayerBootAmount.transform, GamePlay.instance.toCollectingAmountPOsition.position, base.transform.position, 1.5f);
-		Delayed.Function<bool>(new Action<bool>(this.PlayerBootAmount.SetActive), false, 1.5f);
+		particleSystem_.gameObject.SetActive(true);
+		Winner.SetActive(true);
+		PlayerBootAmount.SetActive(true);
+		PlayerBootAmount_Text.text = winAmount.ToString("F2");
+		new Interpolate.Position(PlayerBootAmount.transform, GamePlay.instance.toCollectingAmountPOsition.position, transform.position, 1.5f);
+		Delayed.Function<bool>(new Action<bool>(PlayerBootAmount.SetActive), false, 1.5f);
 		yield break;
 	}
 
 	private IEnumerator showCardAnim()
 	{
-		if (!this.packButton.gameObject.activeSelf)
+		if (!packButton.gameObject.activeSelf)
 		{
 			yield return new WaitForSeconds(0f);
-			for (int i = 0; i < this.playerShowcards.Length; i++)
+			for (int i = 0; i < playerShowcards.Length; i++)
 			{
-				this.playerShowcards[i].gameObject.SetActive(true);
-				this.scaleAnim = new Interpolate.Scale(this.playerShowcards[i].transform, Vector3.zero, Vector3.one, 0.3f);
+				playerShowcards[i].gameObject.SetActive(true);
+				scaleAnim = new Interpolate.Scale(playerShowcards[i].transform, Vector3.zero, Vector3.one, 0.3f);
 				yield return new WaitForSeconds(0f);
 			}
 		}
@@ -511,64 +511,64 @@ public class SeatInfo : MonoBehaviour
 
 	public void PlayerCardsActive(bool active)
 	{
-		this.CardsPair.SetActive(active);
+		CardsPair.SetActive(active);
 	}
 
 	public void ResetPlayerOnGameRestart()
 	{
-		this.bonusEffect.gameObject.SetActive(false);
-		this.IsPlayerPaked = false;
-		this.StopTurnAnniamtion();
-		this.blackBg.gameObject.SetActive(false);
-		this.packButton.gameObject.SetActive(false);
-		this.CardsPair.SetActive(false);
-		this.particleSystem_.gameObject.SetActive(false);
+		bonusEffect.gameObject.SetActive(false);
+		IsPlayerPaked = false;
+		StopTurnAnniamtion();
+		blackBg.gameObject.SetActive(false);
+		packButton.gameObject.SetActive(false);
+		CardsPair.SetActive(false);
+		particleSystem_.gameObject.SetActive(false);
 		Debug.Log("Disablng Winner......................");
-		this.Winner.SetActive(false);
+		Winner.SetActive(false);
 		GamePlay.instance.particleSystem.gameObject.SetActive(false);
-		if (this.SetPlayerName != LoadGetUserDetailData.userName)
+		if (SetPlayerName != LoadGetUserDetailData.userName)
 		{
-			if (this.playerHeaderCover != null)
+			if (playerHeaderCover != null)
 			{
-				this.playerHeaderCover.SetActive(false);
+				playerHeaderCover.SetActive(false);
 			}
-			this.Playerheader.text = string.Empty;
-			this.PlayerAmount_img.SetActive(false);
-			this.playerBootAmt.text = string.Empty;
+			Playerheader.text = string.Empty;
+			PlayerAmount_img.SetActive(false);
+			playerBootAmt.text = string.Empty;
 		}
 		else
 		{
-			if (this.playerHeaderCover != null)
+			if (playerHeaderCover != null)
 			{
-				this.playerHeaderCover.SetActive(true);
+				playerHeaderCover.SetActive(true);
 			}
-			this.Playerheader.text = "Boot";
+			Playerheader.text = "Boot";
 		}
-		if (this.SetPlayerName != LoadGetUserDetailData.userName)
+		if (SetPlayerName != LoadGetUserDetailData.userName)
 		{
-			this.PlayerAmount_img.SetActive(false);
-			this.playerBootAmt.text = string.Empty;
+			PlayerAmount_img.SetActive(false);
+			playerBootAmt.text = string.Empty;
 			Debug.Log("UpdatePlayerAmount  null ");
-			this.PlayerAmount_img.SetActive(false);
-			this.playerBootAmt.text = string.Empty;
-			this.PlayerAmount_Text.text = string.Empty;
+			PlayerAmount_img.SetActive(false);
+			playerBootAmt.text = string.Empty;
+			PlayerAmount_Text.text = string.Empty;
 		}
 		else
 		{
 			Debug.Log("Me Player");
 		}
-		if (this.SetPlayerName != LoadGetUserDetailData.userName)
+		if (SetPlayerName != LoadGetUserDetailData.userName)
 		{
-			this.playerBootAmt.text = string.Empty;
-			this.PlayerAmount_img.SetActive(false);
-			this.PlayerAmount_Text.gameObject.SetActive(false);
-			this.rupeeSign.gameObject.SetActive(false);
+			playerBootAmt.text = string.Empty;
+			PlayerAmount_img.SetActive(false);
+			PlayerAmount_Text.gameObject.SetActive(false);
+			rupeeSign.gameObject.SetActive(false);
 		}
-		for (int i = 0; i < this.playerShowcards.Length; i++)
+		for (int i = 0; i < playerShowcards.Length; i++)
 		{
-			this.PlayerAmount_img.SetActive(false);
-			this.playerBootAmt.text = string.Empty;
-			this.playerShowcards[i].gameObject.SetActive(false);
+			PlayerAmount_img.SetActive(false);
+			playerBootAmt.text = string.Empty;
+			playerShowcards[i].gameObject.SetActive(false);
 		}
 	}
 
@@ -578,18 +578,18 @@ public class SeatInfo : MonoBehaviour
 
 	public bool PlayTurnAnniamtion()
 	{
-		if (this.WaitingProgressBar != null && !this.WaitingProgressBar.activeSelf)
+		if (WaitingProgressBar != null && !WaitingProgressBar.activeSelf)
 		{
-			this.WaitingProgressBarBg.SetActive(true);
-			this.WaitingProgressBar.SetActive(true);
+			WaitingProgressBarBg.SetActive(true);
+			WaitingProgressBar.SetActive(true);
 		}
-		if (this.ApponentTurnAnnimation != null)
+		if (ApponentTurnAnnimation != null)
 		{
-			if (this.ApponentTurnAnnimation.activeSelf)
+			if (ApponentTurnAnnimation.activeSelf)
 			{
 				return true;
 			}
-			this.ApponentTurnAnnimation.SetActive(true);
+			ApponentTurnAnnimation.SetActive(true);
 			return false;
 		}
 		return false;
@@ -597,48 +597,48 @@ public class SeatInfo : MonoBehaviour
 
 	public void StopTurnAnniamtion()
 	{
-		if (this.WaitingProgressBar != null && this.WaitingProgressBar.activeSelf)
+		if (WaitingProgressBar != null && WaitingProgressBar.activeSelf)
 		{
-			this.WaitingProgressBarBg.SetActive(false);
-			this.WaitingProgressBar.SetActive(false);
+			WaitingProgressBarBg.SetActive(false);
+			WaitingProgressBar.SetActive(false);
 		}
-		if (this.ApponentTurnAnnimation != null)
+		if (ApponentTurnAnnimation != null)
 		{
-			this.ApponentTurnAnnimation.SetActive(false);
+			ApponentTurnAnnimation.SetActive(false);
 		}
 	}
 
 	public void OnLeveDesableSeat()
 	{
-		this.PlayerType = false;
-		this.ResetPlayerOnGameRestart();
-		this.CardsPair.SetActive(false);
-		if (this.ApponentTurnAnnimation != null)
+		PlayerType = false;
+		ResetPlayerOnGameRestart();
+		CardsPair.SetActive(false);
+		if (ApponentTurnAnnimation != null)
 		{
-			this.ApponentTurnAnnimation.SetActive(false);
+			ApponentTurnAnnimation.SetActive(false);
 		}
-		this.PlayerBootAmount.SetActive(false);
-		base.gameObject.SetActive(false);
+		PlayerBootAmount.SetActive(false);
+		gameObject.SetActive(false);
 		Debug.Log("OnLeveDesableSeat Called");
 	}
 
 	public void SetDealer(bool isDealer)
 	{
-		this.dealerIcon.SetActive(isDealer);
+		dealerIcon.SetActive(isDealer);
 	}
 
 	public void OpenProfile()
 	{
-		Teen_Patti.Instance.GetPlayerProfile(this.playerId, this.PlayerName);
+		Teen_Patti.Instance.GetPlayerProfile(playerId, PlayerName);
 	}
 
 	public void ShowPlayerMessage(string message)
 	{
-		this.playerMessageObject.SetActive(true);
-		this.playerMessageObject.GetComponentInChildren<Text>().text = message;
-		new Interpolate.Position(this.playerMessageObject.transform, this.playerMessageObject.transform.position, this.playerMessageObject.transform.position + Vector3.up * 0.07f, 0.05f);
-		Delayed.Function(new Action(this.hm), 0.051f);
-		Delayed.Function<bool>(new Action<bool>(this.playerMessageObject.SetActive), false, 3.5f);
+		playerMessageObject.SetActive(true);
+		playerMessageObject.GetComponentInChildren<Text>().text = message;
+		new Interpolate.Position(playerMessageObject.transform, playerMessageObject.transform.position, playerMessageObject.transform.position + Vector3.up * 0.07f, 0.05f);
+		Delayed.Function(new Action(hm), 0.051f);
+		Delayed.Function<bool>(new Action<bool>(playerMessageObject.SetActive), false, 3.5f);
 	}
 
 	public void OnBonusAnim()
@@ -646,7 +646,7 @@ public class SeatInfo : MonoBehaviour
 		GameObject obj = UnityEngine.Object.Instantiate<GameObject>(GamePlay.instance.bonusPrefab);
 		obj.transform.SetParent(GamePlay.instance.bonusParent, false);
 		obj.SetActive(true);
-		new Interpolate.Position(obj.transform, GamePlay.instance.dealerPosition.position, this.BootCollectionSourcePoint.transform.position, 1f);
+		new Interpolate.Position(obj.transform, GamePlay.instance.dealerPosition.position, BootCollectionSourcePoint.transform.position, 1f);
 		Debug.Log("bonus animation");
 	}
 
@@ -657,7 +657,7 @@ public class SeatInfo : MonoBehaviour
 	public void OnGiftSend()
 	{
 		Teen_Patti.receiverNameList.Clear();
-		Teen_Patti.receiverNameList.Add(this.SetPlayerName);
+		Teen_Patti.receiverNameList.Add(SetPlayerName);
 		GamePlay.instance.giftPanel.SetActive(true);
 	}
 
@@ -667,50 +667,50 @@ public class SeatInfo : MonoBehaviour
 
 	public void OnRotateParent()
 	{
-		base.StopCoroutine("RotateChildren1_c");
-		base.StartCoroutine("RotateChildren1_c");
+		StopCoroutine("RotateChildren1_c");
+		StartCoroutine("RotateChildren1_c");
 	}
 
 	public void BulletHoleActivate()
 	{
-		base.StopCoroutine("HoleAnim");
-		base.StartCoroutine("HoleAnim");
+		StopCoroutine("HoleAnim");
+		StartCoroutine("HoleAnim");
 	}
 
 	private IEnumerator HoleAnim()
 	{
-		for (int i = 0; i < this.gunShots.Length; i++)
+		for (int i = 0; i < gunShots.Length; i++)
 		{
-			this.gunShots[i].SetActive(true);
+			gunShots[i].SetActive(true);
 			yield return new WaitForSeconds(0.6f);
 		}
-		for (int i = 0; i < this.gunShots.Length; i++)
+		for (int i = 0; i < gunShots.Length; i++)
 		{
 			yield return new WaitForSeconds(1f);
-			this.gunShots[i].SetActive(false);
+			gunShots[i].SetActive(false);
 		}
 		yield break;
 	}
 
 	private IEnumerator RotateChildren1_c()
 	{
-		this.elapsedRotationTime1 = 0f;
-		float totalDegree = (int)this.totalRotationTime1 * -360;
+		elapsedRotationTime1 = 0f;
+		float totalDegree = (int)totalRotationTime1 * -360;
 		float rotationThreshold = 0f;
 		float lerpFactor = 0f;
 		float lastThresholdAngle = 0f;
-		this.rotateChild.gameObject.SetActive(true);
-		while (this.elapsedRotationTime1 < this.totalRotationTime1)
+		rotateChild.gameObject.SetActive(true);
+		while (elapsedRotationTime1 < totalRotationTime1)
 		{
-			lerpFactor = this.rotationCurve.Evaluate(this.elapsedRotationTime1 / this.totalRotationTime1);
+			lerpFactor = rotationCurve.Evaluate(elapsedRotationTime1 / totalRotationTime1);
 			rotationThreshold = Mathf.Lerp(0f, totalDegree, lerpFactor);
-			this.rotateChild.localEulerAngles = new Vector3(0f, this.rotateChild.transform.eulerAngles.y, rotationThreshold % 360f);
-			Debug.Log("rotate----------------->>>>>>>>>" + this.rotateChild.transform.eulerAngles.y);
+			rotateChild.localEulerAngles = new Vector3(0f, rotateChild.transform.eulerAngles.y, rotationThreshold % 360f);
+			Debug.Log("rotate----------------->>>>>>>>>" + rotateChild.transform.eulerAngles.y);
 			yield return null;
-			this.elapsedRotationTime1 += Time.deltaTime;
-			if (Mathf.Abs(this.rotateChild.localEulerAngles.z - lastThresholdAngle) > 20f)
+			elapsedRotationTime1 += Time.deltaTime;
+			if (Mathf.Abs(rotateChild.localEulerAngles.z - lastThresholdAngle) > 20f)
 			{
-				lastThresholdAngle = this.rotateChild.localEulerAngles.z;
+				lastThresholdAngle = rotateChild.localEulerAngles.z;
 			}
 		}
 		yield return new WaitForSeconds(0.5f);
