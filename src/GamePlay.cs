@@ -1557,7 +1557,7 @@ public class GamePlay : MonoBehaviour
             bonusWonPanelText.text = "You won a bonus for your card ranking";
             bonusWonPanel.SetActive(true);
             new Interpolate.Scale(bonusWonPanel.transform, Vector3.zero, Vector3.one, 0.8f);
-            Delayed.Function(hi, 3.0f);
+            Delayed.Function(HideBonusWonPanel, 3.0f);
             Debug.Log("Yiepiee got the bonus");
             particleSystem.gameObject.SetActive(true);
             SendBonusCardResponse();
@@ -1567,7 +1567,7 @@ public class GamePlay : MonoBehaviour
             Debug.Log("Better luck next time");
         }
     }
-    void hi()
+    void HideBonusWonPanel()
     {
         new Interpolate.Scale(bonusWonPanel.transform, Vector3.one, Vector3.zero, 0.8f);
         Delayed.Function<bool>(bonusWonPanel.SetActive, false, 0.81f);
@@ -1582,21 +1582,21 @@ public class GamePlay : MonoBehaviour
         Debug.Log("Activate Seat ##########################");
         SeatContainer.transform.GetChild(0).GetChild(4).gameObject.SetActive(false);
     }
-    private IEnumerator AnimatetableCardsBoot(int i, int currentCycle, Transform toPosition, GameObject Player)
+    private IEnumerator AnimatetableCardsBoot(int cardIndex, int currentCycle, Transform toPosition, GameObject Player)
     {
-        yield return new WaitForSeconds(i * 0.1f);
+        yield return new WaitForSeconds(cardIndex * 0.1f);
 
         if (Player.activeSelf == false || !Player.activeInHierarchy)
         {
             yield break;
         }
 
-        cards[i].gameObject.SetActive(true);
+        cards[cardIndex].gameObject.SetActive(true);
         AudioPlayer.PlaySFX("CardsDistribution", 0f);
-        posAnim = new Interpolate.Position(cards[i], fromPosition.position, toPosition.position, cardsAnimationSpeed, false);
-        scaleAnim = new Interpolate.Scale(cards[i], Vector3.zero, Vector3.one, cardsAnimationSpeed);
+        posAnim = new Interpolate.Position(cards[cardIndex], fromPosition.position, toPosition.position, cardsAnimationSpeed, false);
+        scaleAnim = new Interpolate.Scale(cards[cardIndex], Vector3.zero, Vector3.one, cardsAnimationSpeed);
         yield return new WaitForSeconds(cardsAnimationSpeed);
-        cards[i].gameObject.SetActive(false);
+        cards[cardIndex].gameObject.SetActive(false);
 
         if (Player.activeSelf == false || !Player.activeInHierarchy)
         {
@@ -1608,12 +1608,12 @@ public class GamePlay : MonoBehaviour
             Player.GetComponent<SeatInfo>().PlayCardsPairAnim(currentCycle);
         }
     }
-    private IEnumerator AnimatetableCardsPlayingPlayer(int i)
+    private IEnumerator AnimatetableCardsPlayingPlayer(int cardIndex)
     {
-        yield return new WaitForSeconds(i * 0.1f);
-        cards[i].gameObject.SetActive(true);
-        posAnim = new Interpolate.Position(cards[i], dealerPosition.position, playingPlayerPosition.position, cardsAnimationSpeed, false);
-        scaleAnim = new Interpolate.Scale(cards[i], Vector3.zero, Vector3.one, cardsAnimationSpeed);
+        yield return new WaitForSeconds(cardIndex * 0.1f);
+        cards[cardIndex].gameObject.SetActive(true);
+        posAnim = new Interpolate.Position(cards[cardIndex], dealerPosition.position, playingPlayerPosition.position, cardsAnimationSpeed, false);
+        scaleAnim = new Interpolate.Scale(cards[cardIndex], Vector3.zero, Vector3.one, cardsAnimationSpeed);
 
     }
     public void PlayBootAmountNotification(string[] playersNameForBoot, double bootAmt, double[] playersAmount)
@@ -1625,8 +1625,8 @@ public class GamePlay : MonoBehaviour
 
         for (int i = 0; i < SeatContainer.transform.childCount; i++)
         {
-            SeatInfo s = SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>();
-            s.SetDealer(s.SetPlayerName == dealerName);
+            SeatInfo seat = SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>();
+            seat.SetDealer(seat.SetPlayerName == dealerName);
         }
     }
     private IEnumerator AnimateCollectingBootAmountImage(string[] playersNameForBoot, double bootAmt)
@@ -1645,14 +1645,14 @@ public class GamePlay : MonoBehaviour
         yield return new WaitForSeconds(1f);
         BootCollection.SetActive(true);
 
-        int x = 0;
+        int playerCount = 0;
         for (int i = 0; i < playersNameForBoot.Length; i++)
         {
             if (!string.IsNullOrEmpty(playersNameForBoot[i]))
-                x++;
+                playerCount++;
         }
 
-        double boot = bootAmt * x;
+        double boot = bootAmt * playerCount;
 
         BootCollectionAmt_Text.text = boot.ToString();
     }
@@ -1855,8 +1855,8 @@ public class GamePlay : MonoBehaviour
             Debug.Log("----------------------------------side show");
             return;
         }
-        SeatInfo firstCard = SeatContainer.transform.GetChild(0).GetComponent<SeatInfo>();
-        SeatInfo secondCard = SeatContainer.transform.GetChild(0).GetComponent<SeatInfo>();
+        SeatInfo sender = SeatContainer.transform.GetChild(0).GetComponent<SeatInfo>();
+        SeatInfo receiver = SeatContainer.transform.GetChild(0).GetComponent<SeatInfo>();
         Debug.Log("==================================" + SeatContainer.transform.GetChild(0).GetComponent<SeatInfo>());
         Debug.Log("==================================" + SeatContainer.transform.GetChild(0).GetComponent<SeatInfo>());
         for (int i = 0; i < SeatContainer.transform.childCount; i++)
@@ -1867,20 +1867,20 @@ public class GamePlay : MonoBehaviour
                 {
                     Debug.Log("==================================" + senderName);
                     Debug.Log("==================================" + SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>().SetPlayerName);
-                    firstCard = SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>();
-                    firstCard.SideShowCards(loosePlayer, senderCards);
+                    sender = SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>();
+                    sender.SideShowCards(loosePlayer, senderCards);
                 }
                 else if (SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>().SetPlayerName == recieverName)
                 {
                     Debug.Log("==================================" + recieverName);
                     Debug.Log("==================================" + SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>().SetPlayerName);
-                    secondCard = SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>();
-                    secondCard.SideShowCards(loosePlayer, receiverCards);
+                    receiver = SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>();
+                    receiver.SideShowCards(loosePlayer, receiverCards);
                 }
             }
         }
         Debug.Log("========================================================for==");
-        firstCard.StartCoroutine("PlayShowAnimation", secondCard.ApponentTurnAnnimation.transform.position);
+        sender.StartCoroutine("PlayShowAnimation", receiver.ApponentTurnAnnimation.transform.position);
     }
     private IEnumerator askingForSideShow(string winnerPlayer)
     {
