@@ -1752,7 +1752,6 @@ public class GamePlay : MonoBehaviour
     }
     public void assignCardsToPlayers()
     {
-        string[] playersCards = new string[3];
     }
     #region "Card Distribution"
     
@@ -1773,13 +1772,12 @@ public class GamePlay : MonoBehaviour
             }
         }
 
-        string[] playersCard = new string[3];
+        string[] playersCard;
         for (int i = dealerPlayer + 1; i < cards.Length; i++)
         {
             if (cards[i] == null)
                 continue;
-            string temp = cards[i];
-            playersCard = temp.Split(',');
+            playersCard = cards[i].Split(',');
             if (playersCard[0] != "-1" && !string.IsNullOrEmpty(playersCard[0]))
             {
                 DistributeCards(playersName[i], playersCard);
@@ -1795,8 +1793,7 @@ public class GamePlay : MonoBehaviour
             if (i >= cards.Length || cards[i] == null)
                 continue;
 
-            string temp = cards[i];
-            playersCard = temp.Split(',');
+            playersCard = cards[i].Split(',');
             if (playersCard[0] != "-1" && !string.IsNullOrEmpty(playersCard[0]))
             {
                 DistributeCards(playersName[i], playersCard);
@@ -2458,8 +2455,7 @@ public class GamePlay : MonoBehaviour
     public void AssignTableBoot(double bootAmount, double potAmount, double maxChal)
     {
         Debug.Log("bootAmount :: " + bootAmount + " , potAmount :: " + potAmount + " maxChal :: " + maxChal );
-        string boot = "Boot : " + bootAmount.ToString();
-        TablebootAmount.text = boot;
+        TablebootAmount.text = "Boot : " + bootAmount.ToString();
         Debug.Log("bootAmt------->>" + TablebootAmount.text);
         TablepotLimit.text = potAmount.ToString();
         if (maxChal == 0)
@@ -2738,16 +2734,13 @@ public class GamePlay : MonoBehaviour
         {
             return;
         }
-        string sendernmae = string.Empty;
-        string[] recieverName = null;
         Transform bulletStartingPos = null;
         Transform recieverBulletPos = null;
         SeatInfo recieverInfo = null;
         Transform gift = null;
-        int index = -1;
-        sendernmae = dataObject.GetUtfString("senderName");
-        recieverName = dataObject.GetUtfStringArray("receivername");
-        index = dataObject.GetInt("giftIndex");
+        string sendernmae = dataObject.GetUtfString("senderName");
+        string[] recieverName = dataObject.GetUtfStringArray("receivername");
+        int index = dataObject.GetInt("giftIndex");
 
         GiftFiller filler = null;
         if (index == -1)
