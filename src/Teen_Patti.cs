@@ -647,7 +647,7 @@ public class Teen_Patti : MonoBehaviour
 			if (_dataObject.GetBool("dbResult"))
 			{
 				string userName = _dataObject.GetUtfString("username");
-				int i = 0;
+				int i;
 				for (i = 0; i < GamePlay.instance.SeatContainer.transform.childCount; i++)
 				{
 					if (userName == GamePlay.instance.SeatContainer.transform.GetChild(i).GetComponent<SeatInfo>().SetPlayerName)
@@ -815,11 +815,10 @@ public class Teen_Patti : MonoBehaviour
 	}
 	IEnumerator Timer()
 	{
-		float waitTime = 0;
 		while (waitTimer > 0)
 		{
 			waitTimer -= Time.deltaTime;
-			waitTime = Mathf.CeilToInt(waitTimer);
+			float waitTime = Mathf.CeilToInt(waitTimer);
 			waitTimerTxt.SetActive(true);
 			waitTimerTxt.GetComponent<Text>().text = "Game will start in " + waitTime.ToString();
 			yield return null;
@@ -908,8 +907,6 @@ public class Teen_Patti : MonoBehaviour
 				break;
 			}
 		}
-
-		string _giftName = giftName;
 
 
 		string[] realReceiverName = receiverNameList.ToArray();
@@ -1317,10 +1314,9 @@ public class Teen_Patti : MonoBehaviour
 	{
 		StringBuilder sb = new StringBuilder();
 		string[] _keys = dataObject.GetKeys();
-		SFSDataWrapper _data = null;
 		for (int i = 0; i < _keys.Length; i++)
 		{
-			_data = dataObject.GetData(_keys[i]);
+			SFSDataWrapper _data = dataObject.GetData(_keys[i]);
 			sb.AppendFormat("[{1}]{0}:", _keys[i], ((SFSDataType)_data.Type).ToString().ToLower());
 			if (_data.Type > 8 && _data.Type < 18)
 			{
