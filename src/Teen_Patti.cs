@@ -1318,7 +1318,7 @@ public class Teen_Patti : MonoBehaviour
 		{
 			SFSDataWrapper _data = dataObject.GetData(_keys[i]);
 			sb.AppendFormat("[{1}]{0}:", _keys[i], ((SFSDataType)_data.Type).ToString().ToLower());
-			if (_data.Type > 8 && _data.Type < 18)
+			if (_data.Type > (int)SFSDataType.UTF_STRING && _data.Type < (int)SFSDataType.SFS_OBJECT)
 			{
 				sb.Append(GetCollectionDump(_data.Data as IEnumerable));
 			}
