@@ -223,7 +223,7 @@ public class Teen_Patti : MonoBehaviour
 	public GameObject sidePotPrefab;
 	public Transform playerSidePotParent;
 	public Transform sidePotPosParent;
-	int x = 0;
+	int playerSidePotsShown = 0;
 	public static class sidePotClass
 	{
 		public static string roomName;
@@ -583,7 +583,7 @@ public class Teen_Patti : MonoBehaviour
 			}
 			Debug.Log("EXTENSION NAME---------" + _extName);
 			ShowPlayerWaitMsg = true;
-			x = 0;
+			playerSidePotsShown = 0;
 			HandleRestart();
 			break;
 		case "LogoutUser":
@@ -1263,10 +1263,10 @@ public class Teen_Patti : MonoBehaviour
 		Debug.Log("standUpRestart______________________ : " + standUpRestart);
 	}
 
-	public void OnClickSitHereButton(int i)
+	public void OnClickSitHereButton(int seatNumber)
 	{
 		sitHere = true;
-		PlayerSeat = i;
+		PlayerSeat = seatNumber;
 		Debug.Log("PlayerSeat : " + PlayerSeat);
 		GamePlay.instance.DisableSitHereButtons();
 		SFSObject sfsobj = new SFSObject();
@@ -2104,18 +2104,18 @@ if (dataObject.GetInt("maintanance") == 1)
 		if (dataObject.ContainsKey("sidePots"))
 		{
 			sidePotClass.sidePots = dataObject.GetDoubleArray("sidePots");
-			for (int i = x; i < sidePotClass.sidePots.Length; i++)
+			for (int i = playerSidePotsShown; i < sidePotClass.sidePots.Length; i++)
 			{
 				Debug.Log("side pot creating ");
 				Debug.Log("amount " + sidePotClass.sidePots[i]);
-				GameObject _sidePotPrefab = Instantiate(sidePotPrefab);
-				_sidePotPrefab.transform.SetParent(playerSidePotParent, false);
-				SidePotItemList sidepotinfo = _sidePotPrefab.GetComponent<SidePotItemList>();
+				GameObject sidePotInstance = Instantiate(sidePotPrefab);
+				sidePotInstance.transform.SetParent(playerSidePotParent, false);
+				SidePotItemList sidepotinfo = sidePotInstance.GetComponent<SidePotItemList>();
 				sidepotinfo.amount = sidePotClass.sidePots[i];
 				sidepotinfo.sidePotPosition = sidePotPosParent.transform.GetChild(i).transform;
-				_sidePotPrefab.SetActive(true);
-				posAnim = new Position(_sidePotPrefab.transform, GamePlay.instance.toMid.position, sidePotPosParent.transform.GetChild(i).transform.position, 1f, false);
-				x++;
+				sidePotInstance.SetActive(true);
+				posAnim = new Position(sidePotInstance.transform, GamePlay.instance.toMid.position, sidePotPosParent.transform.GetChild(i).transform.position, 1f, false);
+				playerSidePotsShown++;
 			}
 		}
 	}
