@@ -49,10 +49,10 @@ public class PlayerProfile : MonoBehaviour
         wonLostAmountText.text = (totalBetAmt - lostAmount).ToString("F0");
         levelText.text = _currentAmt.ToString();
 
-        int i;
-        if (int.TryParse(avatarId, out i))
+        int avatarIndex;
+        if (int.TryParse(avatarId, out avatarIndex))
         {
-            profilePic.sprite = GamePlay.instance.playerAvatarImages[i].sprite;
+            profilePic.sprite = GamePlay.instance.playerAvatarImages[avatarIndex].sprite;
         }
         else
         {
