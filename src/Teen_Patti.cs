@@ -216,7 +216,7 @@ public class Teen_Patti : MonoBehaviour
 
 
 	#region LOGOUT_MEMBERS
-	bool OnClickLogOut = false;
+	bool loggingOut = false;
 	#endregion LOGOUG_MEMBERS
 
 	#region SIDEPOT
@@ -398,7 +398,7 @@ public class Teen_Patti : MonoBehaviour
 	public void OnExtensionResponseReceived(string _extName, SFSObject _dataObject)
 	{
 
-		if (LogOutForSwitchTable || OnClickLogOut)
+		if (LogOutForSwitchTable || loggingOut)
 			return;
 
 		switch (_extName)
@@ -420,7 +420,7 @@ public class Teen_Patti : MonoBehaviour
 			Debug.Log("EXTENSION NAME---------" + _extName);
 			if (LogOutForSwitchTable)
 				return;
-			if (OnClickLogOut)
+			if (loggingOut)
 				return;
 			HandleGameAndPlayerInfo(_dataObject);
 			HandleGameAndPlayersinfoForStandUp(_dataObject);
@@ -437,7 +437,7 @@ public class Teen_Patti : MonoBehaviour
 			Debug.Log("$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$");
 			if (LogOutForSwitchTable)
 				return;
-			if (OnClickLogOut)
+			if (loggingOut)
 				return;
 			if (_dataObject.GetInt("maintanance") == 1)
 				{
@@ -1755,7 +1755,7 @@ if (dataObject.GetInt("maintanance") == 1)
 	{
 		Loader.SetActive(true);
 		GamePlay.instance.loggingOut = true;
-		OnClickLogOut = true;
+		loggingOut = true;
 		SFSObject dataObject = new SFSObject();
 
 		SFS.SendExtensionRequest("LogoutUser", dataObject);
