@@ -290,11 +290,11 @@ public class LobbyServer : MonoBehaviour
             createPrivateTableButton.interactable = false;
             return;
         }
-        var num = 0;
-        if (int.TryParse(val.ToString(), out num) && num > 0 && num <= 999999999){
-            chaalLimitPrivateTable.text = (num * 128L).ToString();
-            Debug.Log("chaalLimitPrivateTable------>>" + (num * 1024L).ToString());
-            potLimitPrivateTable.text = (num * 1024L).ToString();
+        int boot;
+        if (int.TryParse(val.ToString(), out boot) && boot > 0 && boot <= 999999999){
+            chaalLimitPrivateTable.text = (boot * 128L).ToString();
+            Debug.Log("chaalLimitPrivateTable------>>" + (boot * 1024L).ToString());
+            potLimitPrivateTable.text = (boot * 1024L).ToString();
             createPrivateTableButton.interactable = true;
         }else{
             chaalLimitPrivateTable.text = "N/A";
@@ -672,10 +672,7 @@ public class LobbyServer : MonoBehaviour
             return;
         }
         Debug.Log("GET USER LEVEL----------------------------");
-        string value = string.Empty;
-        string[] userRp = new string[2];
-        value = dataObject.GetUtfString("level");
-        levelText.text = value;
+        levelText.text = dataObject.GetUtfString("level");
     }
 
     void HandleChangeAvatarAnduserName(SFSObject dataobject)
