@@ -799,13 +799,13 @@ public class LobbyServer : MonoBehaviour
         {
             WWWForm form = new WWWForm();
             form.AddField("password", oldPassword.text);
-            WWW sendFlagsRequest = new WWW(WebServices.baseUrl + WebServices.passEncrypt, form);
-            yield return sendFlagsRequest;
-            if (!string.IsNullOrEmpty(sendFlagsRequest.error)){
+            WWW sendOldPassRequest = new WWW(WebServices.baseUrl + WebServices.passEncrypt, form);
+            yield return sendOldPassRequest;
+            if (!string.IsNullOrEmpty(sendOldPassRequest.error)){
                 MessageManager.instance.ShowToastMessage("Please try later.");
                 yield break;
             }
-            oldPassEncrypted = JSON.Parse(sendFlagsRequest.text)["pass_encript"].Value;
+            oldPassEncrypted = JSON.Parse(sendOldPassRequest.text)["pass_encript"].Value;
             StartCoroutine(newPasswordEncrypt());
         }
 
@@ -1074,35 +1074,35 @@ public class LobbyServer : MonoBehaviour
 
                 GameObject go = Instantiate(JackPotKingClassicPrefab);
                 go.transform.SetParent(JackpotKingClassicParent, false);
-                JackPotLobbyItemList uiss = go.transform.GetComponent<JackPotLobbyItemList>();
-                uiss.bettingType = JackPotLobbyStoreData.bettingType[i];
-                uiss.bootAmt = JackPotLobbyStoreData.bootAmt[i];
-                uiss.buyInShow = JackPotLobbyStoreData.buyInAmtShow[i];
-                uiss.bootAmt_Double = JackPotLobbyStoreData.bootAmt_Double[i];
-                uiss.moneyType = JackPotLobbyStoreData.moneyType[i];
-                Debug.Log("moneyType---"+ uiss.moneyType);
-                uiss.buyIn = JackPotLobbyStoreData.buyIn[i];
-                uiss.tableType = JackPotLobbyStoreData.tableType[i];
-                uiss.trafficLight = JackPotLobbyStoreData.trafficLight[i];
-                uiss.gameId = JackPotLobbyStoreData.gameId[i];
-                uiss.tableId = JackPotLobbyStoreData.tableId[i];
+                JackPotLobbyItemList item = go.transform.GetComponent<JackPotLobbyItemList>();
+                item.bettingType = JackPotLobbyStoreData.bettingType[i];
+                item.bootAmt = JackPotLobbyStoreData.bootAmt[i];
+                item.buyInShow = JackPotLobbyStoreData.buyInAmtShow[i];
+                item.bootAmt_Double = JackPotLobbyStoreData.bootAmt_Double[i];
+                item.moneyType = JackPotLobbyStoreData.moneyType[i];
+                Debug.Log("moneyType---"+ item.moneyType);
+                item.buyIn = JackPotLobbyStoreData.buyIn[i];
+                item.tableType = JackPotLobbyStoreData.tableType[i];
+                item.trafficLight = JackPotLobbyStoreData.trafficLight[i];
+                item.gameId = JackPotLobbyStoreData.gameId[i];
+                item.tableId = JackPotLobbyStoreData.tableId[i];
 
                 go.SetActive(true);
             }
             if (JackPotLobbyStoreData.tableType[i] == "VIP"){
                 GameObject go = Instantiate(JackPotKingVipPrefab);
                 go.transform.SetParent(JackpotKingVipParent, false);
-                JackPotLobbyItemList uiss = go.transform.GetComponent<JackPotLobbyItemList>();
-                uiss.bettingType = JackPotLobbyStoreData.bettingType[i];
-                uiss.bootAmt = JackPotLobbyStoreData.bootAmt[i];
-                uiss.buyInShow = JackPotLobbyStoreData.buyInAmtShow[i];
-                uiss.bootAmt_Double = JackPotLobbyStoreData.bootAmt_Double[i];
-                uiss.moneyType = JackPotLobbyStoreData.moneyType[i];
-                uiss.buyIn = JackPotLobbyStoreData.buyIn[i];
-                uiss.tableType = JackPotLobbyStoreData.tableType[i];
-                uiss.trafficLight = JackPotLobbyStoreData.trafficLight[i];
-                uiss.gameId = JackPotLobbyStoreData.gameId[i];
-                uiss.tableId = JackPotLobbyStoreData.tableId[i];
+                JackPotLobbyItemList item = go.transform.GetComponent<JackPotLobbyItemList>();
+                item.bettingType = JackPotLobbyStoreData.bettingType[i];
+                item.bootAmt = JackPotLobbyStoreData.bootAmt[i];
+                item.buyInShow = JackPotLobbyStoreData.buyInAmtShow[i];
+                item.bootAmt_Double = JackPotLobbyStoreData.bootAmt_Double[i];
+                item.moneyType = JackPotLobbyStoreData.moneyType[i];
+                item.buyIn = JackPotLobbyStoreData.buyIn[i];
+                item.tableType = JackPotLobbyStoreData.tableType[i];
+                item.trafficLight = JackPotLobbyStoreData.trafficLight[i];
+                item.gameId = JackPotLobbyStoreData.gameId[i];
+                item.tableId = JackPotLobbyStoreData.tableId[i];
 
                 go.SetActive(true);
             }
@@ -1147,28 +1147,28 @@ public class LobbyServer : MonoBehaviour
         }
     }
 
-    public void JackPotLobbyOnClick(JackPotLobbyItemList x){
-        if(MyInfo.UserAmount < x.buyIn){
+    public void JackPotLobbyOnClick(JackPotLobbyItemList item){
+        if(MyInfo.UserAmount < item.buyIn){
             MessageManager.instance.ShowToastMessage("you don't have sufficient balance");
             return;
         }
             SFSObject createGameTable = new SFSObject();
             createGameTable.PutInt("userId", LoadLoginData.userId);
-            Debug.Log("moneyType---"+ x.moneyType);
-            createGameTable.PutUtfString("moneyType", x.moneyType);
-            createGameTable.PutDouble("bootAmt", x.bootAmt_Double);
-            createGameTable.PutUtfString("bettingType", x.bettingType);
-            createGameTable.PutDouble("buyIn", x.buyIn);
+            Debug.Log("moneyType---"+ item.moneyType);
+            createGameTable.PutUtfString("moneyType", item.moneyType);
+            createGameTable.PutDouble("bootAmt", item.bootAmt_Double);
+            createGameTable.PutUtfString("bettingType", item.bettingType);
+            createGameTable.PutDouble("buyIn", item.buyIn);
             createGameTable.PutInt("clientId", LoadLoginData.clientId);
-            createGameTable.PutUtfString("tableType", x.tableType);
-            createGameTable.PutInt("gameId", x.gameId);
-            createGameTable.PutInt("tableId", x.tableId);
+            createGameTable.PutUtfString("tableType", item.tableType);
+            createGameTable.PutInt("gameId", item.gameId);
+            createGameTable.PutInt("tableId", item.tableId);
             Debug.Log("myAmount"+MyInfo.MyAmount);
-            moneyType_ =x.moneyType;
-            bootAmt_ = x.bootAmt_Double;
-            bettingType_ = x.bettingType;
-            buyIn_ = x.buyIn;
-            MyInfo.tableBuyInAmt = x.buyIn.ToString();
+            moneyType_ =item.moneyType;
+            bootAmt_ = item.bootAmt_Double;
+            bettingType_ = item.bettingType;
+            buyIn_ = item.buyIn;
+            MyInfo.tableBuyInAmt = item.buyIn.ToString();
             Debug.Log("request CreateGameTable : CreateGameTable" + createGameTable.GetDump());
             SFS.SendExtensionRequest(CREATE_GAME_TABLE, createGameTable);
     }
@@ -1269,12 +1269,12 @@ public class LobbyServer : MonoBehaviour
     public void ReceivableTransferable()
     {
 
-        SFSObject rrcieverAmt = new SFSObject();
-        rrcieverAmt.PutInt("userId", LoadLoginData.userId);
-        rrcieverAmt.PutUtfString("rtType", rtType);
-        rrcieverAmt.PutInt("clientId", LoadLoginData.clientId);
-        Debug.Log("request ReceivableTransferable : ReceivableTransferable" + rrcieverAmt.GetDump());
-        SFS.SendExtensionRequest(RECEIVE_TRANSFERABLE, rrcieverAmt);
+        SFSObject receivableTransferable = new SFSObject();
+        receivableTransferable.PutInt("userId", LoadLoginData.userId);
+        receivableTransferable.PutUtfString("rtType", rtType);
+        receivableTransferable.PutInt("clientId", LoadLoginData.clientId);
+        Debug.Log("request ReceivableTransferable : ReceivableTransferable" + receivableTransferable.GetDump());
+        SFS.SendExtensionRequest(RECEIVE_TRANSFERABLE, receivableTransferable);
     }
 
     public void PopulateReceiveListData()
@@ -1367,7 +1367,7 @@ public class LobbyServer : MonoBehaviour
 
     }
 
-    public void TransferAcceptReject(ReceiveChipsDataItemList x)
+    public void TransferAcceptReject(ReceiveChipsDataItemList item)
     {
         Loader.SetActive(true);
         SFSObject receivableTransferabe = new SFSObject();
@@ -1385,22 +1385,22 @@ public class LobbyServer : MonoBehaviour
         {
             receivableTransferabe.PutInt("reqStatus", 3);
         }
-        receivableTransferabe.PutInt("chipsTransferId", x.chipsTransferId);
-        receivableTransferabe.PutUtfString("reciverName", x.playerName);
+        receivableTransferabe.PutInt("chipsTransferId", item.chipsTransferId);
+        receivableTransferabe.PutUtfString("reciverName", item.playerName);
         receivableTransferabe.PutInt("clientId", LoadLoginData.clientId);
         receivableTransferabe.PutUtfString("userName", MyInfo.My_UserName);
 
         Debug.Log("request TRANSFER_ACCEPTREJECT : TransferAcceptReject" + receivableTransferabe.GetDump());
         SFS.SendExtensionRequest(TRANSFER_ACCEPTREJECT, receivableTransferabe);
     }
-    public void TransferAcceptCancel(TransferItemList x)
+    public void TransferAcceptCancel(TransferItemList item)
     {
         SFSObject transferableTransferabe = new SFSObject();
         transferableTransferabe.PutInt("userId", LoadLoginData.userId);
         transferableTransferabe.PutUtfString("reqType", rtType);
         transferableTransferabe.PutInt("reqStatus", 3);
-        transferableTransferabe.PutInt("chipsTransferId", x.chipsTransferId);
-        transferableTransferabe.PutUtfString("reciverName", x.playerName);
+        transferableTransferabe.PutInt("chipsTransferId", item.chipsTransferId);
+        transferableTransferabe.PutUtfString("reciverName", item.playerName);
         transferableTransferabe.PutInt("clientId", LoadLoginData.clientId);
         transferableTransferabe.PutUtfString("userName", MyInfo.My_UserName);
 
@@ -1428,14 +1428,14 @@ public class LobbyServer : MonoBehaviour
             MessageManager.instance.ShowToastMessage("Please enter Amount");
             return;
         }
-        SFSObject receivableTransferabe = new SFSObject();
-        receivableTransferabe.PutInt("userId", LoadLoginData.userId);
-        receivableTransferabe.PutInt("clientId", LoadLoginData.clientId);
-        receivableTransferabe.PutUtfString("userName", MyInfo.My_UserName);
-        receivableTransferabe.PutInt("amount", int.Parse(GetChipsAmt.text));
+        SFSObject getChips = new SFSObject();
+        getChips.PutInt("userId", LoadLoginData.userId);
+        getChips.PutInt("clientId", LoadLoginData.clientId);
+        getChips.PutUtfString("userName", MyInfo.My_UserName);
+        getChips.PutInt("amount", int.Parse(GetChipsAmt.text));
 
-        Debug.Log("request GetChips : GetChips" + receivableTransferabe.GetDump());
-        SFS.SendExtensionRequest(GET_CHIPS, receivableTransferabe);
+        Debug.Log("request GetChips : GetChips" + getChips.GetDump());
+        SFS.SendExtensionRequest(GET_CHIPS, getChips);
     }
 
     public void CloseGetChipsPanel()
