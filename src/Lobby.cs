@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Lobby : MonoBehaviour
 {
-    private bool HelpButton;
+    private bool helpShown;
     public static Lobby Instance;
 
     public MenuManager menuManager;
@@ -37,7 +37,7 @@ public class Lobby : MonoBehaviour
     void Start()
     {
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-        HelpButton = false;
+        helpShown = false;
         
     }
 
@@ -78,39 +78,39 @@ public class Lobby : MonoBehaviour
 
     Sprite GetCard(string card, int suite)
     {
-        int num;
-        if (!int.TryParse(card, out num))
+        int rank;
+        if (!int.TryParse(card, out rank))
         {
             switch (card)
             {
                 case "a":
                 case "A":
-                    num = 0;
+                    rank = 0;
                     break;
                 case "j":
                 case "J":
-                    num = 10;
+                    rank = 10;
                     break;
                 case "q":
                 case "Q":
-                    num = 11;
+                    rank = 11;
                     break;
                 default:
-                    num = 12;
+                    rank = 12;
                     break;
             }
         }
         else
-            num--;
+            rank--;
 
         switch (suite)
         {
             case 0:
-                return CardManagerScript.instance.getCardSprite(39 + num);
+                return CardManagerScript.instance.getCardSprite(39 + rank);
             case 1:
-                return CardManagerScript.instance.getCardSprite(26 + num);
+                return CardManagerScript.instance.getCardSprite(26 + rank);
             case 2:
-                return CardManagerScript.instance.getCardSprite(13 + num);
+                return CardManagerScript.instance.getCardSprite(13 + rank);
             default:
                 return null;
         }
@@ -127,15 +127,15 @@ public class Lobby : MonoBehaviour
     public void onHelpButtonClick()
     {
        
-        if (!HelpButton)
+        if (!helpShown)
         {
             menuManager.ActivateMenuManager(3);
-            HelpButton = true;
+            helpShown = true;
         }
-        else if(HelpButton)
+        else if(helpShown)
         {
             menuManager.ActivateMenuManager(1);
-            HelpButton = false;
+            helpShown = false;
         }
 
     }
