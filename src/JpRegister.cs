@@ -238,21 +238,21 @@ public class JpRegister : MonoBehaviour
 
 		Debug.Log ("resposnse" + forgotPassRequest.text);
 
-		JSONNode confirmotpResponse = JSON.Parse (forgotPassRequest.text);
+		JSONNode forgotPassResponse = JSON.Parse (forgotPassRequest.text);
 
-		int status = confirmotpResponse ["status"].AsInt;
+		int status = forgotPassResponse ["status"].AsInt;
 
 
 
 		if (status == 1) {
 
-			forgotPasswordConfirmTxt.text = confirmotpResponse ["msg"].Value + " " + forgotPassword_input.text;
+			forgotPasswordConfirmTxt.text = forgotPassResponse ["msg"].Value + " " + forgotPassword_input.text;
 
 			forgotPasswordConfirm.SetActive (true);
 
 		} else {
 			forgotPasswordConfirm.SetActive (true);
-			forgotPasswordConfirmTxt.text = confirmotpResponse ["msg"].Value ;
+			forgotPasswordConfirmTxt.text = forgotPassResponse ["msg"].Value ;
 		}
 	}
 
