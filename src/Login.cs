@@ -28,7 +28,7 @@ public class Login : MonoBehaviour
 
     IEnumerator LoginScreenAnim()
     {
-        scaleAnim = new Interpolate.Scale(loginScreen, new Vector3(0, 0, 0), new Vector3(1, 1, 1), 0.3f);
+        scaleAnim = new Interpolate.Scale(loginScreen, Vector3.zero, Vector3.one, 0.3f);
         yield return new WaitForSeconds(0.3f);
     }
 
