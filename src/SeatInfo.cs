@@ -419,7 +419,7 @@ public class SeatInfo : MonoBehaviour
 		yield break;
 	}
 
-	private void hm()
+	private void lowerPlayerMessage()
 	{
 		new Interpolate.Position(playerMessageObject.transform, playerMessageObject.transform.position, playerMessageObject.transform.position - Vector3.up * 0.07f, 0.05f);
 	}
@@ -435,26 +435,25 @@ public class SeatInfo : MonoBehaviour
 
 	public void GetInfoShowAnim(string[] cards)
 	{
-		string[] array = cards;
-		if (array[0] != "-1" && !string.IsNullOrEmpty(array[0]))
+		if (cards[0] != "-1" && !string.IsNullOrEmpty(cards[0]))
 		{
-			Debug.Log("card length :: " + array.Length);
-			for (int i = 0; i < array.Length; i++)
+			Debug.Log("card length :: " + cards.Length);
+			for (int i = 0; i < cards.Length; i++)
 			{
-				Debug.Log("card :: " + array[i]);
+				Debug.Log("card :: " + cards[i]);
 			}
 			Debug.Log(string.Concat(new string[]
 			{
 				"card 0 ",
-				array[0],
+				cards[0],
 				" card 1 ",
-				array[1],
+				cards[1],
 				" card 2 ::  ",
-				array[2]
+				cards[2]
 			}));
-			for (int j = 0; j < array.Length; j++)
+			for (int j = 0; j < cards.Length; j++)
 			{
-				playerShowcards[j].GetComponent<Image>().sprite = CardManagerScript.instance.getCardSprite(int.Parse(array[j]));
+				playerShowcards[j].GetComponent<Image>().sprite = CardManagerScript.instance.getCardSprite(int.Parse(cards[j]));
 			}
 			StartCoroutine(showCardAnim());
 		}
@@ -477,10 +476,10 @@ public class SeatInfo : MonoBehaviour
 
 	public void WinnerAnim(double winAmount)
 	{
-		StartCoroutine(wait1___(winAmount));
+		StartCoroutine(playWinnerAnim(winAmount));
 	}
 
-	private IEnumerator wait1___(double winAmount)
+	private IEnumerator playWinnerAnim(double winAmount)
 	{
 		yield return new WaitForSeconds(1f);
 		Debug.Log("--------------LOOK AT ME--------------------");
@@ -637,16 +636,16 @@ public class SeatInfo : MonoBehaviour
 		playerMessageObject.SetActive(true);
 		playerMessageObject.GetComponentInChildren<Text>().text = message;
 		new Interpolate.Position(playerMessageObject.transform, playerMessageObject.transform.position, playerMessageObject.transform.position + Vector3.up * 0.07f, 0.05f);
-		Delayed.Function(new Action(hm), 0.051f);
+		Delayed.Function(lowerPlayerMessage, 0.051f);
 		Delayed.Function<bool>(new Action<bool>(playerMessageObject.SetActive), false, 3.5f);
 	}
 
 	public void OnBonusAnim()
 	{
-		GameObject obj = UnityEngine.Object.Instantiate<GameObject>(GamePlay.instance.bonusPrefab);
-		obj.transform.SetParent(GamePlay.instance.bonusParent, false);
-		obj.SetActive(true);
-		new Interpolate.Position(obj.transform, GamePlay.instance.dealerPosition.position, BootCollectionSourcePoint.transform.position, 1f);
+		GameObject bonus = UnityEngine.Object.Instantiate<GameObject>(GamePlay.instance.bonusPrefab);
+		bonus.transform.SetParent(GamePlay.instance.bonusParent, false);
+		bonus.SetActive(true);
+		new Interpolate.Position(bonus.transform, GamePlay.instance.dealerPosition.position, BootCollectionSourcePoint.transform.position, 1f);
 		Debug.Log("bonus animation");
 	}
 
