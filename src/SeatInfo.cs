@@ -250,7 +250,6 @@ public class SeatInfo : MonoBehaviour
 		yield return new WaitForSeconds(0.51f);
 		ShowAnimationObj.transform.position = turnObjectInitialPosition;
 		ShowAnimationObj.SetActive(false);
-		yield break;
 	}
 
 	public void setPlayerBet(double playerBet)
@@ -306,7 +305,6 @@ public class SeatInfo : MonoBehaviour
 		new Interpolate.Position(PlayerBootAmount.transform, BootCollectionSourcePoint.transform.position, bootCollectionTargetPos, 0.8f);
 		yield return new WaitForSeconds(0.8f);
 		PlayerBootAmount.SetActive(false);
-		yield break;
 	}
 
 	public void PlayCardsPairAnim(int currentCycle)
@@ -324,7 +322,7 @@ public class SeatInfo : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.05f);
 		CardsPair.SetActive(true);
-		new Interpolate.Scale(CardsPair.transform.GetChild(i), new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 1f), 0.15f);
+		new Interpolate.Scale(CardsPair.transform.GetChild(i), Vector3.zero, Vector3.one, 0.15f);
 		if (i == 2 && PlayerName == MyInfo.My_UserName)
 		{
 			yield return new WaitForSeconds(0.15f);
@@ -337,7 +335,6 @@ public class SeatInfo : MonoBehaviour
 				Debug.Log("------------see----------------");
 			}
 		}
-		yield break;
 	}
 
 	public void packAnimation()
@@ -416,7 +413,6 @@ public class SeatInfo : MonoBehaviour
 			}
 		}
 		yield return new WaitForSeconds(1f);
-		yield break;
 	}
 
 	private void lowerPlayerMessage()
@@ -489,8 +485,7 @@ public class SeatInfo : MonoBehaviour
 		PlayerBootAmount.SetActive(true);
 		PlayerBootAmount_Text.text = winAmount.ToString("F2");
 		new Interpolate.Position(PlayerBootAmount.transform, GamePlay.instance.toCollectingAmountPOsition.position, transform.position, 1.5f);
-		Delayed.Function<bool>(new Action<bool>(PlayerBootAmount.SetActive), false, 1.5f);
-		yield break;
+		Delayed.Function<bool>(PlayerBootAmount.SetActive, false, 1.5f);
 	}
 
 	private IEnumerator showCardAnim()
@@ -505,7 +500,6 @@ public class SeatInfo : MonoBehaviour
 				yield return new WaitForSeconds(0f);
 			}
 		}
-		yield break;
 	}
 
 	public void PlayerCardsActive(bool active)
@@ -637,7 +631,7 @@ public class SeatInfo : MonoBehaviour
 		playerMessageObject.GetComponentInChildren<Text>().text = message;
 		new Interpolate.Position(playerMessageObject.transform, playerMessageObject.transform.position, playerMessageObject.transform.position + Vector3.up * 0.07f, 0.05f);
 		Delayed.Function(lowerPlayerMessage, 0.051f);
-		Delayed.Function<bool>(new Action<bool>(playerMessageObject.SetActive), false, 3.5f);
+		Delayed.Function<bool>(playerMessageObject.SetActive, false, 3.5f);
 	}
 
 	public void OnBonusAnim()
@@ -688,22 +682,19 @@ public class SeatInfo : MonoBehaviour
 			yield return new WaitForSeconds(1f);
 			gunShots[i].SetActive(false);
 		}
-		yield break;
 	}
 
 	private IEnumerator RotateChildren1_c()
 	{
 		elapsedRotationTime1 = 0f;
 		float totalDegree = (int)totalRotationTime1 * -360;
-		float rotationThreshold = 0f;
-		float lerpFactor = 0f;
 		float lastThresholdAngle = 0f;
 		rotateChild.gameObject.SetActive(true);
 		while (elapsedRotationTime1 < totalRotationTime1)
 		{
-			lerpFactor = rotationCurve.Evaluate(elapsedRotationTime1 / totalRotationTime1);
-			rotationThreshold = Mathf.Lerp(0f, totalDegree, lerpFactor);
-			rotateChild.localEulerAngles = new Vector3(0f, rotateChild.transform.eulerAngles.y, rotationThreshold % 360f);
+			float lerpFactor = rotationCurve.Evaluate(elapsedRotationTime1 / totalRotationTime1);
+			float rotationAngle = Mathf.Lerp(0f, totalDegree, lerpFactor);
+			rotateChild.localEulerAngles = new Vector3(0f, rotateChild.transform.eulerAngles.y, rotationAngle % 360f);
 			Debug.Log("rotate----------------->>>>>>>>>" + rotateChild.transform.eulerAngles.y);
 			yield return null;
 			elapsedRotationTime1 += Time.deltaTime;
@@ -713,6 +704,5 @@ public class SeatInfo : MonoBehaviour
 			}
 		}
 		yield return new WaitForSeconds(0.5f);
-		yield break;
 	}
 }
