@@ -240,17 +240,16 @@ public class GameSeat : MonoBehaviour
         }
         else betChipsStacks[0].parent.gameObject.SetActive(true);
 
-        int count = 0;
         for (int i = chipsAvailable.Length - 1; i  >= 0; i--)
         {
-            count = (int) remainder / chipsAvailable[i];
+            int count = (int) remainder / chipsAvailable[i];
             remainder = remainder % chipsAvailable[i];
             if (count > 0)
             {
                 for (int j = 0; j < count; j++)
                 {
                     var chip = OPool.Spawn("chips", "chip" + chipsAvailable[i].ToString(), new Vector3(0f, betChipsStacks[spawnStackIndex].childCount * yPos, 0f), betChipsStacks[spawnStackIndex], true, default(Vector3));
-                    chip.localScale = new Vector3(1f, 1f, 1f);
+                    chip.localScale = Vector3.one;
                 }
 
                 spawnStackIndex++;
@@ -266,7 +265,7 @@ public class GameSeat : MonoBehaviour
 
     public void ChipsStacksToCentre ()
     {
-        var anim2 = new Interpolate.Position(betChipsStacks[0].parent, betChipsStacks[0].parent.position, Vector3.zero, 0.6f, false);
+        new Interpolate.Position(betChipsStacks[0].parent, betChipsStacks[0].parent.position, Vector3.zero, 0.6f, false);
 
         Delayed.Function (
             delegate
@@ -287,13 +286,13 @@ public class GameSeat : MonoBehaviour
                 return;
             }
 
-        ComponentsInChildren<Image> comps = new ComponentsInChildren<Image>(onWaitElements.transform);
-        for (int i = 0; i < comps.comps.Count; i++) 
-            comps.comps[i].color = new Color(comps.comps[i].color.r, comps.comps[i].color.g, comps.comps[i].color.b, f);
+        ComponentsInChildren<Image> images = new ComponentsInChildren<Image>(onWaitElements.transform);
+        for (int i = 0; i < images.comps.Count; i++) 
+            images.comps[i].color = new Color(images.comps[i].color.r, images.comps[i].color.g, images.comps[i].color.b, f);
 
-        ComponentsInChildren<Text> comps2 = new ComponentsInChildren<Text>(this.transform);
-        for (int i = 0; i < comps2.comps.Count; i++)
-            comps2.comps[i].color = new Color(comps2.comps[i].color.r, comps2.comps[i].color.g, comps2.comps[i].color.b, f);
+        ComponentsInChildren<Text> texts = new ComponentsInChildren<Text>(this.transform);
+        for (int i = 0; i < texts.comps.Count; i++)
+            texts.comps[i].color = new Color(texts.comps[i].color.r, texts.comps[i].color.g, texts.comps[i].color.b, f);
     } 
     #endregion
 
@@ -356,11 +355,9 @@ public class GameSeat : MonoBehaviour
 
     IEnumerator AnimateCards_c(int[] cards, int replaceCardsCount)
     {
-        bool animate = false;
-
         for (int i = 0; i < cards.Length; i++)
         {
-            animate = i >= cards.Length - replaceCardsCount;
+            bool animate = i >= cards.Length - replaceCardsCount;
 
             crs[i] = StartCoroutine(AnimateCard_c(i, cards, animate));
             if (animate)

@@ -168,10 +168,8 @@ public class PokerSeat : MonoBehaviour {
 
     public void UpdateChipsStack(double newBetAmount) {
         UpdateBetAmount(newBetAmount);
-        double originalBet = newBetAmount;
         int targetStack = 0;
         float spaceBetweenChips = 6;
-        int chipsToGenerate = 0;
         for (int t = 0; t < betChipsStacks.Length; t++) {
             while (betChipsStacks[t].childCount > 0) {
                 OPool.Despawn("chips", betChipsStacks[t].GetChild(0));
@@ -185,11 +183,11 @@ public class PokerSeat : MonoBehaviour {
         else betChipsStacks[0].parent.gameObject.SetActive(true);
 
         for (int i = chipsAvailable.Length - 1; i >= 0; --i) {
-            chipsToGenerate = (int)newBetAmount / chipsAvailable[i];
+            int chipsToGenerate = (int)newBetAmount / chipsAvailable[i];
             newBetAmount = newBetAmount % chipsAvailable[i];
             if (chipsToGenerate > 0) {
                 for (int j = 0; j < chipsToGenerate; j++) {
-                    OPool.Spawn("chips", "chip" + chipsAvailable[i].ToString(), new Vector3(0, betChipsStacks[targetStack].childCount * spaceBetweenChips, 0), betChipsStacks[targetStack]).localScale = new Vector3(1, 1, 1);
+                    OPool.Spawn("chips", "chip" + chipsAvailable[i].ToString(), new Vector3(0, betChipsStacks[targetStack].childCount * spaceBetweenChips, 0), betChipsStacks[targetStack]).localScale = Vector3.one;
                 }
                 targetStack++;
                 if (targetStack >= betChipsStacks.Length) targetStack = 0;
