@@ -236,9 +236,7 @@ public class MainSFS : MonoBehaviour
     public void OnRoomJoin(BaseEvent evt)
     {
         Debug.Log("Room Joined Successfully");
-        Room newJoinedRoom;
-        newJoinedRoom = (Room)evt.Params["room"];
-        currentRoom = newJoinedRoom;
+        currentRoom = (Room)evt.Params["room"];
     }
 
     public void OnRoomJoinError(BaseEvent evt)
@@ -257,8 +255,8 @@ public class MainSFS : MonoBehaviour
     public void OnExtensionResponse(BaseEvent evt)
     {
         string cmd = (string)evt.Params["cmd"];
-        SFSObject obj = (SFSObject)evt.Params["params"];
+        SFSObject dataObject = (SFSObject)evt.Params["params"];
 
-        ExtensionResponseReceived(cmd, obj);
+        ExtensionResponseReceived(cmd, dataObject);
     }
 }

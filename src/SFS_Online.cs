@@ -600,21 +600,20 @@ public class SFS_Online : SFS
         // for example, an int 2311 under total_game_play yields [int]total_game_play:2311.
         StringBuilder sb = new StringBuilder();
         string[] keys = dataObject.GetKeys();
-        SFSDataWrapper dataKey = null;
         for (int i = 0; i < keys.Length; i++)
         {
-            dataKey = dataObject.GetData(keys[i]);
+            SFSDataWrapper data = dataObject.GetData(keys[i]);
             // The format puts argument 1, the lowercased SFSDataType name, before argument 0, the
             // key.
-            sb.AppendFormat("[{1}]{0}:", keys[i], ((SFSDataType)dataKey.Type).ToString().ToLower());
+            sb.AppendFormat("[{1}]{0}:", keys[i], ((SFSDataType)data.Type).ToString().ToLower());
 
             //.. For collections, we must be more specific
-            if (dataKey.Type > (int)SFSDataType.UTF_STRING && dataKey.Type < (int)SFSDataType.SFS_OBJECT)
-                sb.Append(GetCollectionDump(dataKey.Data as System.Collections.IEnumerable));
+            if (data.Type > (int)SFSDataType.UTF_STRING && data.Type < (int)SFSDataType.SFS_OBJECT)
+                sb.Append(GetCollectionDump(data.Data as System.Collections.IEnumerable));
 
             //...All other types can use a string conversion
             else
-                sb.Append(dataKey.Data);
+                sb.Append(data.Data);
 
             sb.Append("\n");
         }
