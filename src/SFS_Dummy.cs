@@ -202,64 +202,64 @@ public class SFS_Dummy : SFS
     {
         // Returns l random ints from 1 to 51 inclusive, because the int overload of Random.Range
         // excludes 52; an l of 0 gives an empty array.
-        int[] tempA = new int[l];
+        int[] values = new int[l];
         for (int i = 0; i < l; i++)
         {
-            tempA[i] = UnityEngine.Random.Range(1, 52);
+            values[i] = UnityEngine.Random.Range(1, 52);
         }
 
-        return tempA;
+        return values;
     }
 
     double[] doubleArray(int l)
     {
         // The values come from the int overload, so they are whole numbers from 1100000 to
         // 5499999, widened to double.
-        double[] tempA = new double[l];
+        double[] values = new double[l];
         for (int i = 0; i < l; i++)
         {
-            tempA[i] = UnityEngine.Random.Range(1100000, 5500000);
+            values[i] = UnityEngine.Random.Range(1100000, 5500000);
         }
 
-        return tempA;
+        return values;
     }
 
     string[] stringArray(int l, bool includeMe = false)
     {
         // Each slot is either empty or "Player" plus its index, so slot 3 becomes Player3 or
         // empty; includeMe then overwrites slot 0 with Player123, which needs an l of at least 1.
-        string[] tempA = new string[l];
+        string[] names = new string[l];
         for (int i = 0; i < l; i++)
         {
             if (UnityEngine.Random.Range(0, 2) == 1)
             {
                 //50% chance that this player is empty
-                tempA[i] = string.Empty;
+                names[i] = string.Empty;
             }
             else
             {
-                tempA[i] = "Player" + i.ToString();
+                names[i] = "Player" + i.ToString();
             }
         }
 
         if (includeMe)
         {
-            tempA[0] = "Player123";
+            names[0] = "Player123";
         }
 
-        return tempA;
+        return names;
     }
 
     string[] linkArray(int l)
     {
         // Fills all l entries with one identical link string.
-        string[] tempA = new string[l];
+        string[] links = new string[l];
         for (int i = 0; i < l; i++)
         {
-            tempA[i] = "http://images.example/profile-avatar.jpg";
+            links[i] = "http://images.example/profile-avatar.jpg";
         }
 
-        return tempA;
+        return links;
     }
     #endregion
 }
