@@ -16,7 +16,7 @@ public class FormattedString
 				useK = false;
 		}
 
-		string formattedNumberString = string.Empty;
+		string formattedNumberString;
 
 		if(useCommas)
 		{
@@ -41,11 +41,9 @@ public class FormattedString
 
 	static MatchEvaluator gz;
 	public static string ToSentenceCase(string text) {
-		string str = string.Empty;
-		string s1 = text.ToLower();
+		string lowerText = text.ToLower();
 		Regex regex = new Regex(@"(^[a-z])|[?!.:]\s+(.)",
 			RegexOptions.ExplicitCapture);
-		str = regex.Replace(s1, delegate(Match s) { return s.Value.ToUpper(); });
-		return str;
+		return regex.Replace(lowerText, delegate(Match match) { return match.Value.ToUpper(); });
 	}
 }
