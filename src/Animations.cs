@@ -54,33 +54,33 @@ public class Animations : MonoBehaviour
 	}
 
 
-	IEnumerator PositionTransform(GameObject GameObject,Vector3 SourcePosition, Vector3 TargetPosition, float delay,bool visibleAfterTarget) 
+	IEnumerator PositionTransform(GameObject go,Vector3 SourcePosition, Vector3 TargetPosition, float delay,bool visibleAfterTarget) 
 	{
 		Debug.Log ("CardAnimations     -----    Animation.......");
-		GameObject.SetActive (true);
-		posAnim = new Interpolate.Position (GameObject.transform, SourcePosition, TargetPosition, delay, false);
+		go.SetActive (true);
+		posAnim = new Interpolate.Position (go.transform, SourcePosition, TargetPosition, delay, false);
 	
 		yield return new WaitForSeconds (delay);
 		// All three coroutines set the same final state, so their order of finishing does not
 		// matter.
-		GameObject.SetActive (visibleAfterTarget);
+		go.SetActive (visibleAfterTarget);
 	}
 
-	IEnumerator ScaleGameObject(GameObject GameObject,Vector3 SourcePosition, Vector3 TargetPosition, float delay,bool visibleAfterTarget) 
+	IEnumerator ScaleGameObject(GameObject go,Vector3 startScale, Vector3 endScale, float delay,bool visibleAfterTarget) 
 	{
-		GameObject.SetActive (true);
-		scaleAnim = new Interpolate.Scale (GameObject.transform, SourcePosition, TargetPosition, delay);
+		go.SetActive (true);
+		scaleAnim = new Interpolate.Scale (go.transform, startScale, endScale, delay);
 
 		yield return new WaitForSeconds (delay);
-		GameObject.SetActive (visibleAfterTarget);
+		go.SetActive (visibleAfterTarget);
 	}
 
-	IEnumerator EulerGameObject(GameObject GameObject,Vector3 SourcePosition, Vector3 TargetPosition, float delay,bool visibleAfterTarget) 
+	IEnumerator EulerGameObject(GameObject go,Vector3 startAngle, Vector3 endAngle, float delay,bool visibleAfterTarget) 
 	{
-		GameObject.SetActive (true);
-		eulersAnim = new Interpolate.Eulers (GameObject.transform, SourcePosition, TargetPosition, delay, false);
+		go.SetActive (true);
+		eulersAnim = new Interpolate.Eulers (go.transform, startAngle, endAngle, delay, false);
 
 		yield return new WaitForSeconds (delay);
-		GameObject.SetActive (visibleAfterTarget);
+		go.SetActive (visibleAfterTarget);
 	}
 }
