@@ -34,11 +34,11 @@ public class UI_Panel : MonoBehaviour
         }
     }
 
-    public void ActivateMenuItem(int GetNumber)
+    public void ActivateMenuItem(int itemIndex)
     {
         for (int i = 1; i < gameObject.transform.childCount; i++)
         {
-            if (i != GetNumber)
+            if (i != itemIndex)
             {
                 transform.GetChild(i).gameObject.SetActive(false);
             }
@@ -49,9 +49,9 @@ public class UI_Panel : MonoBehaviour
         }
     }
 
-    public void WhenBackButtonCall(bool GetTrue)
+    public void WhenBackButtonCall(bool goBack)
     {
-        if (GetTrue == true)
+        if (goBack == true)
         {
             for (int i = 0; i < transform.childCount; i++)
             {
