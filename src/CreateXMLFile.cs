@@ -53,15 +53,15 @@ public class CreateXMLFile : MonoBehaviour {
     {
 
         StreamWriter writer;
-        FileInfo t = new FileInfo(Application.persistentDataPath + "\\" + FileName);
-        if (!t.Exists)
+        FileInfo file = new FileInfo(Application.persistentDataPath + "\\" + FileName);
+        if (!file.Exists)
         {
-            writer = t.CreateText();
+            writer = file.CreateText();
         }
         else
         {
-            t.Delete();
-            writer = t.CreateText();
+            file.Delete();
+            writer = file.CreateText();
         }
         writer.Write(ServerDetails);
         writer.Close();
@@ -84,20 +84,20 @@ public class CreateXMLFile : MonoBehaviour {
         get
         {
             string newSaveLocation = string.Empty;
-            string[] MyFilePath = Application.persistentDataPath.Split('/');
-            int libraryIndex = 0;
-            for (int i = 0; i < MyFilePath.Length; i++)
+            string[] folders = Application.persistentDataPath.Split('/');
+            int androidIndex = 0;
+            for (int i = 0; i < folders.Length; i++)
             {
-                if (MyFilePath[i].Contains("Android") || MyFilePath[i].Contains("android"))
+                if (folders[i].Contains("Android") || folders[i].Contains("android"))
                 {
-                    libraryIndex = i;
+                    androidIndex = i;
                     break;
                 }
             }
 
-            for (int i = 0; i <= libraryIndex; i++)
+            for (int i = 0; i <= androidIndex; i++)
             {
-                newSaveLocation += MyFilePath[i] + "/";
+                newSaveLocation += folders[i] + "/";
             }
             newSaveLocation += "TeenPatti/";
             return newSaveLocation;
@@ -106,10 +106,9 @@ public class CreateXMLFile : MonoBehaviour {
 
     void LoadXML(string path,string fileName)
     {
-        StreamReader r = File.OpenText(path + fileName);
-        string _info = r.ReadToEnd();
-        r.Close();
-        data = _info;
+        StreamReader reader = File.OpenText(path + fileName);
+        data = reader.ReadToEnd();
+        reader.Close();
         Debug.Log("File Read");
     }
 
