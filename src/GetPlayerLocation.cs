@@ -129,8 +129,8 @@ public class GetPlayerLocation : MonoBehaviour
         Debug.Log(" output" + www.text);
         int cityIndex = -1, stateIndex = -1;
         Debug.Log("FinalService" + www.text);
-        JSONNode r = JSON.Parse(www.text);
-        JSONArray data = r["results"].AsArray;
+        JSONNode response = JSON.Parse(www.text);
+        JSONArray data = response["results"].AsArray;
         JSONArray getComponents = data[0]["address_components"].AsArray;
         for (int i = 0; i < getComponents.Count; i++)
         {
