@@ -17,10 +17,10 @@ public class ComponentsInChildren<T> {
 			if (tx.GetChild (i).childCount > 0)
 				ProcessTransform (tx.GetChild (i));
 
-			T tempComp = tx.GetChild (i).GetComponent<T> ();
+			T comp = tx.GetChild (i).GetComponent<T> ();
 
-			if (tempComp != null) {
-				comps.Add (tempComp);
+			if (comp != null) {
+				comps.Add (comp);
 			}
 		}
 	}
