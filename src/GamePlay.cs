@@ -991,7 +991,7 @@ public class GamePlay : MonoBehaviour
     }
     IEnumerator PlayerInfo()
     {
-        scaleAnim = new Interpolate.Scale(playerInfoScreen, new Vector3(0, 0, 0), new Vector3(1, 1, 1), 0.3f);
+        scaleAnim = new Interpolate.Scale(playerInfoScreen, Vector3.zero, Vector3.one, 0.3f);
         yield return new WaitForSeconds(0.2f);
 
     }
@@ -1003,7 +1003,7 @@ public class GamePlay : MonoBehaviour
     }
     IEnumerator DealerAnim()
     {
-        scaleAnim = new Interpolate.Scale(dealerProfile, new Vector3(0, 0, 0), new Vector3(1, 1, 1), 0.3f);
+        scaleAnim = new Interpolate.Scale(dealerProfile, Vector3.zero, Vector3.one, 0.3f);
         yield return new WaitForSeconds(0.2f);
 
     }
@@ -1436,14 +1436,14 @@ public class GamePlay : MonoBehaviour
     private IEnumerator TableInfoAnimationShow()
     {
         bottomTableInfo.gameObject.SetActive(true);
-        scaleAnim = new Interpolate.Scale(bottomTableInfo, new Vector3(0, 0, 0), new Vector3(1, 1, 1), 2f);
+        scaleAnim = new Interpolate.Scale(bottomTableInfo, Vector3.zero, Vector3.one, 2f);
         yield return new WaitForSeconds(3f);
         StartCoroutine(TableInfoAnimationHide());
     }
     private IEnumerator TableInfoAnimationHide()
     {
         
-        scaleAnim = new Interpolate.Scale(bottomTableInfo, new Vector3(1, 1, 1), new Vector3(0,0,0), 1f);
+        scaleAnim = new Interpolate.Scale(bottomTableInfo, Vector3.one, Vector3.zero, 1f);
         yield return new WaitForSeconds(1f);
         bottomTableInfo.gameObject.SetActive(false);
     }
@@ -2282,7 +2282,7 @@ public class GamePlay : MonoBehaviour
     }
     private IEnumerator CloseAnim()
     {
-        scaleAnim = new Interpolate.Scale(closeScreen, new Vector3(0, 0, 0), new Vector3(1, 1, 1), 0.5f);
+        scaleAnim = new Interpolate.Scale(closeScreen, Vector3.zero, Vector3.one, 0.5f);
         posAnim = new Interpolate.Position(closeScreen, fromCloseScreenpos.position, toCloseScreenPos.position, 0.5f, false);
         yield return new WaitForSeconds(0.2f);
 
@@ -2393,7 +2393,7 @@ public class GamePlay : MonoBehaviour
             }
             else
             {
-                Gun.transform.eulerAngles = new Vector3(0, 0, 0);
+                Gun.transform.eulerAngles = Vector3.zero;
             }
         }
         for (int i = 0; i < senderInfo.seatAngles.Length; i++)
