@@ -39,7 +39,6 @@ public class FormattedString
 		return formattedNumberString;
 	}
 
-	static MatchEvaluator gz;
 	public static string ToSentenceCase(string text) {
 		string lowerText = text.ToLower();
 		Regex regex = new Regex(@"(^[a-z])|[?!.:]\s+(.)",

@@ -59,8 +59,6 @@ public class SplashServer : MonoBehaviour
     {
     }
 
-    private static Action jt;
-
     void ConnectToSFS()
     {
         Debug.Log(string.Empty);
