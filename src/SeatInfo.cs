@@ -18,16 +18,16 @@ public class SeatInfo : MonoBehaviour
 	[Serializable]
 	public class SeatAngles
 	{
-		public SeatInfo.SeatSide seatSide_;
+		public SeatSide seatSide_;
 
 		public string seatType;
 
 		public float angle;
 	}
 
-	public SeatInfo.SeatAngles[] seatAngles;
+	public SeatAngles[] seatAngles;
 
-	public SeatInfo.SeatSide seatSide;
+	public SeatSide seatSide;
 
 	public Transform gunPos;
 
@@ -226,7 +226,7 @@ public class SeatInfo : MonoBehaviour
 
 	private void Start()
 	{
-		SeatInfo.cradShownStatus = false;
+		cradShownStatus = false;
 		turnObjectInitialPosition = ApponentTurnAnnimation.transform.position;
 		PlayerAmount_Text.gameObject.SetActive(true);
 		rupeeSign.gameObject.SetActive(true);
@@ -326,7 +326,7 @@ public class SeatInfo : MonoBehaviour
 		if (i == 2 && PlayerName == MyInfo.My_UserName)
 		{
 			yield return new WaitForSeconds(0.15f);
-			if (!(Teen_Patti.Instance.tableType != "VIP"))
+			if (Teen_Patti.Instance.tableType == "VIP")
 			{
 				GamePlay.instance.seeButton.SetActive(false);
 			}
@@ -344,7 +344,7 @@ public class SeatInfo : MonoBehaviour
 		blackBg.gameObject.SetActive(true);
 		scaleAnim = new Interpolate.Scale(blackBg, Vector3.zero, Vector3.one, 0.7f);
 		CardsPair.SetActive(false);
-		SeatInfo.cradShownStatus = true;
+		cradShownStatus = true;
 		for (int i = 0; i < playerShowcards.Length; i++)
 		{
 			playerShowcards[i].gameObject.SetActive(false);
@@ -438,15 +438,7 @@ public class SeatInfo : MonoBehaviour
 			{
 				Debug.Log("card :: " + cards[i]);
 			}
-			Debug.Log(string.Concat(new string[]
-			{
-				"card 0 ",
-				cards[0],
-				" card 1 ",
-				cards[1],
-				" card 2 ::  ",
-				cards[2]
-			}));
+			Debug.Log("card 0 " + cards[0] + " card 1 " + cards[1] + " card 2 ::  " + cards[2]);
 			for (int j = 0; j < cards.Length; j++)
 			{
 				playerShowcards[j].GetComponent<Image>().sprite = CardManagerScript.instance.getCardSprite(int.Parse(cards[j]));
@@ -485,7 +477,7 @@ public class SeatInfo : MonoBehaviour
 		PlayerBootAmount.SetActive(true);
 		PlayerBootAmount_Text.text = winAmount.ToString("F2");
 		new Interpolate.Position(PlayerBootAmount.transform, GamePlay.instance.toCollectingAmountPOsition.position, transform.position, 1.5f);
-		Delayed.Function<bool>(PlayerBootAmount.SetActive, false, 1.5f);
+		Delayed.Function(PlayerBootAmount.SetActive, false, 1.5f);
 	}
 
 	private IEnumerator showCardAnim()
@@ -631,12 +623,12 @@ public class SeatInfo : MonoBehaviour
 		playerMessageObject.GetComponentInChildren<Text>().text = message;
 		new Interpolate.Position(playerMessageObject.transform, playerMessageObject.transform.position, playerMessageObject.transform.position + Vector3.up * 0.07f, 0.05f);
 		Delayed.Function(lowerPlayerMessage, 0.051f);
-		Delayed.Function<bool>(playerMessageObject.SetActive, false, 3.5f);
+		Delayed.Function(playerMessageObject.SetActive, false, 3.5f);
 	}
 
 	public void OnBonusAnim()
 	{
-		GameObject bonus = UnityEngine.Object.Instantiate<GameObject>(GamePlay.instance.bonusPrefab);
+		GameObject bonus = Instantiate(GamePlay.instance.bonusPrefab);
 		bonus.transform.SetParent(GamePlay.instance.bonusParent, false);
 		bonus.SetActive(true);
 		new Interpolate.Position(bonus.transform, GamePlay.instance.dealerPosition.position, BootCollectionSourcePoint.transform.position, 1f);
